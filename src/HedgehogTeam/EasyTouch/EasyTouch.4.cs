@@ -1,0 +1,196 @@
+using UnityEngine;
+
+namespace HedgehogTeam.EasyTouch
+{
+	public partial class EasyTouch : MonoBehaviour
+	{
+		private void ProcessTouches(){
+
+			bool move = false;
+			
+			// A two fingers touch starts
+			if(GestureState.CurrentGesture == FingerState.Default){
+				// init the double tap for the first touch
+				if (!DoubleTaps[99].inDoubleTap) {
+					// Slot 99 of DoubleTaps is the two-finger double-tap slot. It is only
+					// initialised when it is not already counting, so a second touch inside the
+					// window keeps the running time.
+					DoubleTaps[99].inDoubleTap = true;
+					DoubleTaps[99].time = 0f;
+					DoubleTaps[99].count = 1;
+				}
+				
+				GestureState.FingerIndex = GetTwoFinger(-1);
+				// TapCount is used as the index of the second finger from here on. GetTwoFinger
+				// receives the first index so that it can return a different finger.
+				GestureState.TapCount = GetTwoFinger(GestureState.FingerIndex);
+				GestureState.StartTime = Time.realtimeSinceStartup;
+				GestureState.CurrentGesture = FingerState.Down2;
+				
+				fingers[GestureState.FingerIndex].startPosition = fingers[GestureState.FingerIndex].screenPosition;
+				fingers[GestureState.TapCount].startPosition = fingers[GestureState.TapCount].screenPosition;
+				
+				fingers[GestureState.FingerIndex].position = fingers[GestureState.FingerIndex].screenPosition;
+				fingers[GestureState.TapCount].position = fingers[GestureState.TapCount].screenPosition;
+				// SwipeSpeed and TouchTime start as the finger spacing in pixels. For example,
+				// fingers at (100,200) and (300,200) give 200, and their midpoint is (200,200).
+				GestureState.SwipeSpeed = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.TapCount].screenPosition));
+				GestureState.StartPosition = new Vector2((fingers[GestureState.FingerIndex].screenPosition.x + fingers[GestureState.TapCount].screenPosition.x)/2f,
+				                                         (fingers[GestureState.FingerIndex].screenPosition.y + fingers[GestureState.TapCount].screenPosition.y)/2f);
+				GestureState.ScreenPosition = GestureState.StartPosition;
+				GestureState.LastPosition = GestureState.StartPosition;
+				GestureState.DeltaPosition = Vector2.zero;
+				GestureState.TouchTime = GestureState.SwipeSpeed;
+				
+				// Picking happens once per touch, at the start. CurrentObject stays fixed until
+				// the gesture ends.
+				if (EnableDrag){
+					// Pick the touched object
+					if(PickTwoFingerObject()){
+						GestureState.CurrentObject = PickState.PickedObject;
+						GestureState.PickCamera = PickState.PickedCamera;
+						GestureState.IsSwiping = PickState.IsPicked;
+					}else{
+						GestureState.ResetPickState();
+					}
+				}
+				
+				if (EnableCameraPicks){
+					// Pick the dragged object
+					if(PickTwoFingerDragObject()){
+						GestureState.DraggedObject = PickState.PickedObject;
+						GestureState.IsDragging = true;
+					}
+					else{
+						GestureState.ResetDragState();
+					}
+				}
+				
+				// inform touch event 
+				ProcessGesture(GestureType.TouchStart2Fingers, GestureState.StartPosition, GestureState.StartPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.SwipeSpeed);
+			}
+			
+			// Double tap timer
+			if (DoubleTaps[99].inDoubleTap) {
+				// Uses scaled game time, while StartTime uses real time. A changed time scale
+				// therefore affects only this timer.
+				DoubleTaps[99].time += Time.deltaTime;
+			}
+			
+			// PinchDistance holds the seconds elapsed since StartTime. The long-tap test below
+			// compares it with DoubleTapMaxDelay, so a pair held at least that long becomes Hold.
+			GestureState.PinchDistance = Time.realtimeSinceStartup - GestureState.StartTime;
+			
+			GestureState.ScreenPosition = new Vector2((fingers[GestureState.FingerIndex].screenPosition.x + fingers[GestureState.TapCount].screenPosition.x)/2f,
+			                                          (fingers[GestureState.FingerIndex].screenPosition.y + fingers[GestureState.TapCount].screenPosition.y)/2f);
+			GestureState.DeltaPosition = GestureState.ScreenPosition - GestureState.LastPosition;
+			// HoldTime is the current finger spacing in pixels. It is passed as the last gesture
+			// argument and copied into SwipeSpeed at the end of the frame.
+			GestureState.HoldTime = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.TapCount].screenPosition));
+			
+			// Cancel ?
+			if(fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Canceled || fingers[GestureState.TapCount].touchPhase == TouchPhase.Canceled){
+				GestureState.CurrentGesture = FingerState.Cancel2;
+			}
+			
+			// No end and no cancel
+			if(fingers[GestureState.FingerIndex].touchPhase != TouchPhase.Ended && fingers[GestureState.TapCount].touchPhase != TouchPhase.Ended && GestureState.CurrentGesture != FingerState.Cancel2){
+				
+				// long tap ?
+				if(GestureState.CurrentGesture == FingerState.Down2 && GestureState.PinchDistance >= DoubleTapMaxDelay && IsInSwipeArea(fingers[GestureState.FingerIndex]) && IsInSwipeArea(fingers[GestureState.TapCount])){
+					GestureState.CurrentGesture = FingerState.Hold;
+					ProcessGesture(GestureType.LongTapStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+				}
+				
+				// moving ?
+				if(((!IsInSwipeArea(fingers[GestureState.FingerIndex]) || !IsInSwipeArea(fingers[GestureState.TapCount])) && twoFingerPickMode == TwoFingerPickMode.Finger)
+				   || ((fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Moved || fingers[GestureState.TapCount].touchPhase == TouchPhase.Moved) && twoFingerPickMode == TwoFingerPickMode.Average)){
+					move = true;
+				}
+				
+				// The spacing delta is computed only when the fingers move, so a pinch is never
+				// processed while both fingers stand still.
+				if(move && GestureState.CurrentGesture != FingerState.None){
+					
+					Vector2 currentDistance = fingers[GestureState.FingerIndex].screenPosition - fingers[GestureState.TapCount].screenPosition;
+					// position still holds last frame's coordinates here. It is overwritten only
+					// after the gesture events further down, so moving that update earlier would
+					// make delta always 0.
+					Vector2 previousDistance = fingers[GestureState.FingerIndex].position - fingers[GestureState.TapCount].position;
+					// The change in finger spacing since the last frame. Positive means the
+					// fingers spread apart: 200 last frame and 230 now give +30.
+					float delta = currentDistance.magnitude - previousDistance.magnitude;
+					
+					if (EnableTwoFingerSwipe){
+						
+						// Do both fingers move in the same direction
+						float dot = Vector2.Dot(fingers[GestureState.FingerIndex].deltaPosition.normalized, fingers[GestureState.TapCount].deltaPosition.normalized);
+						// A positive dot product means both finger deltas point the same way. A
+						// negative one clears both flags. Exactly 0, which includes a finger with
+						// zero delta, leaves them unchanged.
+						if (dot>0f){
+							// End of the long tap
+							if (GestureState.PreviousGesture == FingerState.Hold){
+								RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, false, GestureState.HoldTime, 0f, 0f);
+								GestureState.StartTime = Time.realtimeSinceStartup;
+							}
+							
+							// IsPinching also acts as the "drag already started" flag. It stops
+							// DragStart2Fingers from firing again on later frames.
+							if(GestureState.CurrentObject != null && !GestureState.IsPinching && !IsGuiBlocked){
+								GestureState.CurrentGesture = FingerState.Drag2;
+								ProcessGesture(GestureType.DragStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+								ProcessGesture(GestureType.SwipeStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+								GestureState.IsPinching = true;
+							}
+							else if(GestureState.CurrentObject == null && !GestureState.IsRotating){
+								GestureState.CurrentGesture = FingerState.Swipe2;
+								ProcessGesture(GestureType.SwipeStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+								GestureState.IsRotating = true;
+							}
+						}
+						else if (dot < 0f){
+							GestureState.IsPinching = false;
+							GestureState.IsRotating = false;
+						}
+						
+						if(GestureState.IsPinching){
+							ProcessGesture(GestureType.Drag2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+							ProcessGesture(GestureType.Swipe2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+						}
+						if(GestureState.IsRotating){
+							ProcessGesture(GestureType.Swipe2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+						}
+					}
+					
+					UpdateSwipeGesture(delta);
+					ProcessPinch(previousDistance, currentDistance, delta);
+				}
+				else if (GestureState.CurrentGesture == FingerState.Hold){
+					ProcessGesture(GestureType.LongTap2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+				}
+				
+				// Fingers are still down
+				ProcessGesture(GestureType.TouchDown2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+				
+				fingers[GestureState.FingerIndex].position = fingers[GestureState.FingerIndex].screenPosition;
+				fingers[GestureState.TapCount].position = fingers[GestureState.TapCount].screenPosition;
+				GestureState.SwipeSpeed = GestureState.HoldTime;
+				GestureState.LastPosition = GestureState.ScreenPosition;
+				GestureState.PreviousGesture = GestureState.CurrentGesture;
+			}
+			else if (GestureState.CurrentGesture != FingerState.Down2 && GestureState.CurrentGesture != FingerState.None){
+				// End of the current gesture
+				RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, true, GestureState.HoldTime, 0f, 0f);
+				GestureState.CurrentGesture = FingerState.Default;
+				GestureState.CurrentObject = null;
+				GestureState.IsRotating = false;
+				GestureState.IsPinching = false;
+			}
+			else{
+				GestureState.CurrentGesture = FingerState.Up2;
+				RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, true, GestureState.HoldTime, 0f, 0f);
+			}
+		}
+    }
+}

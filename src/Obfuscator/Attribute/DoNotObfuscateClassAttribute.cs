@@ -1,0 +1,10 @@
+using System;
+
+namespace Obfuscator.Attribute
+{
+    /// <summary>
+    /// Marker with no members, only for classes.
+    /// </summary>
+    [AttributeUsage( AttributeTargets.Class)]
+    public class DoNotObfuscateClassAttribute: System.Attribute{}
+}

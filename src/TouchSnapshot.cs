@@ -1,0 +1,126 @@
+using System;
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+public class TouchSnapshot : TouchInputController, ICloneable
+{
+	public TouchSnapshot()
+	{
+	}
+	public Vector3 ScreenToWorldAtDepth(float depth)
+	{
+		// Uses the main camera, so this throws if no camera is tagged MainCamera. Depth is the
+		// distance along the camera's forward axis, not a world z.
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, depth));
+	}
+	public Vector3 ScreenToWorldAtLocalPoint(Vector3 worldPoint)
+	{
+		// Projects the touch onto the plane through worldPoint that faces the camera, so the
+		// result has worldPoint's depth from the camera.
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, Camera.main.transform.InverseTransformPoint(worldPoint).z));
+	}
+	public object Clone()
+	{
+		// This is a shallow copy: the clone shares any referenced objects, and only its value
+		// fields are copied.
+		return base.MemberwiseClone();
+	}
+	public float SwipeAngle()
+	{
+		// 57.29578 converts radians to degrees, so the range is -180 to 180 with 0 pointing right.
+		// A zero Delta normalizes to zero, which gives 0.
+		return Mathf.Atan2(this.Delta.normalized.y, this.Delta.normalized.x) * 57.29578f;
+	}
+	public Vector2 ScreenPercentPosition()
+	{
+		// This gives a 0..1 fraction of the screen, not a percent. For example, x=540 on a
+		// 1080-wide screen gives 0.5.
+		return new Vector2(100f / (float)Screen.width * this.DeltaPosition.x / 100f, 100f / (float)Screen.height * this.DeltaPosition.y / 100f);
+	}
+	public bool HasTouch()
+	{
+		// This reports whether the finger is over UI, not whether a touch exists. TouchCount is
+		// passed as the finger index.
+		return HedgehogTeam.EasyTouch.EasyTouch.IsFingerOverUi(this.TouchCount);
+	}
+	public bool IsInsideRect(RectTransform rectTransform, Camera uiCamera = null)
+	{
+		// A null camera is what Screen Space Overlay canvases need. Other canvas modes need their
+		// camera.
+		if (uiCamera == null)
+		{
+			return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, null);
+		}
+		return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, uiCamera);
+	}
+	public GameObject GetPickedObject(bool isTwoFinger = false)
+	{
+		// TouchCount is passed where EasyTouch expects a finger index.
+		return HedgehogTeam.EasyTouch.EasyTouch.GetPickedObject(this.TouchCount, isTwoFinger);
+	}
+	public GameObject GetCurrentObject(bool isTwoFinger = false)
+	{
+		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.TouchCount, isTwoFinger);
+	}
+
+
+	public Vector3 ScreenToWorldPlane(float depth)
+	{
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, depth));
+	}
+
+
+	public Vector3 ScreenToWorldFromLocal(Vector3 worldPoint)
+	{
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, Camera.main.transform.InverseTransformPoint(worldPoint).z));
+	}
+
+	public float ScaledSwipeAngle()
+	{
+		return Mathf.Atan2(this.Delta.normalized.y, this.Delta.normalized.x) * -402f;
+	}
+
+	public Vector2 ScaledScreenPercent()
+	{
+		// The factors do not cancel out as they do in ScreenPercentPosition, and the y result is
+		// negative.
+		return new Vector2(381f / (float)Screen.width * this.DeltaPosition.x / 603f, 137f / (float)Screen.height * this.DeltaPosition.y / -1423f);
+	}
+
+
+	public bool IsTouchHeld()
+	{
+		return HedgehogTeam.EasyTouch.EasyTouch.IsFingerOverUi(this.TouchCount);
+	}
+
+
+	public bool IsInsideRectOptional(RectTransform rectTransform, [Optional] Camera uiCamera)
+	{
+		if (uiCamera == null)
+		{
+			return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, null);
+		}
+		return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, uiCamera);
+	}
+
+
+	public GameObject GetPickedObjectAlt([Optional] bool isTwoFinger)
+	{
+		return HedgehogTeam.EasyTouch.EasyTouch.GetPickedObject(this.TouchCount, isTwoFinger);
+	}
+
+	public GameObject GetCurrentObjectAlt([Optional] bool isTwoFinger)
+	{
+		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.TouchCount, isTwoFinger);
+	}
+
+	public float ScaleFactor;
+
+	public Vector2 Delta;
+
+	public float TwistAmount;
+
+	public float ZoomAmount;
+
+	public float ElapsedTime;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using HedgehogTeam.EasyTouch;
+
+public class UICompatibility : MonoBehaviour {
+
+	/// <summary>
+	/// Both methods pass the toggle state to EasyTouch's twist gesture setting.
+	/// </summary>
+	public void SetUiCompatibilityEnabled(bool state){
+		EasyTouch.SetEnableTwist (state);
+	}
+		
+	public void SetUiCompatibilityActive(bool state){
+	EasyTouch.SetEnableTwist (state);
+	}
+}
