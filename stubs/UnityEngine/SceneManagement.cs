@@ -1,0 +1,100 @@
+// Stand-in for UnityEngine.SceneManagement (no Unity here): a scene index or name runs the
+// builder that the host registered for it (SceneManager.Register, stand-in only).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public partial class GameObject
+    {
+        internal int sceneIndex = SceneManager.CurrentSceneForNewObjects;
+        public Scene scene { get { return new Scene(sceneIndex); } }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public partial struct Scene
+    {
+        readonly int index;
+        internal Scene(int index) { this.index = index; }
+        public int buildIndex { get { return index; } }
+        public string name { get { return SceneManager.NameOf(index); } }
+        public bool isLoaded { get { return SceneManager.loaded.Contains(index); } }
+        public bool IsValid() { return index >= 0; }
+        public int rootCount { get { return GetRootGameObjects().Length; } }
+        public GameObject[] GetRootGameObjects() { int i = index; return Host.Roots().Where(g => g.sceneIndex == i).ToArray(); }
+    }
+
+    public static partial class SceneManager
+    {
+        static readonly Dictionary<int, (string name, Action build)> builders = new Dictionary<int, (string, Action)>();
+        internal static readonly List<int> loaded = new List<int>();
+        static int building = -1;
+        internal static int CurrentSceneForNewObjects { get { return building >= 0 ? building : (loaded.Count > 0 ? loaded[0] : 0); } }
+
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+        public static event Action<Scene> sceneUnloaded;
+
+        /// <summary>Stand-in only: the host's builder for a scene of the build list.</summary>
+        public static void Register(int index, string name, Action build) { builders[index] = (name, build); }
+        internal static string NameOf(int index) { return builders.TryGetValue(index, out var b) ? b.name : ""; }
+        static int IndexOf(string name) { foreach (var kv in builders) if (kv.Value.name == name) return kv.Key; return -1; }
+
+        public static int sceneCount { get { return loaded.Count; } }
+        public static int sceneCountInBuildSettings { get { return builders.Count; } }
+        public static Scene GetActiveScene() { return new Scene(loaded.Count > 0 ? loaded[0] : -1); }
+        public static Scene GetSceneAt(int i) { return new Scene(loaded[i]); }
+        public static Scene GetSceneByBuildIndex(int i) { return new Scene(i); }
+        public static bool SetActiveScene(Scene scene) { return true; }
+
+        public static void LoadScene(string name) { LoadScene(IndexOf(name), LoadSceneMode.Single); }
+        public static void LoadScene(string name, LoadSceneMode mode) { LoadScene(IndexOf(name), mode); }
+        public static void LoadScene(int index) { LoadScene(index, LoadSceneMode.Single); }
+        public static void LoadScene(int index, LoadSceneMode mode)
+        {
+            if (!builders.ContainsKey(index)) { Debug.LogError("Scene with build index " + index + " couldn't be loaded."); return; }
+            Debug.Log("[SceneManager] LoadScene " + index + " " + mode);
+            if (mode == LoadSceneMode.Single)
+            {
+                foreach (int i in loaded.ToArray()) sceneUnloaded?.Invoke(new Scene(i));
+                Host.UnloadScene();
+                loaded.Clear();
+                Time.levelLoadTime = Time.time;
+            }
+            loaded.Add(index);
+            int prev = building;
+            building = index;
+            try { builders[index].build(); }
+            finally { building = prev; }
+            sceneLoaded?.Invoke(new Scene(index), mode);
+        }
+        public static AsyncOperation LoadSceneAsync(int index) { return LoadSceneAsync(index, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string name) { return LoadSceneAsync(IndexOf(name), LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode) { return LoadSceneAsync(IndexOf(name), mode); }
+        public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode)
+        {
+            var op = new AsyncOperation();
+            Host.Later(0f, () => { LoadScene(index, mode); op.Complete(); });
+            return op;
+        }
+        public static AsyncOperation UnloadSceneAsync(int index)
+        {
+            var op = new AsyncOperation();
+            if (!loaded.Contains(index)) return null;
+            Debug.Log("[SceneManager] UnloadScene " + index);
+            foreach (GameObject g in Host.Roots().Where(g => g.sceneIndex == index)) Object.Destroy(g);
+            loaded.Remove(index);
+            sceneUnloaded?.Invoke(new Scene(index));
+            op.Complete();
+            return op;
+        }
+        public static AsyncOperation UnloadSceneAsync(string name) { return UnloadSceneAsync(IndexOf(name)); }
+        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.buildIndex); }
+        internal static void Reset() { loaded.Clear(); building = -1; sceneLoaded = null; sceneUnloaded = null; }
+    }
+}
