@@ -6,21 +6,31 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
-public static partial class Program
+public static class Program
 {
-    /// <summary>Scene name → builder that sets up that start (filled by the scene files).</summary>
-    public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+    /// <summary>Scene name → builder. Each scene is a static class named *Scene with a const
+    /// `Name`, a `Build()` that sets up the start, and a `Screen(List&lt;string&gt;)` that says what is on screen.</summary>
+    public static readonly Dictionary<string, Type> Scenes = typeof(Program).Assembly.GetTypes()
+        .Where(t => t.Name.EndsWith("Scene") && t.GetField("Name") != null)
+        .ToDictionary(t => (string)t.GetField("Name").GetValue(null));
+    static Type scene;
+
+    /// <summary>Resets the engine and builds the named scene (the tests start scenes through this too).</summary>
+    public static void Start(string name)
+    {
+        Host.Reset();
+        scene = Scenes[name];
+        scene.GetMethod("Build").Invoke(null, null);
+    }
 
     public static int Main(string[] args)
     {
-        RegisterScenes();
         if (args.Length == 0 || !Scenes.ContainsKey(args[0]))
         {
             Console.WriteLine("usage: dotnet run --project example -- <" + string.Join("|", Scenes.Keys) + ">");
             return 2;
         }
-        Host.Reset();
-        Scenes[args[0]]();
+        Start(args[0]);
         Flush();
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -36,8 +46,6 @@ public static partial class Program
         }
         return 0;
     }
-
-    static partial void RegisterScenes();
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
@@ -78,13 +86,11 @@ public static partial class Program
         foreach (string l in lines) Console.WriteLine(l);
     }
 
-    static partial void PrintScreenParts(List<string> output);
-
     /// <summary>What is on screen now: the scene's own summary lines.</summary>
     public static List<string> ScreenLines()
     {
         var output = new List<string>();
-        PrintScreenParts(output);
+        scene?.GetMethod("Screen")?.Invoke(null, new object[] { output });
         return output;
     }
 
