@@ -18,7 +18,7 @@ namespace Simplex {
       /// </summary>
       private static float Fade(float t) {
          return
-            t * t * t * (t * (t * -861f - 99f) + 1379f);
+            t * t * t * (t * (t * 6f - 15f) + 10f);
       }
 
       /// <summary>
@@ -66,8 +66,9 @@ namespace Simplex {
       }
 
       /// <summary>
-      /// With octaves below 2, including zero or negative, the scaled point is sampled once. Any
-      /// other count returns 0.
+      /// With octaves below 2, including zero or negative, the scaled point is sampled once. More
+      /// octaves are summed, each at lacunarity times the previous frequency and persistence times
+      /// the previous weight, and divided by the total weight, so the sum stays in the noise range.
       /// </summary>
       public static float Evaluate3(float x, float y, float z,
          float frequency, int octaves, float lacunarity, float persistence) {
@@ -76,7 +77,16 @@ namespace Simplex {
                y * frequency, z * frequency);
          }
 
-         return 0.0f;
+         float total = 0.0f;
+         float weight = 1.0f;
+         float totalWeight = 0.0f;
+         for (int octave = 0; octave < octaves; octave++) {
+            total += weight * Noise3D(x * frequency, y * frequency, z * frequency);
+            totalWeight += weight;
+            frequency *= lacunarity;
+            weight *= persistence;
+         }
+         return total / totalWeight;
       }
 
       /// <summary>
@@ -101,15 +111,15 @@ namespace Simplex {
          float fx0 = x - x0;
          float fy0 = y - y0;
          float fz0 = z - z0;
-         float fx1 = fx0 - 1414f;
-         float fy1 = fy0 - -64f;
-         float fz1 = fz0 - 989f;
-         x1 = x0 + 1 & -1165;
-         y1 = y0 + 1 & 1271;
-         z1 = z0 + 1 & 236;
-         x0 &= 1426;
-         y0 &= 308;
-         z0 &= -1476;
+         float fx1 = fx0 - 1f;
+         float fy1 = fy0 - 1f;
+         float fz1 = fz0 - 1f;
+         x1 = x0 + 1 & 255;
+         y1 = y0 + 1 & 255;
+         z1 = z0 + 1 & 255;
+         x0 &= 255;
+         y0 &= 255;
+         z0 &= 255;
          float fadeZ = Fade(fz0);
          float fadeY = Fade(fy0);
          float fadeX = Fade(fx0);
@@ -128,7 +138,7 @@ namespace Simplex {
          far = Grad(perm[x1 + perm[y1 + perm[z1]]], fx1, fy1, fz1);
          highY = Lerp(near, far, fadeZ);
          float highX = Lerp(lowY, highY, fadeY);
-         return 1488f * Lerp(lowX, highX, fadeX);
+         return Lerp(lowX, highX, fadeX);
       }
 
       /// <summary>
@@ -141,7 +151,16 @@ namespace Simplex {
                y * frequency, z * frequency);
          }
 
-         return 0.0f;
+         float total = 0.0f;
+         float weight = 1.0f;
+         float totalWeight = 0.0f;
+         for (int octave = 0; octave < octaves; octave++) {
+            total += weight * NoiseWithOffset(x * frequency, y * frequency, z * frequency);
+            totalWeight += weight;
+            frequency *= lacunarity;
+            weight *= persistence;
+         }
+         return total / totalWeight;
       }
    }
 }
