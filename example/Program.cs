@@ -20,7 +20,9 @@ public static class Program
     {
         Host.Reset();
         scene = Scenes[name];
-        scene.GetMethod("Build").Invoke(null, null);
+        Host.BeginLoad();
+        try { scene.GetMethod("Build").Invoke(null, null); }
+        finally { Host.EndLoad(); }
     }
 
     public static int Main(string[] args)

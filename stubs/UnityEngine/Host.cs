@@ -133,9 +133,20 @@ namespace UnityEngine
             if (c is MonoBehaviour mb) { Call(mb, "Awake"); if (!c.destroyed) pendingStart.Add(mb); }
         }
 
+        static int loading, loadStartId;
+        /// <summary>Scene loading: objects made between BeginLoad and EndLoad get Awake and OnEnable at
+        /// EndLoad, after the builder has set their fields, as Unity deserializes a scene before Awake.</summary>
+        public static void BeginLoad() { if (loading++ == 0) loadStartId = Object.nextId - 1; }
+        public static void EndLoad()
+        {
+            if (--loading > 0) return;
+            foreach (GameObject g in SceneObjects().Where(g => g.id > loadStartId && g.transform.parentT == null).ToArray())
+                if (g.activeInHierarchy) ActiveChanged(g, true);
+        }
+
         internal static void ComponentAdded(Component c)
         {
-            if (!c.go.activeInHierarchy) return;
+            if (!c.go.activeInHierarchy || (loading > 0 && c.go.id > loadStartId)) return;
             Awaken(c);
             if (c is Behaviour b && b.enabledFlag && !c.destroyed) Enable(b);
         }
@@ -158,6 +169,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject root, bool nowActive)
         {
+            if (loading > 0 && root.id > loadStartId) return;
             var all = root.transform.SelfAndDescendants().Where(t => t.go.activeSelfFlag || t.go == root).Select(t => t.go).ToList();
             if (nowActive)
             {
@@ -515,7 +527,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray()) { g.persistent = false; }
             foreach (GameObject g in objects.Where(g => g.transform.parentT == null).ToArray()) DestroyNow(g);
             objects.Clear(); pendingStart.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear();
-            fixedAccumulator = 0f;
+            fixedAccumulator = 0f; loading = 0;
             BeforeFrame = null; AfterUpdate = null; FixedStep = null;
             Time.Reset(); Input.Reset(); Application.Reset(); Handheld.Reset(); PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.Reset();

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public partial class Object
     {
-        static int nextId = 1;
+        internal static int nextId = 1;
         internal int id = nextId++;
         internal bool destroyed;
         string objName;

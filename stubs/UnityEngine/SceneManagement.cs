@@ -69,8 +69,9 @@ namespace UnityEngine.SceneManagement
             loaded.Add(index);
             int prev = building;
             building = index;
+            Host.BeginLoad();
             try { builders[index].build(); }
-            finally { building = prev; }
+            finally { building = prev; Host.EndLoad(); }
             sceneLoaded?.Invoke(new Scene(index), mode);
         }
         public static AsyncOperation LoadSceneAsync(int index) { return LoadSceneAsync(index, LoadSceneMode.Single); }
