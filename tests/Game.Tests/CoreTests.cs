@@ -15,6 +15,18 @@ public class CoreTests : EngineTest
     }
 
     [Fact]
+    public void FpsSmoothsTheFrameTimeAndDrawsItsHiddenFormatAsCipherText()
+    {
+        var fps = new GameObject("fps").AddComponent<Fps>();
+        Host.Run(2f);
+        float smoothed = (float)typeof(Fps).GetField("deltaTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fps);
+        Assert.InRange(smoothed, Host.FrameTime * 0.99f, Host.FrameTime * 1.01f);
+        Assert.Equal(300, Application.targetFrameRate);
+        var label = Assert.Single(GUI.labels);
+        Assert.StartsWith("Zuz+VPTayl1m5A8h", label.text);
+    }
+
+    [Fact]
     public void SessionTimerCountsDownAndStopsAtZero()
     {
         long before = (long)(DateTime.UtcNow - DateTime.UnixEpoch).TotalMilliseconds;

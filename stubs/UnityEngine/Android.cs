@@ -1,0 +1,90 @@
+// Stand-in for Unity's Java bridge (no Unity here, no Java): AndroidJavaObject and
+// AndroidJavaClass log each call as "[Android] <class>.<method>(args)" and keep it in
+// AndroidJavaObject.calls. A call returning AndroidJavaObject/AndroidJavaClass gives a new
+// stand-in object (so calls chain); any other gives the type's default.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public partial class AndroidJavaObject : IDisposable
+    {
+        /// <summary>Stand-in only: every call made, as logged ("Class.method(args)").</summary>
+        public static readonly List<string> calls = new List<string>();
+        static AndroidJavaObject() { Host.ResetHooks += () => { lock (calls) calls.Clear(); lock (staticFields) staticFields.Clear(); }; }
+
+        protected readonly string className;
+        readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+        static readonly Dictionary<string, object> staticFields = new Dictionary<string, object>();
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            this.className = className;
+            if (!(this is AndroidJavaClass)) Record("new " + className, args ?? new object[0]);
+        }
+        internal AndroidJavaObject(string className, bool quiet) { this.className = className; }
+
+        static string Arg(object a)
+        {
+            if (a == null) return "null";
+            if (a is string s) return "\"" + s + "\"";
+            if (a is AndroidJavaObject o) return "<" + o.className + ">";
+            if (a is Array arr) return "[" + string.Join(", ", arr.Cast<object>().Select(Arg)) + "]";
+            if (a is IFormattable f) return f.ToString(null, System.Globalization.CultureInfo.InvariantCulture);
+            return a.ToString();
+        }
+        static void Record(string what, object[] args)
+        {
+            string line = args == null ? what : what + "(" + string.Join(", ", args.Select(Arg)) + ")";
+            lock (calls) calls.Add(line);
+            Debug.Log("[Android] " + line);
+        }
+        static T Result<T>(string source)
+        {
+            if (typeof(T) == typeof(AndroidJavaClass)) return (T)(object)new AndroidJavaClass(source, true);
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(source, true);
+            return default(T);
+        }
+
+        public void Call(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); }
+        public T Call<T>(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); return Result<T>(className + "." + methodName + "()"); }
+        public void CallStatic(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); }
+        public T CallStatic<T>(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); return Result<T>(className + "." + methodName + "()"); }
+
+        public T Get<T>(string fieldName)
+        {
+            Record(className + ".get " + fieldName, null);
+            return fields.TryGetValue(fieldName, out object v) && v is T t ? t : Result<T>(className + "." + fieldName);
+        }
+        public void Set<T>(string fieldName, T value) { Record(className + ".set " + fieldName, new object[] { value }); fields[fieldName] = value; }
+        public T GetStatic<T>(string fieldName)
+        {
+            Record(className + ".get " + fieldName, null);
+            lock (staticFields) if (staticFields.TryGetValue(className + "." + fieldName, out object v) && v is T t) return t;
+            return Result<T>(className + "." + fieldName);
+        }
+        public void SetStatic<T>(string fieldName, T value)
+        {
+            Record(className + ".set " + fieldName, new object[] { value });
+            lock (staticFields) staticFields[className + "." + fieldName] = value;
+        }
+
+        public IntPtr GetRawObject() { return IntPtr.Zero; }
+        public IntPtr GetRawClass() { return IntPtr.Zero; }
+        public void Dispose() { }
+        public override string ToString() { return className; }
+    }
+
+    public partial class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+        internal AndroidJavaClass(string className, bool quiet) : base(className, quiet) { }
+    }
+
+    public partial class AndroidJavaProxy
+    {
+        public readonly string javaInterfaceName;
+        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
+    }
+}

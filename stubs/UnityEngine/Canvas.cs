@@ -1,0 +1,132 @@
+// Stand-in for Unity's canvas types in UnityEngine (no Unity here): Canvas, CanvasGroup,
+// CanvasRenderer, RenderMode and RectTransformUtility. Nothing is drawn. The UI canvas is screen
+// space: a RectTransform's world position is in screen pixels, and its world rectangle is its
+// position plus its `rect` scaled by lossyScale (rotation ignored).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
+
+    public partial class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; }
+        public int sortingOrder { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public Camera worldCamera { get; set; }
+        public float planeDistance { get; set; } = 100f;
+        public float scaleFactor { get; set; } = 1f;
+        public float referencePixelsPerUnit { get; set; } = 100f;
+        public bool overrideSorting { get; set; }
+        public bool pixelPerfect { get; set; }
+        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
+        public bool isRootCanvas { get { Transform p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
+        public Canvas rootCanvas
+        {
+            get
+            {
+                Canvas root = this;
+                for (Transform t = transform.parent; t != null; t = t.parent) { Canvas c = t.GetComponent<Canvas>(); if (c != null) root = c; }
+                return root;
+            }
+        }
+        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
+        public static void ForceUpdateCanvases() { }
+    }
+
+    public partial class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
+        public bool ignoreParentGroups { get; set; }
+
+        /// <summary>Walks up from a transform through the enabled CanvasGroups (until one ignores its parents).</summary>
+        internal static bool AllowAll(Transform t, Func<CanvasGroup, bool> test)
+        {
+            for (; t != null; t = t.parent)
+                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
+                {
+                    if (!g.enabled) continue;
+                    if (!test(g)) return false;
+                    if (g.ignoreParentGroups) return true;
+                }
+            return true;
+        }
+    }
+
+    public partial class CanvasRenderer : Component
+    {
+        float alphaValue = 1f;
+        public Color color { get; set; } = Color.white;
+        public bool cull { get; set; }
+        public bool cullTransparentMesh { get; set; }
+        public int absoluteDepth { get { return -1; } }
+        public float GetAlpha() { return alphaValue; }
+        public void SetAlpha(float alpha) { alphaValue = alpha; }
+        public Color GetColor() { return color; }
+        public void SetColor(Color c) { color = c; }
+        public void Clear() { }
+    }
+
+    public static partial class RectTransformUtility
+    {
+        /// <summary>The world rectangle of a RectTransform: position + rect scaled by lossyScale (no rotation).</summary>
+        internal static Rect WorldRect(RectTransform rt)
+        {
+            Rect r = rt.rect;
+            Vector3 p = rt.position, s = rt.lossyScale;
+            float x0 = p.x + r.xMin * s.x, x1 = p.x + r.xMax * s.x, y0 = p.y + r.yMin * s.y, y1 = p.y + r.yMax * s.y;
+            return Rect.MinMaxRect(Math.Min(x0, x1), Math.Min(y0, y1), Math.Max(x0, x1), Math.Max(y0, y1));
+        }
+
+        /// <summary>True when the screen point must go through the camera: a camera is given and the
+        /// rect is not on a screen-space-overlay canvas.</summary>
+        static bool ThroughCamera(RectTransform rt, Camera cam)
+        {
+            if (cam == null) return false;
+            Canvas c = rt.GetComponentInParent<Canvas>();
+            return c == null || c.rootCanvas.renderMode != RenderMode.ScreenSpaceOverlay;
+        }
+
+        static bool PlanePoint(RectTransform rt, Vector2 screenPoint, Camera cam, out Vector3 world)
+        {
+            Ray ray = cam.ScreenPointToRay(screenPoint);
+            var plane = new Plane(rt.rotation * Vector3.back, rt.position);
+            if (plane.Raycast(ray, out float enter)) { world = ray.GetPoint(enter); return true; }
+            world = Vector3.zero;
+            return false;
+        }
+
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) { return RectangleContainsScreenPoint(rect, screenPoint, null); }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            if (rect == null) return false;
+            if (!ThroughCamera(rect, cam)) return WorldRect(rect).Contains(screenPoint);
+            if (!PlanePoint(rect, screenPoint, cam, out Vector3 w)) return false;
+            return rect.rect.Contains((Vector2)rect.InverseTransformPoint(w));
+        }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam, Vector4 offset) { return RectangleContainsScreenPoint(rect, screenPoint, cam); }
+
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            if (!ThroughCamera(rect, cam)) { worldPoint = new Vector3(screenPoint.x, screenPoint.y, rect.position.z); return true; }
+            return PlanePoint(rect, screenPoint, cam, out worldPoint);
+        }
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            if (ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out Vector3 w)) { localPoint = rect.InverseTransformPoint(w); return true; }
+            localPoint = Vector2.zero;
+            return false;
+        }
+        /// <summary>With no camera the world point is already in screen pixels.</summary>
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) { return cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint); }
+        public static Ray ScreenPointToRay(Camera cam, Vector2 screenPos) { return cam != null ? cam.ScreenPointToRay(screenPos) : new Ray(new Vector3(screenPos.x, screenPos.y, -100f), Vector3.forward); }
+        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) { return new Vector2(Mathf.Round(point.x), Mathf.Round(point.y)); }
+        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) { return rectTransform.rect; }
+    }
+}
