@@ -167,7 +167,7 @@ namespace UnityEngine
     public static partial class Graphics
     {
         public static void Blit(Texture source, RenderTexture dest) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { lastBlit = (source, dest, mat); }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
 

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using BrateLor.ParticleSystems;
+using BrateLor.Scripting.Effects;
+using BrateLor.Shaders.ImageEffects;
 using Simplex;
 using UnityEngine;
 using Xunit;
@@ -88,5 +92,190 @@ public class FormatterTests : EngineTest
             Assert.Equal("null", format.Invoke(null, new object[] { null }));
         }
         finally { CultureInfo.CurrentCulture = culture; }
+    }
+}
+
+public class RampTests : EngineTest
+{
+    [Fact]
+    public void BakedRampPinsItsEndsSamplesTheInsideAtXOverWidthAndReplacesTheOldTexture()
+    {
+        var gradient = new Gradient();
+        gradient.SetKeys(new[] { new GradientColorKey(Color.red, 0f), new GradientColorKey(Color.blue, 1f) },
+            new[] { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(0f, 1f) });
+        Texture2D old = new Texture2D(2, 1), texture = old;
+        RampTextures.BakeGradient(4, gradient, ref texture);
+        Assert.Equal(gradient.Evaluate(0f), texture.GetPixel(0, 0));
+        Assert.Equal(gradient.Evaluate(0.25f), texture.GetPixel(1, 0));
+        Assert.Equal(gradient.Evaluate(0.5f), texture.GetPixel(2, 0));
+        Assert.Equal(gradient.Evaluate(1f), texture.GetPixel(3, 0));
+        Assert.Equal(1, texture.applyCount);
+        Host.FlushDestroy();
+        Assert.True(old == null);
+
+        RampTextures.BakeCurve(3, AnimationCurve.Linear(0f, 0f, 1f, 1f), ref texture);
+        Assert.Equal(new Color(0f, 0f, 0f, 1f), texture.GetPixel(2, 0));
+        Assert.Equal(1f / 3f, texture.GetPixel(1, 0).a, 5);
+    }
+}
+
+public class EffectsSceneTests : EngineTest
+{
+    static GameObject Root(string name) { return Host.Roots().FirstOrDefault(g => g.name == name && g.activeSelf); }
+
+    static void Click() { Program.Execute("down 0 540 960"); Program.Execute("up 0"); }
+
+    [Fact]
+    public void DemoCyclesEffectsSpawnsWhereTheGroundIsClickedAndFlipsItsToggles()
+    {
+        Program.Start("effects");
+        Program.Execute("key RightArrow");
+        Assert.Contains(GUI.labels, l => l.text == "CFX_Spinner");
+        Program.Execute("key LeftArrow");
+        Program.Execute("run 0.1");
+        Program.Execute("key LeftArrow");
+        Assert.Contains(GUI.labels, l => l.text == "CFX_Flash");
+        Program.Execute("down 0 540 1200");
+        Vector3 at = Root("CFX_Flash(Clone)").transform.position;
+        Assert.Equal(0f, at.y, 3);
+        Assert.True(at.magnitude > 1f, "spawned on the ground under the cursor, not at the origin: " + at);
+        Program.Execute("up 0");
+        Assert.Single(Host.Roots(), g => g.name == "CFX_Flash(Clone)" && g.activeSelf);
+
+        Program.Execute("call Panel Press 2");
+        Program.Execute("call Panel Press 4");
+        Program.Execute("call Panel Press 5");
+        Vector3 camera = Camera.main.transform.position;
+        Program.Execute("run 0.5");
+        Assert.Equal(camera, Camera.main.transform.position);
+        Assert.False(GameObject.Find("Ground").GetComponent<Renderer>().enabled);
+        Assert.Equal(0.33f, Time.timeScale);
+        Program.Execute("call Panel Press 2");
+        Program.Execute("run 0.5");
+        Assert.NotEqual(camera, Camera.main.transform.position);
+    }
+
+    [Fact]
+    public void HelpersSpinFadeDriftMuteEmissionAndRemoveEmptyParents()
+    {
+        Program.Start("effects");
+        Program.Execute("key RightArrow");
+        Click();
+        Transform spinner = Root("CFX_Spinner(Clone)").transform;
+        float yaw = spinner.eulerAngles.y;
+        Program.Execute("run 0.25");
+        Assert.InRange(Mathf.DeltaAngle(yaw, spinner.eulerAngles.y), 40f, 50f);
+        Program.Execute("run 1.5");
+        Assert.Null(Root("CFX_Spinner(Clone)"));
+
+        Program.Execute("key RightArrow");
+        Click();
+        Light light = Root("CFX_Flash(Clone)").GetComponent<Light>();
+        Assert.False(light.enabled);
+        Program.Execute("run 0.7");
+        Assert.True(light.enabled);
+        Assert.InRange(light.intensity, 0.8f, 1.2f);
+        Program.Execute("run 0.7");
+        Assert.Null(Root("CFX_Flash(Clone)"));
+
+        Program.Execute("key RightArrow");
+        Click();
+        GameObject explosion = Root("CFX_Explosion(Clone)");
+        Assert.False(explosion.GetComponent<ParticleSystem>().enableEmission);
+        Transform debris = explosion.transform.GetChild(0);
+        Vector3 start = debris.position;
+        Program.Execute("run 0.5");
+        Assert.True((debris.position - start).magnitude > 0.5f);
+    }
+
+    [Fact]
+    public void PoolPreloadsHandsOutKeptCopiesAndDropsThem()
+    {
+        Program.Start("effects");
+        Program.Execute("run 0.1");
+        Assert.True(CFX_SpawnSystem.AllObjectsLoaded);
+        Program.Execute("call SpawnSystem Spawn 1");
+        GameObject flash = Root("CFX_Flash(Clone)");
+        Program.Execute("run 2");
+        Assert.True(flash && flash.activeSelf, "a pooled flash is kept after its fade");
+        Program.Execute("call SpawnSystem DestroyPool 1");
+        Assert.DoesNotContain(Host.Roots(), g => g.name == "CFX_Flash(Clone)");
+        Program.Execute("call SpawnSystem Spawn 1");
+        Assert.Null(Root("CFX_Flash(Clone)"));
+    }
+
+    [Fact]
+    public void PoolWrapsAroundItsCopiesGrowsWhenRegisteredAgainAndRefusesStrangers()
+    {
+        Program.Start("effects");
+        Program.Execute("run 0.1");
+        GameObject prefab = UnityEngine.Object.FindObjectOfType<CFX_SpawnSystem>().PreloadPrefabs[0];
+        GameObject[] first = Enumerable.Range(0, 4).Select(_ => CFX_SpawnSystem.Spawn(prefab)).ToArray();
+        Assert.Equal(3, first.Distinct().Count());
+        Assert.Same(first[0], first[3]);
+        Assert.All(first, g => Assert.True(g.activeSelf && g.GetComponent<CFX_AutoDestructShuriken>().DeactivateOnly));
+        CFX_SpawnSystem.RegisterPool(prefab, 2);
+        GameObject[] next = Enumerable.Range(0, 5).Select(_ => CFX_SpawnSystem.Spawn(prefab)).ToArray();
+        Assert.Equal(new[] { first[1], first[2] }, next.Take(2));
+        Assert.Equal(5, first.Concat(next).Distinct().Count());
+        Assert.Same(first[0], next[4]);
+        Assert.Null(CFX_SpawnSystem.Spawn(Host.Prefab("stranger")));
+    }
+
+    [Fact]
+    public void ParticleUtilitiesControlTheirGroupsFollowRealTimeFeedTheGpuAndCleanUp()
+    {
+        Program.Start("effects");
+        Program.Execute("run 0.5");
+        var fireworks = Root("Fireworks").GetComponent<ParticleSystems>();
+        Assert.Equal(0.5f, fireworks.particleSystems[1].main.simulationSpeed);
+        Program.Execute("call Fireworks PauseParticles");
+        Assert.False(fireworks.IsPlaying());
+        Assert.True(fireworks.AnyAlive());
+        Program.Execute("call Fireworks PlayParticles");
+        Assert.True(fireworks.IsPlaying(true));
+        Program.Execute("call Fireworks StopParticles");
+        Program.Execute("call Fireworks ClearParticles");
+        Assert.False(fireworks.AnyAlive());
+        Assert.Equal(5, Root("Glow").GetComponent<Renderer>().sortingOrder);
+
+        var turbulence = Root("Turbulence").GetComponent<TurbulenceParticleAffectorGPU>();
+        var vortex = Root("Vortex").GetComponent<VortexParticleAffectorGPU>();
+        Program.Execute("call Panel Press 5");
+        int turbulenceDispatches = turbulence.shader.dispatchCount, vortexDispatches = vortex.shader.dispatchCount;
+        ParticleSystem glitter = Root("Sparkles").GetComponentInChildren<ParticleSystem>();
+        float before = glitter.totalTime;
+        Program.Execute("run 1");
+        Assert.InRange(glitter.totalTime - before, 0.95f, 1.05f);
+        Assert.Equal(turbulenceDispatches + 60, turbulence.shader.dispatchCount);
+        Assert.Equal(vortexDispatches + 60, vortex.shader.dispatchCount);
+        Assert.Equal((Vector4)turbulence.transform.position, turbulence.shader.GetValue("position"));
+        Assert.Same(Camera.main.GetComponent<Sharpen>().shader, Graphics.lastBlit.material.shader);
+
+        Assert.True(Root("Smoke") && Root("Trails"));
+        Program.Execute("run 9");
+        Assert.Null(Root("Smoke"));
+        Assert.Null(Root("Trails"));
+    }
+
+    [Fact]
+    public void DeadEventIsRaisedEveryLateUpdateWhileNothingIsAliveUntilRemoved()
+    {
+        Program.Start("effects");
+        Program.Execute("run 0.1");
+        var fireworks = Root("Fireworks").GetComponent<ParticleSystems>();
+        int calls = 0;
+        ParticleSystemsDeadHandler count = () => calls++;
+        fireworks.AddDeadHandler(count);
+        Program.Execute("run 0.5");
+        Assert.Equal(0, calls);
+        Program.Execute("call Fireworks StopParticles");
+        Program.Execute("call Fireworks ClearParticles");
+        calls = 0;
+        Program.Execute("run 0.5");
+        Assert.Equal(30, calls);
+        fireworks.RemoveDeadHandler(count);
+        Program.Execute("run 0.5");
+        Assert.Equal(30, calls);
     }
 }
