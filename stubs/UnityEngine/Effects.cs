@@ -17,12 +17,14 @@ namespace UnityEngine
 
     static class EffectsHooks
     {
+#pragma warning disable CA2255 // the stand-in hooks itself into the frame loop when the stubs load
         [ModuleInitializer]
         internal static void Install()
         {
             Host.ResetHooks += () => { Graphics.lastBlit = default; Attach(); };
             Attach();
         }
+#pragma warning restore CA2255
 
         static void Attach() { Host.AfterUpdate += AfterUpdate; }
 
