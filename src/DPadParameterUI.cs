@@ -19,15 +19,15 @@ public class DPadParameterUI : MonoBehaviour
 	/// </summary>
 	public void SetAxisPair1(bool isEnabled)
 	{
-		ETCInput.SetControlState(CipherStrings.Decrypt("RcVLkd6CqTHPL84VkhjGR4ttkEZ2zwhkQrR1g30s0BMpQ7l3N6/CuJ1WaGz7NOoLmd7mWGnom9MFSs45fin0J/JAXH42Zyw1QXo/ns6BVwu+M1LdKmrOgRmlsMpN01ytntVnYC5faf1bZiFTSIgv5dEDC4c0doBHajaMSZGUgsQ=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("RcVLkd6CqTHPL84VkhjGR4ttkEZ2zwhkQrR1g30s0BMpQ7l3N6/CuJ1WaGz7NOoLmd7mWGnom9MFSs45fin0J/JAXH42Zyw1QXo/ns6BVwu+M1LdKmrOgRmlsMpN01ytntVnYC5faf1bZiFTSIgv5dEDC4c0doBHajaMSZGUgsQ=", true), isEnabled);
 		// This second call runs even when the first control was just turned off, which keeps the
 		// pair in step when the switch flips back and forth.
-		ETCInput.SetControlState(CipherStrings.Decrypt("iu0+HI+QKBc7eXF8hWprqGOlUuTPVxhi3QkHbnn+DxSMW55yK7bMkkkHn3TEM+Exyvc5vuIVMa8cRYyCr4P5wjsMPoDNriS98Ti/wKfhnxcD/sMaOKfjPyPfg22iLCBel8VZ+S5l1/V2DfW/mYA4GlJgpS70hjEoXQX6bBfhbJ8=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("iu0+HI+QKBc7eXF8hWprqGOlUuTPVxhi3QkHbnn+DxSMW55yK7bMkkkHn3TEM+Exyvc5vuIVMa8cRYyCr4P5wjsMPoDNriS98Ti/wKfhnxcD/sMaOKfjPyPfg22iLCBel8VZ+S5l1/V2DfW/mYA4GlJgpS70hjEoXQX6bBfhbJ8=", true), isEnabled);
 	}
 	public void SetAxisPair2(bool isEnabled)
 	{
-		ETCInput.SetControlState(CipherStrings.Decrypt("EmlD6qSgh/Dp6aFSn4h082/QAqgXM/VOpinNk/YscN1EH9UoqDWsLiw3lpM5RxU4xucMDLmvDMC/6u6yZBPHGRXbQo/YzLrbbR5MX2DSsDxiKkqtPXX/XqFleOZOYNC9SHuB5ku/+6+Fjw4kBYQhgZRSANCBnL0kpq7WXsZPu74=", true), isEnabled);
-		ETCInput.SetControlState(CipherStrings.Decrypt("eckX1Xs4g/SgbZIog/KUtqxNqZliZtgxEvFgSdXHWX9DY0J+yZGYfv7tIqrdDv3i+NHzGuAt/reza8nTuYsCBp4PmZFy6dFC9FBR8aVHRPKb+UwoxUlUDZuE1gpnRM8Y7ZgHyOLWCkMbdHWDj4IqLDDG2YJojVvgIAYi2BBgtAo=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("EmlD6qSgh/Dp6aFSn4h082/QAqgXM/VOpinNk/YscN1EH9UoqDWsLiw3lpM5RxU4xucMDLmvDMC/6u6yZBPHGRXbQo/YzLrbbR5MX2DSsDxiKkqtPXX/XqFleOZOYNC9SHuB5ku/+6+Fjw4kBYQhgZRSANCBnL0kpq7WXsZPu74=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("eckX1Xs4g/SgbZIog/KUtqxNqZliZtgxEvFgSdXHWX9DY0J+yZGYfv7tIqrdDv3i+NHzGuAt/reza8nTuYsCBp4PmZFy6dFC9FBR8aVHRPKb+UwoxUlUDZuE1gpnRM8Y7ZgHyOLWCkMbdHWDj4IqLDDG2YJojVvgIAYi2BBgtAo=", true), isEnabled);
 	}
 	/// <summary>
 	/// This method only differs from SetDPadTwoAxes1 in which control it targets; each numbered
@@ -55,8 +55,8 @@ public class DPadParameterUI : MonoBehaviour
 	{
 		// Like SetAxisPair1, this enables or disables its two controls together from the single
 		// isEnabled flag.
-		ETCInput.SetControlState(CipherStrings.Decrypt("RcVLkd7CqTHPL77VkhjGR4ttkEZ8zwhkQrR1g17s7BMpQ0l0N4/CuJ4WaGz4NOoLmd3mWGnom5MFSs33fin6J/JAXH48Zyw0QXo/ns5BVwu+M4LdKmrOgRmlsMpN77ytntVnYC5faf8bZiFTSIgv0dEDC4c2doBHajaMSZGUgsQ=", true), isEnabled);
-		ETCInput.SetControlState(CipherStrings.Decrypt("iu7+HI+QKBc6eXF4hWprqGOlUuTPVxhi4QkHbnn+DxSMW34yK7bMkkkHn6TEM+Exyvc2vuIVMa1cRYyCr3P1wjsMPoDNriS57Ti/wKfhnxcD/sMaOKfjPyPfg58iLCBel4VZ+S5l6/V6DfW/mYA7GlJgpS16hjEoXQX8bBfhbJ0=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("RcVLkd7CqTHPL77VkhjGR4ttkEZ8zwhkQrR1g17s7BMpQ0l0N4/CuJ4WaGz4NOoLmd3mWGnom5MFSs33fin6J/JAXH48Zyw0QXo/ns5BVwu+M4LdKmrOgRmlsMpN77ytntVnYC5faf8bZiFTSIgv0dEDC4c2doBHajaMSZGUgsQ=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("iu7+HI+QKBc6eXF4hWprqGOlUuTPVxhi4QkHbnn+DxSMW34yK7bMkkkHn6TEM+Exyvc2vuIVMa1cRYyCr3P1wjsMPoDNriS57Ti/wKfhnxcD/sMaOKfjPyPfg58iLCBel4VZ+S5l6/V6DfW/mYA7GlJgpS16hjEoXQX8bBfhbJ0=", true), isEnabled);
 	}
 	public void SetDPadTwoAxes4()
 	{
@@ -64,8 +64,8 @@ public class DPadParameterUI : MonoBehaviour
 	}
 	public void SetAxisPair4(bool isEnabled)
 	{
-		ETCInput.SetControlState(CipherStrings.Decrypt("EmlD1qSgh/Dp2aFSn0h562/QAqgXM/VOpinNk/YscN1EH4UoqDWsLiw8lpM5RxU3xucMDLmvDMC/8u5yZBPHGRXbQo/YzLrbbR6MX5DSsDxiKkqtPXX/XqFleOZOYNC8SHuB7ku/+8+Fjw7kBYQhgZRSANCBnL1kpq7WXsZPu75=", true), isEnabled);
-		ETCInput.SetControlState(CipherStrings.Decrypt("eckX6Xs5g/SgbZIog/KUtqxNqZliZtgxEvFgSdXHWX2DY8J+yZGYfv4tIqrdDv7i+NHzGuAt/reza8nTuYsCBp5PmZFy1dFC5FBR7aVHRPKb+UwoxUlUDZuE8gpnRM5Y2ZgHyOLWCkMbdHWDj8IqLDDG6YJojVvgIAYi1BBgtAo=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("EmlD1qSgh/Dp2aFSn0h562/QAqgXM/VOpinNk/YscN1EH4UoqDWsLiw8lpM5RxU3xucMDLmvDMC/8u5yZBPHGRXbQo/YzLrbbR6MX5DSsDxiKkqtPXX/XqFleOZOYNC8SHuB7ku/+8+Fjw7kBYQhgZRSANCBnL1kpq7WXsZPu75=", true), isEnabled);
+		ETCInput.SetControlActivated(CipherStrings.Decrypt("eckX6Xs5g/SgbZIog/KUtqxNqZliZtgxEvFgSdXHWX2DY8J+yZGYfv4tIqrdDv7i+NHzGuAt/reza8nTuYsCBp5PmZFy1dFC5FBR7aVHRPKb+UwoxUlUDZuE8gpnRM5Y2ZgHyOLWCkMbdHWDj8IqLDDG6YJojVvgIAYi1BBgtAo=", true), isEnabled);
 	}
 	public void SetDPadFourAxes3()
 	{

@@ -247,7 +247,7 @@ public class ETCInput : MonoBehaviour
 		}
 	}
 	// Verifica si existe un Direct Transform en el gestionnaire de controles y lo modifica
-	public static void SetAxisDirectTransform(string axisName,Transform value)
+	public static void SetDirectActionTransform(string axisName,Transform value)
 	{
 		if(instance.axes.TryGetValue(axisName,out axis))
 		{
@@ -844,7 +844,7 @@ public class ETCInput : MonoBehaviour
 			return false;
 		}
 	}
-	public static void SetDPadAxesCount(string ctrlName,ETCBase.DPadAxisCount value)
+	public static void SetDPadAxisCount(string ctrlName,ETCBase.DPadAxisCount value)
 	{
 		if(instance.controls.TryGetValue(ctrlName,out control))
 		{
