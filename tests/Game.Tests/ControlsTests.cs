@@ -195,4 +195,18 @@ public class ControlsTests : EngineTest
         dpad.SetActive(true);
         Assert.Equal(0f, ETCInput.GetAxisValue("DPadX"));
     }
+
+    [Fact]
+    public void SwipeOutLetsGoOfALeavingFingerAndSwipeInTakesAnArrivingOne()
+    {
+        Program.Start("controls");
+        ETCInput.SetControlSwipeOut("ButtonA", false);
+        ETCInput.SetControlSwipeIn("ButtonB", true);
+        Lines("run", "down 0 800 400", "run", "move 0 800 600", "run");
+        Assert.True(ETCInput.GetAxisUp("Fire"));
+        Lines("move 0 950 650", "run");
+        Assert.True(ETCInput.GetAxisDown("Jump"));
+        Lines("up 0");
+        Assert.True(ETCInput.GetAxisUp("Jump"));
+    }
 }
