@@ -21,7 +21,7 @@ public class ButtonInputUI : MonoBehaviour
 			this.FirstLabel.text = string.Empty;
 			this.FirstValueText.text = string.Empty;
 		}
-		// GetButtonDown and GetButtonUp are true for one frame only. The message stays visible
+		// GetAxisDown and GetAxisUp are true for one frame only. The message stays visible
 		// through the delayed clear instead.
 		if (ETCInput.GetAxisDown(CipherStrings.Decrypt("gUuVwOvO5Syjkb6OP0eyQBY43r2BWAmC8RpXbYKNnStVy5MIy6f3t7gAk+xPgTRx2haDPerKBS1dHhtPulxYO+JSCFkZKQ364btqFy1IXjW1O2jeslsRLLI8LpLI56/CgIEnc33aN1faQ3pnkRDA/Tsjsq4cUx3fsfzj1tDrwt4=", true)))
 		{
