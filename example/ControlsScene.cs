@@ -21,6 +21,7 @@ public static class ControlsScene
         // A full-screen area under the controls, and a hidden zone in it.
         var area = new GameObject("Area", typeof(RectTransform), typeof(Image), typeof(ETCArea));
         area.transform.SetParent(canvas, false);
+        area.GetComponent<RectTransform>().anchorMin = area.GetComponent<RectTransform>().anchorMax = Vector2.zero;
         area.GetComponent<RectTransform>().anchoredPosition = new Vector2(540, 960);
         area.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
         var areaChild = new GameObject("Zone", typeof(RectTransform), typeof(Image), typeof(ETCArea));
@@ -106,6 +107,7 @@ public static class ControlsScene
         var go = new GameObject(name, typeof(RectTransform), typeof(Image));
         go.transform.SetParent(parent, false);
         RectTransform rt = go.GetComponent<RectTransform>();
+        rt.anchorMin = rt.anchorMax = Vector2.zero;
         rt.anchoredPosition = position;
         rt.sizeDelta = new Vector2(size, size);
         return go;

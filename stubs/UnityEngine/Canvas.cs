@@ -36,6 +36,14 @@ namespace UnityEngine
         }
         public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
         public static void ForceUpdateCanvases() { }
+        /// <summary>A root screen-space canvas covers the screen: its rect is the screen, in pixels.</summary>
+        internal override void OnAddedInternal()
+        {
+            RectTransform rt = gameObject.AddComponent<RectTransform>() as RectTransform;
+            if (!isRootCanvas || renderMode == RenderMode.WorldSpace) return;
+            rt.sizeDelta = new Vector2(Screen.width, Screen.height);
+            rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+        }
     }
 
     public partial class CanvasGroup : Behaviour

@@ -149,6 +149,7 @@ namespace UnityEngine
                     if (r != null && GetComponent(r) == null) AddComponent(r);
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
+            c.OnAddedInternal();
             Host.ComponentAdded(c);
             return c;
         }
@@ -249,6 +250,8 @@ namespace UnityEngine
     public partial class Component : Object
     {
         internal GameObject go;
+        /// <summary>Engine components set themselves up here when added (before Awake).</summary>
+        internal virtual void OnAddedInternal() { }
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
@@ -487,18 +490,31 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>UI transform. The canvas is screen-space: positions are screen pixels.</summary>
+    /// <summary>UI transform. The canvas is screen-space: positions are screen pixels. The anchors place
+    /// the rect in its parent's rect as Unity does; anchoredPosition is kept when anchors or pivot change.</summary>
     public partial class RectTransform : Transform
     {
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
+        Vector2 anchorMinV = new Vector2(0.5f, 0.5f), anchorMaxV = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMin { get { return anchorMinV; } set { Vector2 ap = anchoredPosition; anchorMinV = value; anchoredPosition = ap; } }
+        public Vector2 anchorMax { get { return anchorMaxV; } set { Vector2 ap = anchoredPosition; anchorMaxV = value; anchoredPosition = ap; } }
+        public Vector2 pivot { get { return pivotV; } set { Vector2 ap = anchoredPosition; pivotV = value; anchoredPosition = ap; } }
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-        public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); } set { } }
-        public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); } set { } }
-        public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
+        Rect ParentRect { get { return parent is RectTransform p ? p.rect : new Rect(0, 0, 0, 0); } }
+        Vector2 AnchorReference
+        {
+            get
+            {
+                Rect pr = ParentRect;
+                Vector2 a = new Vector2(Mathf.Lerp(anchorMinV.x, anchorMaxV.x, pivotV.x), Mathf.Lerp(anchorMinV.y, anchorMaxV.y, pivotV.y));
+                return pr.min + Vector2.Scale(pr.size, a);
+            }
+        }
+        public Vector2 anchoredPosition { get { return (Vector2)localPosition - AnchorReference; } set { Vector2 p = AnchorReference + value; localPosition = new Vector3(p.x, p.y, localPosition.z); } }
+        public Vector3 anchoredPosition3D { get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); } set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); } }
+        Vector2 Size { get { return sizeDelta + Vector2.Scale(ParentRect.size, anchorMaxV - anchorMinV); } }
+        public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivotV); } set { } }
+        public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivotV); } set { } }
+        public Rect rect { get { Vector2 size = Size; return new Rect(-size.x * pivotV.x, -size.y * pivotV.y, size.x, size.y); } }
         public enum Axis { Horizontal, Vertical }
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
