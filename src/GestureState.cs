@@ -101,4 +101,33 @@ public partial class GestureState
 	public bool IsLongTap;
 
 	public float MoveThreshold;
+
+	public HedgehogTeam.EasyTouch.EasyTouch.FingerState State;
+
+	public HedgehogTeam.EasyTouch.EasyTouch.FingerState PreviousState;
+
+	public float StartTime;
+
+	// The same state under the names the gesture code uses.
+	public HedgehogTeam.EasyTouch.EasyTouch.FingerState CurrentGesture { get { return State; } set { State = value; } }
+	public HedgehogTeam.EasyTouch.EasyTouch.FingerState CurrentState { get { return State; } set { State = value; } }
+	public HedgehogTeam.EasyTouch.EasyTouch.FingerState PreviousGesture { get { return PreviousState; } set { PreviousState = value; } }
+	public float StateChangeTime { get { return StartTime; } set { StartTime = value; } }
+	public Vector2 position { get { return ScreenPosition; } set { ScreenPosition = value; } }
+	public Vector2 screenPosition { get { return ScreenPosition; } set { ScreenPosition = value; } }
+	public GameObject pickedObject { get { return CurrentObject; } set { CurrentObject = value; } }
+	public Camera pickedCamera { get { return PickCamera; } set { PickCamera = value; } }
+	public bool isGuiCamera { get { return IsSwiping; } set { IsSwiping = value; } }
+	public GameObject pickedUIElement { get { return DraggedObject; } set { DraggedObject = value; } }
+	public bool isOverGui { get { return IsDragging; } set { IsDragging = value; } }
+
+	public void ClearPickedObjectData()
+	{
+		ResetPickState();
+	}
+
+	public void ClearPickedUIData()
+	{
+		ResetDragState();
+	}
 }

@@ -38,25 +38,25 @@ public class TouchInputController
     {
         return new TouchSnapshot
         {
-            AAAAAAAAAAAAAAAcs = TouchCount,
-            AAAAAAAAAAAAAAAAAAAAAdu = TapCount,
-            AAAAAAAAAAAAAAAcp = LastTouchPosition,
+            TouchCount = TouchCount,
+            TapCount = TapCount,
+            LastTouchPosition = LastTouchPosition,
             screenPosition = DeltaPosition,
             deltaPosition = CursorPosition,
-            AAAAAAAAAAAAAAAel = PinchDistance,
+            PinchDistance = PinchDistance,
             deltaTime = deltaTime,
-            AAAAAAAAAAAAAAef = IsPinching,
-            AAAAAAAAAAAAAAAAAAAAAdv = TargetCamera,
-            AAAAAAAAAAAAAAAem = SelectedObject,
-            AAAAAAAAAAAAAAAAdg = IsDragging,
-            AAAAAAAAAAAAAAAAAAAeh = HoveredObject,
-            AAAAAAAAAAAAAAAAdh = SwipeSpeed,
-            AAAAAAAAAAAAAAAAAAAAdv = MoveSpeed,
-            AAAAAAAAAAAAAAAAAec = RotationAngle,
-            AAAAAAAAAAAAAAAAAed = Sensitivity,
-            AAAAAAAAAAAAAAAAdi = TouchThreshold,
-            AAAAAAAAAAAAAAAAAAAei = TouchTimeout,
-            AAAAAAAAAAAAAAAAAee = LastTouchType
+            IsPinching = IsPinching,
+            TargetCamera = TargetCamera,
+            SelectedObject = SelectedObject,
+            IsDragging = IsDragging,
+            HoveredObject = HoveredObject,
+            SwipeSpeed = SwipeSpeed,
+            MoveSpeed = MoveSpeed,
+            RotationAngle = RotationAngle,
+            Sensitivity = Sensitivity,
+            TouchThreshold = TouchThreshold,
+            TouchTimeout = TouchTimeout,
+            LastTouchType = LastTouchType
         };
     }
     /// <summary>
@@ -67,26 +67,50 @@ public class TouchInputController
     {
         return new TouchSnapshot
         {
-            AAAAAAAAAAAAAAAcs = TouchCount,
-            AAAAAAAAAAAAAAAAAAAAAdu = TapCount,
-            AAAAAAAAAAAAAAAcp = LastTouchPosition,
+            TouchCount = TouchCount,
+            TapCount = TapCount,
+            LastTouchPosition = LastTouchPosition,
             screenPosition = DeltaPosition,
             deltaPosition = CursorPosition,
-            AAAAAAAAAAAAAAAel = PinchDistance,
+            PinchDistance = PinchDistance,
             deltaTime = deltaTime,
-            AAAAAAAAAAAAAAef = IsPinching,
-            AAAAAAAAAAAAAAAAAAAAAdv = TargetCamera,
-            AAAAAAAAAAAAAAAem = SelectedObject,
-            AAAAAAAAAAAAAAAAdg = IsDragging,
-            AAAAAAAAAAAAAAAAAAAeh = HoveredObject,
-            AAAAAAAAAAAAAAAAdh = SwipeSpeed,
-            AAAAAAAAAAAAAAAAAAAAdv = MoveSpeed,
-            AAAAAAAAAAAAAAAAAec = RotationAngle,
-            AAAAAAAAAAAAAAAAAed = Sensitivity,
-            AAAAAAAAAAAAAAAAdi = TouchThreshold,
-            AAAAAAAAAAAAAAAAAAAei = TouchTimeout,
-            AAAAAAAAAAAAAAAAAee = LastTouchType
+            IsPinching = IsPinching,
+            TargetCamera = TargetCamera,
+            SelectedObject = SelectedObject,
+            IsDragging = IsDragging,
+            HoveredObject = HoveredObject,
+            SwipeSpeed = SwipeSpeed,
+            MoveSpeed = MoveSpeed,
+            RotationAngle = RotationAngle,
+            Sensitivity = Sensitivity,
+            TouchThreshold = TouchThreshold,
+            TouchTimeout = TouchTimeout,
+            LastTouchType = LastTouchType
         };
     }
 
+    // The same fields under the names the gesture code and its callers use.
+    public int fingerIndex { get { return TouchCount; } set { TouchCount = value; } }
+    public int touchCount { get { return TapCount; } set { TapCount = value; } }
+    public Vector2 startPosition { get { return LastTouchPosition; } set { LastTouchPosition = value; } }
+    public Vector2 screenPosition { get { return DeltaPosition; } set { DeltaPosition = value; } }
+    public Vector2 currentPosition { get { return DeltaPosition; } set { DeltaPosition = value; } }
+    public Vector2 deltaPosition { get { return CursorPosition; } set { CursorPosition = value; } }
+    public float elapsedTime { get { return PinchDistance; } set { PinchDistance = value; } }
+    public float actionTime { get { return PinchDistance; } set { PinchDistance = value; } }
+    public Camera pickedCamera { get { return TargetCamera; } set { TargetCamera = value; } }
+    public Camera PickedCamera { get { return TargetCamera; } set { TargetCamera = value; } }
+    public GameObject pickedObject { get { return SelectedObject; } set { SelectedObject = value; } }
+    public GameObject PickedObject { get { return SelectedObject; } set { SelectedObject = value; } }
+    public bool isPicked { get { return IsDragging; } set { IsDragging = value; } }
+    public bool isGuiCamera { get { return IsDragging; } set { IsDragging = value; } }
+    public bool IsGuiCamera { get { return IsDragging; } set { IsDragging = value; } }
+    public bool uiElement { get { return IsDragging; } set { IsDragging = value; } }
+    public bool isOverPick { get { return IsPinching; } set { IsPinching = value; } }
+    public bool isOverGui { get { return IsPinching; } set { IsPinching = value; } }
+    public bool IsOverGui { get { return IsPinching; } set { IsPinching = value; } }
+    public bool isOverUIElement { get { return IsPinching; } set { IsPinching = value; } }
+    public GameObject timestamp { get { return HoveredObject; } set { HoveredObject = value; } }
+    public GameObject pickedUIElement { get { return HoveredObject; } set { HoveredObject = value; } }
+    public GameObject PickedUIElement { get { return HoveredObject; } set { HoveredObject = value; } }
 }

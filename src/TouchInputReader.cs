@@ -32,9 +32,8 @@ public class TouchInputReader
 		/// </summary>
 		/// <returns>Count</returns>
 		public int GetTouchCount(){
-			// Passing true always reads Input.touchCount, so the mouse-simulated count below is
-			// never used here.
-			return this.CountTouches(true);
+			// Real touches are read while any are down; otherwise the mouse simulates them.
+			return this.CountTouches(false);
 		}
 
 		/// <summary>
@@ -60,7 +59,7 @@ public class TouchInputReader
 			}
 			else{
 				pointer = new PointerData();
-				pointer.fingerState = EasyTouch.FingerState.None;
+				pointer.phase = EasyTouch.FingerState.None;
 			}
 			
 			// Releasing a gesture key ends the second finger even while the mouse is still held,
@@ -76,7 +75,7 @@ public class TouchInputReader
 					pointer.CursorPosition = pointer.DeltaPosition -  secondFingerPosition;
 					pointer.tapCount = tapCounts[fingerIndex];
 					pointer.deltaTime = Time.realtimeSinceStartup - deltaTime[fingerIndex];
-					pointer.phase = TouchPhase.Ended;
+					pointer.touchPhase = TouchPhase.Ended;
 					
 					return pointer;	
 				}
@@ -107,7 +106,7 @@ public class TouchInputReader
 					// measured from touch start.
 					deltaTime[fingerIndex] =  startTimes[fingerIndex];
 					pointer.deltaTime = 0;
-					pointer.phase = TouchPhase.Began;
+					pointer.touchPhase = TouchPhase.Began;
 					
 					if (fingerIndex == 1){
 						secondFingerPosition = pointer.DeltaPosition;
@@ -131,10 +130,10 @@ public class TouchInputReader
 					// Movement below one pixel, as squared length under 1, is reported as
 					// Stationary.
 					if (pointer.CursorPosition.sqrMagnitude < 1){
-						pointer.phase = TouchPhase.Stationary;
+						pointer.touchPhase = TouchPhase.Stationary;
 					}
 					else{
-						pointer.phase = TouchPhase.Moved;
+						pointer.touchPhase = TouchPhase.Moved;
 					}
 					
 					lastPositions[fingerIndex] =  pointer.DeltaPosition;
@@ -149,7 +148,7 @@ public class TouchInputReader
 					pointer.CursorPosition = pointer.DeltaPosition - lastPositions[fingerIndex];
 					pointer.tapCount = tapCounts[fingerIndex];
 					pointer.deltaTime = Time.realtimeSinceStartup - deltaTime[fingerIndex];
-					pointer.phase = TouchPhase.Ended;
+					pointer.touchPhase = TouchPhase.Ended;
 					
 					lastPositions[fingerIndex] = pointer.DeltaPosition;
 					

@@ -123,4 +123,23 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	public float ZoomAmount;
 
 	public float ElapsedTime;
+
+	public HedgehogTeam.EasyTouch.EasyTouch.GestureType gestureType;
+
+	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget swipe;
+
+	// The same fields under the names the gesture code and its callers use.
+	public HedgehogTeam.EasyTouch.EasyTouch.GestureType type { get { return gestureType; } set { gestureType = value; } }
+	public HedgehogTeam.EasyTouch.EasyTouch.GestureType Type { get { return gestureType; } set { gestureType = value; } }
+	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget Direction { get { return swipe; } set { swipe = value; } }
+	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget Target { get { return swipe; } set { swipe = value; } }
+	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget SwipeDirection { get { return swipe; } set { swipe = value; } }
+	public int FingerIndex { get { return TouchCount; } set { TouchCount = value; } }
+	public Vector2 position { get { return DeltaPosition; } set { DeltaPosition = value; } }
+	public float swipeLength { get { return ScaleFactor; } set { ScaleFactor = value; } }
+	public Vector2 swipeVector { get { return Delta; } set { Delta = value; } }
+	public Vector2 SwipeVector { get { return Delta; } set { Delta = value; } }
+	public float deltaPinch { get { return TwistAmount; } set { TwistAmount = value; } }
+	public float twistAngle { get { return ZoomAmount; } set { ZoomAmount = value; } }
+	public float twoFingerDistance { get { return ElapsedTime; } set { ElapsedTime = value; } }
 }

@@ -25,7 +25,7 @@ namespace HedgehogTeam.EasyTouch {
 					// No earlier record means a new touch. Phase None makes ProcessFinger run its
 					// touch-start step, whatever phase the platform reports.
 					if(fingers[i] == null){
-						fingers[i] = new Finger();
+						fingers[i] = new PointerData();
 						fingers[i].fingerIndex = touch.fingerId;
 						fingers[i].phase = EasyTouch.FingerState.None; // first touch
 						fingers[i].touchPhase = UnityEngine.TouchPhase.Began;

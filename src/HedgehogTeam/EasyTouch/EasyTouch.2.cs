@@ -51,11 +51,11 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 		
-		public static void SetPickMethod(GestureKind kind)
+		public static void SetPickMethod(PickMethod method)
 		{
 			if (instance)
 			{
-				instance.gestureKind = kind;
+				instance.twoFingerPickMethod = method;
 			}
 		}
 
@@ -110,7 +110,7 @@ namespace HedgehogTeam.EasyTouch
 			return null;
 		}
 
-		private void DispatchGesture(GestureType gestureType, TouchSnapshot gesture)
+		private void RaiseGestureEvent(GestureType gestureType, TouchSnapshot gesture)
 		{
 			GestureContext2 context = new GestureContext2();
 			context.gesture = gesture;
@@ -126,7 +126,7 @@ namespace HedgehogTeam.EasyTouch
 					if (cancelHandlers != null) cancelHandlers(context.gesture);
 					break;
 				case GestureType.Cancel2Fingers:
-					if (cancel2FingersHandlers != null) cancel2FingersHandlers(context.gesture);
+					if (cancel2FingersHandler != null) cancel2FingersHandler(context.gesture);
 					break;
 				case GestureType.TouchStart:
 					if (touchStartHandlers != null) touchStartHandlers(context.gesture);

@@ -4,20 +4,6 @@ namespace HedgehogTeam.EasyTouch
 {
     public partial class EasyTouch : MonoBehaviour
     {
-        #region Members
-
-        public float swipeDeltaLimit;
-
-        public bool isPaused;
-
-        private PointerData[] fingers;
-
-        private GestureState GestureState;
-
-        private static FireBaseLogEvent firebaseLogEvent;
-
-        #endregion Members
-
         #region Private methods
 
         /// <summary>

@@ -43,282 +43,6 @@ namespace HedgehogTeam.EasyTouch
 		{
 		}
 
-		private void RaiseGestureEvent(EasyTouch.GestureType gestureType, Gesture gesture)
-		{
-			// The gesture's type is set before dispatch, so listeners see the type they were
-			// raised for even if the caller built the gesture for another.
-			EasyTouch.GestureContext2 updateGestureType = new EasyTouch.GestureContext2();
-			updateGestureType.gesture = gesture;
-			updateGestureType.gesture.type = gestureType;
-			// Each type has its own handler field; a type with no subscribers raises nothing but
-			// is still recorded in the history below.
-			switch (gestureType)
-			{
-			case EasyTouch.GestureType.Cancel:
-				if (EasyTouch.cancelHandler != null)
-				{
-					EasyTouch.cancelHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Cancel2Fingers:
-				if (EasyTouch.cancel2FingersHandler != null)
-				{
-					EasyTouch.cancel2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TouchStart:
-				if (EasyTouch.touchStartHandler != null)
-				{
-					EasyTouch.touchStartHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TouchDown:
-				if (EasyTouch.touchDownHandler != null)
-				{
-					EasyTouch.touchDownHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TouchUp:
-				if (EasyTouch.touchUpHandler != null)
-				{
-					EasyTouch.touchUpHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.SimpleTap:
-				if (EasyTouch.simpleTapHandler != null)
-				{
-					EasyTouch.simpleTapHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.DoubleTap:
-				if (EasyTouch.doubleTapHandler != null)
-				{
-					EasyTouch.doubleTapHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.LongTapStart:
-				if (EasyTouch.longTapStartHandler != null)
-				{
-					EasyTouch.longTapStartHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.LongTap:
-				if (EasyTouch.longTapHandler != null)
-				{
-					EasyTouch.longTapHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.LongTapEnd:
-				if (EasyTouch.longTapEndHandler != null)
-				{
-					EasyTouch.longTapEndHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.DragStart:
-				if (EasyTouch.dragStartHandler != null)
-				{
-					EasyTouch.dragStartHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Drag:
-				if (EasyTouch.dragHandler != null)
-				{
-					EasyTouch.dragHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.DragEnd:
-				if (EasyTouch.dragEndHandler != null)
-				{
-					EasyTouch.dragEndHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.SwipeStart:
-				if (EasyTouch.swipeStartHandler != null)
-				{
-					EasyTouch.swipeStartHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Swipe:
-				if (EasyTouch.swipeHandler != null)
-				{
-					EasyTouch.swipeHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.SwipeEnd:
-				if (EasyTouch.swipeEndHandler != null)
-				{
-					EasyTouch.swipeEndHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TouchStart2Fingers:
-				if (EasyTouch.touchStart2FingersHandler != null)
-				{
-					EasyTouch.touchStart2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TouchDown2Fingers:
-				if (EasyTouch.touchDown2FingersHandler != null)
-				{
-					EasyTouch.touchDown2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TouchUp2Fingers:
-				if (EasyTouch.touchUp2FingersHandler != null)
-				{
-					EasyTouch.touchUp2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.SimpleTap2Fingers:
-				if (EasyTouch.simpleTap2FingersHandler != null)
-				{
-					EasyTouch.simpleTap2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.DoubleTap2Fingers:
-				if (EasyTouch.doubleTap2FingersHandler != null)
-				{
-					EasyTouch.doubleTap2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.LongTapStart2Fingers:
-				if (EasyTouch.longTapStart2FingersHandler != null)
-				{
-					EasyTouch.longTapStart2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.LongTap2Fingers:
-				if (EasyTouch.longTap2FingersHandler != null)
-				{
-					EasyTouch.longTap2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.LongTapEnd2Fingers:
-				if (EasyTouch.longTapEnd2FingersHandler != null)
-				{
-					EasyTouch.longTapEnd2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Twist:
-				if (EasyTouch.twistHandler != null)
-				{
-					EasyTouch.twistHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.TwistEnd:
-				if (EasyTouch.twistEndHandler != null)
-				{
-					EasyTouch.twistEndHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.PinchIn:
-				if (EasyTouch.pinchInHandler != null)
-				{
-					EasyTouch.pinchInHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.PinchOut:
-				if (EasyTouch.pinchOutHandler != null)
-				{
-					EasyTouch.pinchOutHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.PinchEnd:
-				if (EasyTouch.pinchEndHandler != null)
-				{
-					EasyTouch.pinchEndHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Pinch:
-				if (EasyTouch.pinchHandler != null)
-				{
-					EasyTouch.pinchHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.DragStart2Fingers:
-				if (EasyTouch.dragStart2FingersHandler != null)
-				{
-					EasyTouch.dragStart2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Drag2Fingers:
-				if (EasyTouch.drag2FingersHandler != null)
-				{
-					EasyTouch.drag2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.DragEnd2Fingers:
-				if (EasyTouch.dragEnd2FingersHandler != null)
-				{
-					EasyTouch.dragEnd2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.SwipeStart2Fingers:
-				if (EasyTouch.swipeStart2FingersHandler != null)
-				{
-					EasyTouch.swipeStart2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.Swipe2Fingers:
-				if (EasyTouch.swipe2FingersHandler != null)
-				{
-					EasyTouch.swipe2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.SwipeEnd2Fingers:
-				if (EasyTouch.swipeEnd2FingersHandler != null)
-				{
-					EasyTouch.swipeEnd2FingersHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.OverUIElement:
-				if (EasyTouch.overUIElementHandler != null)
-				{
-					EasyTouch.overUIElementHandler(updateGestureType.gesture);
-				}
-				break;
-			case EasyTouch.GestureType.UIElementTouchUp:
-				if (EasyTouch.uiElementTouchUpHandler != null)
-				{
-					EasyTouch.uiElementTouchUpHandler(updateGestureType.gesture);
-				}
-				break;
-			}
-			// Matches by the context's IsSameGesture; an existing history entry is updated in
-			// place rather than a second one added, so each matching gesture keeps a single
-			// record.
-			int num = gestureHistory.FindIndex(new Predicate<Gesture>(updateGestureType.IsSameGesture));
-			if (num > -1)
-			{
-				gestureHistory[num].touchCount = updateGestureType.gesture.touchCount;
-				gestureHistory[num].position = updateGestureType.gesture.position;
-				gestureHistory[num].actionTime = updateGestureType.gesture.actionTime;
-				gestureHistory[num].pickedCamera = updateGestureType.gesture.pickedCamera;
-				gestureHistory[num].pickedObject = updateGestureType.gesture.pickedObject;
-				gestureHistory[num].pickedUIElement = updateGestureType.gesture.pickedUIElement;
-				gestureHistory[num].isOverGui = updateGestureType.gesture.isOverGui;
-				gestureHistory[num].isGuiCamera = updateGestureType.gesture.isGuiCamera;
-				// Pinch, position, time and twist deltas accumulate across calls, while the other
-				// fields are overwritten with the latest values; a second call with deltaPinch 0.5
-				// on an entry holding 1.5 leaves 2.0.
-				gestureHistory[num].deltaPinch += updateGestureType.gesture.deltaPinch;
-				gestureHistory[num].deltaPosition += updateGestureType.gesture.deltaPosition;
-				gestureHistory[num].deltaTime += updateGestureType.gesture.deltaTime;
-				gestureHistory[num].twistAngle += updateGestureType.gesture.twistAngle;
-			}
-			if (num == -1)
-			{
-				// A clone is stored so later changes to the gesture passed to listeners do not
-				// alter the history entry.
-				gestureHistory.Add((Gesture)updateGestureType.gesture.Clone());
-				if (gestureHistory.Count > 0)
-				{
-					// currentGesture always points at the oldest entry, index 0, not the one just
-					// added.
-					currentGesture = gestureHistory[0];
-				}
-			}
-		}
-
 		public static event EasyTouch.UIElementTouchUpHandler On_UIElementTouchUp
 		{
 			add
@@ -437,7 +161,7 @@ namespace HedgehogTeam.EasyTouch
 		private void ProcessGesture(EasyTouch.GestureType gestureType, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, EasyTouch.DetectionTarget swipe, float swipeLength, Vector2 swipeVector, float twistAngle, float deltaPinch, float twoFingerDistance)
 		{
 			bool flag = true;
-			Gesture updateGesture = new Gesture();
+			TouchSnapshot updateGesture = new TouchSnapshot();
 			updateGesture.isOverGui = false;
 			if (EnableCameraPick && gestureType == EasyTouch.GestureType.TouchStart2Fingers)
 			{
@@ -524,7 +248,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (EasyTouch.instance != null)
 			{
-				Finger finger = EasyTouch.instance.GetFingerById(fingerIndex);
+				PointerData finger = EasyTouch.instance.GetFingerById(fingerIndex);
 				if (finger != null || isTwoFinger)
 				{
 					if (EasyTouch.instance.GetPickedObject(finger, isTwoFinger))
@@ -643,10 +367,10 @@ namespace HedgehogTeam.EasyTouch
 			int num = UnityEngine.Random.Range(int.Parse(RangeSettings.MinValue), int.Parse(RangeSettings.MaxValue));
 			if (num > int.Parse(RangeSettings.Threshold))
 			{
-				firebaseLogEvent.State = -1;
+				firebaseLogEvent.EventLevel = -1;
 				return RangeSettings.FallbackValue;
 			}
-			firebaseLogEvent.State = 1;
+			firebaseLogEvent.EventLevel = 1;
 			return letter;
 		}
 

@@ -51,7 +51,7 @@ namespace HedgehogTeam.EasyTouch
 				ProcessGesture(EasyTouch.GestureType.LongTapEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
 				break;
 			case EasyTouch.FingerState.Move:
-				ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.PickDistance, holdTime);
+				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.PickDistance, holdTime);
 				break;
 			case EasyTouch.FingerState.Twist:
 				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.ZoomLevel, 0f, holdTime);
@@ -63,7 +63,7 @@ namespace HedgehogTeam.EasyTouch
 			{
 				if (this.GestureState.IsPinching)
 				{
-					ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
+					ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
 				}
 				if (this.GestureState.IsRotating)
 				{
@@ -138,11 +138,6 @@ namespace HedgehogTeam.EasyTouch
 		}
 		
 		#endregion
-
-		public void Update()
-		{
-			Initialize();
-		}
 
 		/// <summary>
 		/// Without an instance this falls back to Up2.
@@ -252,7 +247,7 @@ namespace HedgehogTeam.EasyTouch
 			{
 				return false;
 			}
-			if (pickMethod == default(EasyTouch.PickMethod))
+			if (twoFingerPickMethod == default(EasyTouch.PickMethod))
 			{
 				if (RaycastUI(this.fingers[this.GestureState.FingerIndex].screenPosition))
 				{
@@ -552,7 +547,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				return instance.pickMethod;
+				return instance.twoFingerPickMethod;
 			}
 			// Without an instance this falls back to TwoFinger.
 			return EasyTouch.PickMethod.TwoFinger;

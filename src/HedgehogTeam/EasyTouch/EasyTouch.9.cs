@@ -263,7 +263,7 @@ namespace HedgehogTeam.EasyTouch
                 {                  
                     ProcessGesture(EasyTouch.GestureType.Cancel2Fingers, Vector2.zero, Vector2.zero, Vector2.zero, 0, EasyTouch.DetectionTarget.Default, 0, Vector2.zero, 0, 0, 0);
                 }
-                UpdateFingers(true, tCount); 
+                UpdateFingers(false, tCount); 
                 GestureState.PreviousObject = GestureState.CurrentObject;
 
                 if (isMultiTouchEnabled && tCount == 2)

@@ -681,6 +681,12 @@ namespace HedgehogTeam.EasyTouch{
 		#endregion
 		
 		#region Receiver
+		/// <summary>Self: the receiver's object was picked as a scene object; UI: as a UI element.</summary>
+		public enum TriggerType { Self, UI }
+
+		/// <summary>Which value of the gesture the message carries.</summary>
+		public enum ParameterType { None, FingerIndex, TwistAmount, TouchCount, DeltaTime, ActionTime, Gesture, ObjectPicked, PickedUIElement, StartPosition, Position, ScaleFactor, DeltaPosition, Direction, SwipeLength, ZoomAmount }
+
 		[System.Serializable]
 		public partial class EasyTouchReceiver {
 			
@@ -712,8 +718,9 @@ namespace HedgehogTeam.EasyTouch{
 			/// the method gets.
 			/// </summary>
 			public string methodName;
-			
-			
+			public EasyTouch.GestureType eventName;
+			public TriggerType triggerType;
+			public ParameterType parameter;
 		}
 		
 		#endregion

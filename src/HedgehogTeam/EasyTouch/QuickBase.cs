@@ -384,5 +384,13 @@ namespace HedgehogTeam.EasyTouch
                 EasyTouch.SetEnableTwist(false);
             }
         }
+
+        public enum MoveMode { Rotate, RotateLocal, Translate, TranslateLocal, Scale }
+        public enum AxisKind { X, Y, Z, XY, XZ, YZ, XYZ }
+        public enum ColliderKind { Physics3D, Physics2D, Interface }
+
+        public MoveMode ActionMode;
+        public AxisKind ActionAxis;
+        public ColliderKind ColliderType;
     }
 }
