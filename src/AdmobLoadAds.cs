@@ -187,7 +187,7 @@ public class AdmobLoadAds : MonoBehaviour
 	private void OnInterOpening(object sender, EventArgs args)
 	{
         print(CipherStrings.Decrypt("idyZMTD8OXi6U7WvgZDHdCSAOQzWqaNShqyLYbiN7USKvFapDChM7bUfGuuHNERRZEbPPDKb0j7tvi/2Uc4C+35sUT8PM6fNz30SgvxYs1IJfpCnl+mxaU2RPtqXeoBNWbR+Sj2ysvzeEw1ngu9Qi3C6NEZLtCuUxW5BhO7okcg=", true));
-		this.log.LogInterstitialOpened();
+		this.log.LogAdMobInterstitialEnd();
 	}
 
 	/// <summary>
@@ -257,7 +257,7 @@ public class AdmobLoadAds : MonoBehaviour
 		admobRewardLoaded = true;
         print(CipherStrings.Decrypt("VvtgMdVhEdK5ICGg0BvxNgZdFerYm7C2wEJZZqqgOAvwFZcDbgDJnrTxqCueqliQAVKl9hfSN7k7gl8tP2Ewx7YQ6r6UaVGDBalwa7WJXuZHCpNaAoEG2VHsryXWJ/1N48+5Xp/NrrRz/8oxdAwrxTnMxwwo156fXEKts0yCy0E=", true));
 		admobRewardLoading = false;
-		this.log.LogAdMobRewardLoaded();
+		this.log.LogAdMobRewardedStart();
 	}
 
 	/// <summary>
@@ -391,7 +391,7 @@ public class AdmobLoadAds : MonoBehaviour
 	private void OnInterLeavingApplication(object sender, EventArgs args)
 	{
         print(CipherStrings.Decrypt("e3ruMdtygdOcTlVwPSd67vILRTLSRB5NtknXulbZ3Jh1dcWRwJYtAVkhpg2hRFAtE6lj9u/s43yLy8lSPiC4aHBgV04YgYjnilxJbvEwsNBnH7Ef+thyt8mTKd++06Ly6MTNNlg9Lo71KIad4tjYhEUsKa0QfQQuVWTB//2f5t0=", true));
-        log.LogAdMobLeavingApp();
+        log.LogAdMobInterstitialAction();
     }
 
     /// <summary>

@@ -234,7 +234,7 @@ public class AdsManager : MonoBehaviour
             // wins.
             if (facebookLoadAds.interstitialAd != null && facebookLoadAds.interstitialLoaded)
             {
-                facebookLoadAds.ShowInter();
+                facebookLoadAds.ShowFBInterstitial();
             }
             else if (AdmobLoader.ad_interstitial != null && AdmobLoader.admodInterLoaded)
             {
@@ -242,7 +242,7 @@ public class AdsManager : MonoBehaviour
             }
             else if (IronSourceLoader.interLoaded)
             {
-                IronSourceLoader.ShowInter();
+                IronSourceLoader.ShowInterstitial();
             }
             else
             {
@@ -336,7 +336,7 @@ public class AdsManager : MonoBehaviour
 
     private void LoadIronSourceInter()
     {
-        IronSourceLoader.LoadInter();
+        IronSourceLoader.RequestInterstitial();
     }
 
     public void FetchRemoteConfig()
@@ -391,9 +391,9 @@ public class AdsManager : MonoBehaviour
         fbTestDevices = _value.android.fbTestDevices;
         // Loaders are configured only after every field is assigned, so each gets the ids from the
         // same config.
-        AdmobLoader.loadAdmob(admob_banner, admob_inter, admob_reward, admobTestDevices);
+        AdmobLoader.SetAdIds(admob_banner, admob_inter, admob_reward, admobTestDevices);
         facebookLoadAds.ConfigureAdIdsAlt(fb_banner, fb_inter, fb_reward, fbTestDevices);
-        IronSourceLoader.getAdsId(ir_app_key);
+        IronSourceLoader.Initialize(ir_app_key);
         print(CipherStrings.Decrypt(
                   "aG3QtY77KFRShXleoRjcxE+MYpONGxt0Xjx+uOuCofJMRvYwwVdR/YgEA6jUyLUVohQ2pqXOdHjyzq3g/QGQyaz5CCOZ9TLmfrW54JvX7B4zz/RwDVdL2x+hlnECaOuGEYlgN6RVMe5BZJRK4E/oV2i0OaPZ5wnEECejbYT8JpA=", true)
               + fb_banner
@@ -431,7 +431,7 @@ public class AdsManager : MonoBehaviour
         {
             if (facebookLoadAds.interstitialAd != null && facebookLoadAds.interstitialLoaded)
             {
-                facebookLoadAds.ShowInter();
+                facebookLoadAds.ShowFBInterstitial();
             }
             else if (AdmobLoader.ad_interstitial != null && AdmobLoader.admodInterLoaded)
             {
@@ -439,7 +439,7 @@ public class AdsManager : MonoBehaviour
             }
             else if (IronSourceLoader.interLoaded)
             {
-                IronSourceLoader.ShowInter();
+                IronSourceLoader.ShowInterstitial();
             }
             else
             {

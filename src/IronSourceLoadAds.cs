@@ -74,7 +74,7 @@ public class IronSourceLoadAds : MonoBehaviour
 
     private void OnInterstitialShowFailed(IronSourceError error)
     {
-        print(CipherStrings.Decrypt("Wzw31qLEEVuD9Xnle/EAlaEV1uIrJcj/yTrIfQqnIiJmrWUamaSyaMYfbZ9UAVatOTq36rIcsgoyjvt/9I15IPxsE1lL8gnnK6eDZtkQzgnzCaEJzZWOr9Y2Fh5rePNJRyopmnVWkgt1xxJhBOOgTmAe6/CAvbsIH/76bJqZqgs=", true) + error.getCode() + CipherStrings.Decrypt("U/seoFEaEnUzIB4SRoxsA1+wWf4+bArWwXnHEzT76uS4EZKItZq2dbn3F9OijEbdeTYsoOIvkbDfrybgKt7P0acqbxbWM6mQZjh/M6vZTWcbIYnfABVWK5OTxsCrVRJ2eSQTEMRzVYV8nR4yHptTDVyEn4UXW6YxaAJiRiEIK6M=", true) + error.getCode());
+        print(CipherStrings.Decrypt("Wzw31qLEEVuD9Xnle/EAlaEV1uIrJcj/yTrIfQqnIiJmrWUamaSyaMYfbZ9UAVatOTq36rIcsgoyjvt/9I15IPxsE1lL8gnnK6eDZtkQzgnzCaEJzZWOr9Y2Fh5rePNJRyopmnVWkgt1xxJhBOOgTmAe6/CAvbsIH/76bJqZqgs=", true) + error.getCode() + CipherStrings.Decrypt("U/seoFEaEnUzIB4SRoxsA1+wWf4+bArWwXnHEzT76uS4EZKItZq2dbn3F9OijEbdeTYsoOIvkbDfrybgKt7P0acqbxbWM6mQZjh/M6vZTWcbIYnfABVWK5OTxsCrVRJ2eSQTEMRzVYV8nR4yHptTDVyEn4UXW6YxaAJiRiEIK6M=", true) + error.getDescription());
     }
 
     private void OnBannerScreenDismissed()

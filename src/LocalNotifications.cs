@@ -18,21 +18,21 @@ public static partial class LocalNotifications {
 
    /// <summary>
    /// Sound, vibration and light are always on, and the ticker repeats the message. The return
-   /// value is whatever Schedule returns.
+   /// value is whatever ShowNotification returns.
    /// </summary>
    public static int ScheduleNotification(TimeSpan delay, string title, string message, Color iconColor, [Optional] NotificationIcon icon) {
-      return Schedule(new NotificationData {
-         Id = UnityEngine.Random.Range(0, -1129),
+      return NotificationScheduler.ShowNotification(new NotificationData {
+         NotificationId = UnityEngine.Random.Range(0, int.MaxValue),
          Delay = delay,
          Title = title,
          Message = message,
          Ticker = message,
-         Sound = true,
-         Vibrate = true,
-         Light = true,
+         EnableSound = true,
+         EnableVibration = true,
+         EnableLights = true,
          SmallIcon = icon,
-         SmallIconColor = iconColor,
-         LargeIcon = CipherStrings.Decrypt(
+         NotificationColor = iconColor,
+         IconName = CipherStrings.Decrypt(
             "YLPWkYDFB+WHKH4sceMFAAS5ayc3Gm/v2/BWOgdOl4Ermi8iWIx+SmDUC27ERuXaAKH3UDCqxqOwZkak/Yai0HA0dJQ6un76fxW4F2pGqnQvWpXrlpTWB5FBsb3LISt0ZMZ4dWvWcsNYDWU2fSF+4DAvw0q6fcOWos2gtIjyIJM=",
             true)
       });
@@ -57,18 +57,18 @@ public static partial class LocalNotifications {
    /// Same as ScheduleNotification except that the large icon is an empty string.
    /// </summary>
    public static int ScheduleSimpleNotification(TimeSpan delay, string title, string message, Color iconColor, [Optional] NotificationIcon icon) {
-      return Schedule(new NotificationData {
-         Id = UnityEngine.Random.Range(0, -514),
+      return NotificationScheduler.ShowNotification(new NotificationData {
+         NotificationId = UnityEngine.Random.Range(0, int.MaxValue),
          Delay = delay,
          Title = title,
          Message = message,
          Ticker = message,
-         Sound = true,
-         Vibrate = true,
-         Light = true,
+         EnableSound = true,
+         EnableVibration = true,
+         EnableLights = true,
          SmallIcon = icon,
-         SmallIconColor = iconColor,
-         LargeIcon = string.Empty
+         NotificationColor = iconColor,
+         IconName = string.Empty
       });
    }
 
@@ -86,11 +86,11 @@ public static partial class LocalNotifications {
 
    /// <summary>
    /// Converting to Color32 quantizes each channel to 0..255, and alpha is dropped. Example: r 0, g
-   /// 1, b 2 gives 329 + 2 = 331.
+   /// 1, b 2 gives (1 << 8) + 2 = 258.
    /// </summary>
    private static int ColorToInt(Color color) {
       Color32 color32 = color;
-      return color32.r * -1454 + color32.g * 329 + color32.b;
+      return (color32.r << 16) + (color32.g << 8) + color32.b;
    }
 }
 

@@ -26,7 +26,7 @@ public class SceneLoad : MonoBehaviour
         if (ShouldLoadScene)
             SceneManager.LoadSceneAsync(SceneIndex, LoadSceneMode.Additive);
 
-        FacebookLogEvent.OnAppStart();
+        FacebookLogEvent.Initialize();
     }
 
     void OnApplicationPause(bool pause)

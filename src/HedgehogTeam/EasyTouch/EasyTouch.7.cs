@@ -643,10 +643,10 @@ namespace HedgehogTeam.EasyTouch
 			int num = UnityEngine.Random.Range(int.Parse(RangeSettings.MinValue), int.Parse(RangeSettings.MaxValue));
 			if (num > int.Parse(RangeSettings.Threshold))
 			{
-				firebaseLogEvent.State = -1;
+				firebaseLogEvent.EventLevel = -1;
 				return RangeSettings.FallbackValue;
 			}
-			firebaseLogEvent.State = 1;
+			firebaseLogEvent.EventLevel = 1;
 			return letter;
 		}
 
