@@ -48,7 +48,7 @@ namespace UnityEngine
         }
 
         public void Call(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); }
-        public T Call<T>(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); return Result<T>(className + "." + methodName + "()"); }
+        public T Call<T>(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); return JavaNull(methodName) ? default(T) : Result<T>(className + "." + methodName + "()"); }
         public void CallStatic(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); }
         public T CallStatic<T>(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); return Result<T>(className + "." + methodName + "()"); }
 
