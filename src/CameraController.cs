@@ -19,7 +19,7 @@ public class CameraController : MonoBehaviour
     public GameObject enemyParent;
     public float timeScale = 1;
 
-    void Start()
+    void Awake()
     {
         ResetCameraView();
     }

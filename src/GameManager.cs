@@ -49,7 +49,7 @@ public class GameManager : MonoBehaviour
         genarateEnemyName.HideAllLabels();
         numOfEnemy = enemyNum;
         // The extra one counts the player alongside the enemies.
-        uIManager.AAAAAAAAAAAAAAAki(numOfEnemy + 1);
+        uIManager.UpdateTextNumPeople(numOfEnemy + 1);
 
         for (int i = 0; i < numOfEnemy; i++)
         {

@@ -90,7 +90,7 @@ public class Infomation : MonoBehaviour
         HitCount++;
         if (gameObject.CompareTag(CipherStrings.Decrypt("A4jsatBr/LvTVFq5pbvxN+XW5m6xDZ5eJyMj8JBdNtqL4vMtAQAjY9mzK/ew3EThUmI+XpN1ibCWg3asCc+0yptK9iow1+T+96paRVKnV2norvYoXwvEpijI76XyWGQKmXyQBqQ7qVNz/hyz49PDSc+4siICTXqtzn9+ngJdbLg=", true)) == true)
         {
-            uiManager.SetRun(HitCount);
+            uiManager.UpdateTextKillPlay(HitCount);
         }
         float cal = indexPerson / 0.25f;
         // During a boost the new values go to the saved fields, so Boosted applies them when the

@@ -121,7 +121,7 @@ public class SceneController : MonoBehaviour
         StopAllCoroutines();
         gameManager.ReturnEnemiesToPool();
         groundController.ActivateRandomMap(num);
-        gameManager.targetPoint.ShowAllEntityOnMap();
+        gameManager.targetPoint.LoadTargetsForMap();
         gameManager.SpawnEnemies(num);
         UiButton.transform.GetChild(0).gameObject.SetActive(false);
         UiButton.transform.GetChild(1).gameObject.SetActive(true);
@@ -186,7 +186,7 @@ public class SceneController : MonoBehaviour
         CanvasMove.SetActive(false);
         UiButton.transform.GetChild(1).gameObject.SetActive(false);
         groundController.ActivateRandomMap(num);
-        gameManager.targetPoint.ShowAllEntityOnMap();
+        gameManager.targetPoint.LoadTargetsForMap();
         gameManager.SpawnEnemies(num);
         gameManager.GetComponent<GroundController>().ActivateMatchingPoint();
         StartCoroutine(GenForeverDemo(5));
@@ -205,7 +205,7 @@ public class SceneController : MonoBehaviour
                 num = NumOfEnemy();
                 gameManager.ReturnEnemiesToPool();
                 groundController.ActivateRandomMap(num);
-                gameManager.targetPoint.ShowAllEntityOnMap();
+                gameManager.targetPoint.LoadTargetsForMap();
                 gameManager.SpawnEnemies(num);
                 gameManager.GetComponent<GroundController>().ActivateMatchingPoint();
                 Resources.UnloadUnusedAssets();
@@ -322,7 +322,7 @@ public class SceneController : MonoBehaviour
 
 
 
-        gameManager.targetPoint.ShowAllEntityOnMap();
+        gameManager.targetPoint.LoadTargetsForMap();
         gameManager.SpawnEnemies(num);
         UiButton.transform.GetChild(0).gameObject.SetActive(false);
         UiButton.transform.GetChild(1).gameObject.SetActive(true);
@@ -365,7 +365,7 @@ public class SceneController : MonoBehaviour
             Player.GetComponent<Rigidbody>().isKinematic = true;
             isWin = true;
             audioController.StopBackgroundMusic();
-            audioController.PlaySound(2,false);
+            audioController.PlayHitSound(2,false);
             Player.transform.GetChild(4).gameObject.SetActive(true);
             UiGameEnd.SetActive(true);
             CanvasMove.SetActive(false);
@@ -382,7 +382,7 @@ public class SceneController : MonoBehaviour
 
             streamVideo.PlayVideoOnReady();
 
-            ratenow.ShowMessage();
+            ratenow.onPlayStore();
         }               
     }
 
@@ -390,7 +390,7 @@ public class SceneController : MonoBehaviour
     {
         isGameOver = true;
         audioController.StopBackgroundMusic();
-        audioController.PlaySound(1,true);
+        audioController.PlayHitSound(1,true);
 
         Handheld.Vibrate();
 
@@ -447,7 +447,7 @@ public class SceneController : MonoBehaviour
         {
             playerInfor.BeginTemporaryBoost();
             waitTimeSkillActive = 0;
-            audioController.PlaySound(4,false);
+            audioController.PlayHitSound(4,false);
         }
     }
     
@@ -586,8 +586,8 @@ public class SceneController : MonoBehaviour
         CanvasMove.SetActive(false);
         gameCanvas.SetActive(false);
         cameraObj.SetActive(false);
-        shopController.SetActive(true);
         shopController.GetComponent<ShopController>().UpdateListMaterial();
+        shopController.SetActive(true);
     }
 
     public void CloseShop()

@@ -140,7 +140,10 @@ namespace UnityEngine
         public static void EndLoad()
         {
             if (--loading > 0) return;
-            foreach (GameObject g in SceneObjects().Where(g => g.id > loadStartId && g.transform.parentT == null).ToArray())
+            GameObject[] loaded = SceneObjects().Where(g => g.id > loadStartId && g.transform.parentT == null).ToArray();
+            // Cameras are live before any script's Awake, so Camera.main works in Awake as in Unity.
+            foreach (Camera cam in loaded.SelectMany(g => g.GetComponentsInChildren<Camera>())) cam.OnEnableInternal();
+            foreach (GameObject g in loaded)
                 if (g.activeInHierarchy) ActiveChanged(g, true);
         }
 
