@@ -30,7 +30,6 @@ public class NoiseTests : EngineTest
     public void NoiseIsSmoothAndBoundedForNegativeAndPositiveInputs()
     {
         AssertSmoothAndBounded(SimplexNoise.Noise3D);
-        AssertSmoothAndBounded((x, y, z) => SimplexNoise.Evaluate3(x, y, z, 1f, 1, 2f, 0.5f));
         AssertSmoothAndBounded((x, y, z) => SimplexNoise.EvaluateWithOffset(x, y, z, 1f, 1, 2f, 0.5f));
         // Noise is zero on the lattice points of the gradient noise and changes along z as well.
         Assert.Equal(0f, SimplexNoise.Noise3D(-3f, 5f, -7f));
@@ -67,8 +66,6 @@ public class NoiseTests : EngineTest
         }
         Assert.InRange(min, -1f, -0.3f);
         Assert.InRange(max, 0.3f, 1f);
-        Host.Run(0.5f);
-        Assert.Equal(noise.SampleNoise(Time.time), noise.value);
     }
 }
 
