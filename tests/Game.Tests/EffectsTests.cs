@@ -247,6 +247,11 @@ public class EffectsSceneTests : EngineTest
         Assert.Equal(turbulenceDispatches + 60, turbulence.shader.dispatchCount);
         Assert.Equal(vortexDispatches + 60, vortex.shader.dispatchCount);
         Assert.Equal((Vector4)turbulence.transform.position, turbulence.shader.GetValue("position"));
+        // The noise offsets (kept under their hidden name) drift by speed times the time passed.
+        string offsets = CipherStrings.Decrypt("mFdyk53nm6pIabKA/dMw4QSCA6DQZE1cp/k7n1oHqhuw8q9KNfvEjy3vSpiSWdY9SFpmnGKiClfHeqQNrIRlmhGpEv2+EXIDsJwo0BGN1K9Ms2qf8Hcor8rsXd/bp3jXXysOC1POP5Ppj5FTQrhIWc9GCLC8QrCbEHXRt3NUSDk=", true);
+        var drift = (Vector4)turbulence.shader.GetValue(offsets);
+        Program.Execute("run 1");
+        Assert.Equal(0.33f, ((Vector4)turbulence.shader.GetValue(offsets) - drift).x, 2);
         Assert.Same(Camera.main.GetComponent<Sharpen>().shader, Graphics.lastBlit.material.shader);
 
         Assert.True(Root("Smoke") && Root("Trails"));
