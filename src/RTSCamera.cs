@@ -43,6 +43,7 @@ public class RTSCamera : MonoBehaviour
         EasyTouch.On_Swipe -= On_Swipe;		
         EasyTouch.On_Drag -= On_Drag;
         EasyTouch.On_Twist -= On_Twist;		
+        EasyTouch.On_Pinch -= On_Pinch;
     }
 	
 	private void On_Drag(TouchSnapshot gesture)

@@ -21,11 +21,11 @@ public class RTS_NewSyntaxe : MonoBehaviour {
 			}
 
 			// One-finger swipe moves this object
-			if (touch.Type == EasyTouch.GestureType.Swipe && touch.TouchCount == 1 ) {
+			if (touch.Type == EasyTouch.GestureType.Swipe && touch.touchCount == 1 ) {
 				// Dividing by the screen size makes a full-width swipe move one unit at any
 				// resolution.
-				transform.Translate(Vector3.left * touch.DeltaPosition.x / Screen.width);
-				transform.Translate(Vector3.back * touch.DeltaPosition.y / Screen.height);
+				transform.Translate(Vector3.left * touch.deltaPosition.x / Screen.width);
+				transform.Translate(Vector3.back * touch.deltaPosition.y / Screen.height);
 			}      
 		
 		if (touch.Type == EasyTouch.GestureType.Pinch) {

@@ -52,7 +52,7 @@ public class UIDrag : MonoBehaviour {
             {
                 if (gesture.PickedUIElement == gameObject || gesture.PickedUIElement.transform.IsChildOf(transform))
                 {
-                    transform.position += (Vector3)gesture.DeltaPosition;
+                    transform.position += (Vector3)gesture.deltaPosition;
                 }
             }
         }
@@ -108,7 +108,7 @@ public class UIDrag : MonoBehaviour {
                 {
                     if (gesture.PickedUIElement == gameObject || gesture.PickedUIElement.transform.IsChildOf(transform))
                     {
-                        transform.position += (Vector3)gesture.DeltaPosition;
+                        transform.position += (Vector3)gesture.deltaPosition;
                     }
                     // Blocks new one-finger drags while two fingers move the element.
                     drag = false;

@@ -214,35 +214,26 @@ namespace HedgehogTeam.EasyTouch
 		#endregion
 
 		#region Static settings without a body
-		/// <summary>Layers whose 3D hits count as UI at touch start (CameraLayers).</summary>
+		/// <summary>The 3D pick mask (RaycastLayers) that the demos' layer toggles change.</summary>
 		public static int GetLayerPickableByUI()
 		{
-			if (instance)
-			{
-				return instance.CameraLayers;
-			}
-			return 0;
+			return GetPickLayerMask();
 		}
 
 		public static void SetLayerPickableByUI(int mask)
 		{
-			if (instance)
-			{
-				instance.CameraLayers = mask;
-			}
+			SetPickLayerMask(mask);
 		}
 
+		/// <summary>Re-picking on every event (DetectDoubleTap, the flag SetGuiPicking sets).</summary>
 		public static void SetAutoUnSelect(bool value)
 		{
-			if (instance)
-			{
-				instance.AutoUpdatePickedObject = value;
-			}
+			SetGuiPicking(value);
 		}
 
 		public static bool IsFlickDetected()
 		{
-			return instance && instance.AutoUpdatePickedObject;
+			return GetDetectDoubleTap();
 		}
 		#endregion
 
