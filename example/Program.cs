@@ -59,7 +59,7 @@ public static class Program
         {
             case "run": Host.Run(w.Length > 1 ? F(w[1]) : Host.FrameTime); break;
             case "down": Input.BeginTouch(int.Parse(w[1]), new Vector2(F(w[2]), F(w[3]))); Host.Frame(); break;
-            case "move": Input.MoveTouch(int.Parse(w[1]), new Vector2(F(w[2]), F(w[3]))); Host.Frame(); break;
+            case "move": for (int i = 1; i + 2 < w.Length; i += 3) Input.MoveTouch(int.Parse(w[i]), new Vector2(F(w[i + 1]), F(w[i + 2]))); Host.Frame(); break;
             case "up": Input.EndTouch(int.Parse(w[1])); Host.Frame(); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Host.Frame(); break;
             case "net": Application.internetReachability = w[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; break;
