@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -184,7 +185,13 @@ public static class TouchScene
     static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
     static string V(Vector3 v) { return "(" + F(v.x) + ", " + F(v.y) + ", " + F(v.z) + ")"; }
     static string C(Color c) { return "(" + F(c.r) + ", " + F(c.g) + ", " + F(c.b) + ")"; }
-    static string Shown(string text) { return text.Length > 40 ? text.Substring(0, 12) + "…[hidden " + text.Length + "]" : text; }
+    /// <summary>A hidden string is the 172-character cipher text; a number formatted with a hidden
+    /// format comes out as a long run of the same characters.</summary>
+    static string Shown(string text)
+    {
+        text = Regex.Replace(text, "[A-Za-z0-9+/]{171}=", "[hidden]");
+        return Regex.Replace(text, "[A-Za-z0-9+/=.,-]{60,}", "[hidden format]");
+    }
 
     public static void Screen(List<string> lines)
     {
