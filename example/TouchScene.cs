@@ -163,6 +163,7 @@ public static class TouchScene
         var go = new GameObject(name, typeof(RectTransform), typeof(Image), script);
         go.transform.SetParent(canvas, false);
         var rt = go.GetComponent<RectTransform>();
+        rt.anchorMin = rt.anchorMax = Vector2.zero;   // anchored at the canvas's lower left: screen pixels
         rt.anchoredPosition = new Vector2(x, y);
         rt.sizeDelta = new Vector2(260, 200);
         return go;
@@ -173,6 +174,7 @@ public static class TouchScene
         var go = new GameObject(name, typeof(RectTransform), typeof(Text));
         go.transform.SetParent(canvas, false);
         var rt = go.GetComponent<RectTransform>();
+        rt.anchorMin = rt.anchorMax = Vector2.zero;   // anchored at the canvas's lower left: screen pixels
         rt.anchoredPosition = new Vector2(x, y);
         rt.sizeDelta = new Vector2(520, 50);
         Text t = go.GetComponent<Text>();
