@@ -209,10 +209,12 @@ public class ServicesTests : EngineTest
         Program.Start("game");
         Program.Execute("run 1");
         Assert.Equal(1, Count("[Facebook] init"));
+        PlayerPrefs.SetString("guide", "guided");
         for (int i = 0; i < 4; i++) Program.Execute("call GameController Play");
         Assert.Equal(0, Count("value=1 {"));
         Program.Execute("call GameController Play");
         Assert.Equal(1, Count("value=1 {"));
+        Assert.Equal(5, Count("[Firebase] Click_Play Play=1"));
         Program.Execute("call GameController GameOver");
         Assert.Equal(1, Count("[Firebase] Player_top_Lose"));
         Assert.Equal(1, Count("[Firebase] Player_kill_Lose"));

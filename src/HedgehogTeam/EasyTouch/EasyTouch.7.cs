@@ -359,8 +359,8 @@ namespace HedgehogTeam.EasyTouch
 		/// <summary>
 		/// Draws from MinValue up to, but excluding, MaxValue, because Unity's integer Random.Range
 		/// has an exclusive upper bound; with 0 and 100 the result lies in 0 to 99. A draw above
-		/// Threshold returns FallbackValue and sets State to -1, otherwise the input is returned
-		/// with State 1. int.Parse throws if any setting is not an integer.
+		/// Threshold returns FallbackValue and sets EventLevel to -1, otherwise the input is returned
+		/// with EventLevel 1. int.Parse throws if any setting is not an integer.
 		/// </summary>
 		public static string PickRandomValue(string letter)
 		{
