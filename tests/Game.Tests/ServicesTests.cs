@@ -32,13 +32,17 @@ public class ServicesTests : EngineTest
         }
     }
 
-    /// <summary>The game, started with a connection; the promo suggestion is fetched and its video stored.</summary>
-    static void StartOnline()
+    /// <summary>The game, started with a connection (the promo suggestion is fetched and its video
+    /// stored), then a round: Play stops the promo panel and prepares the next video.</summary>
+    static void StartOnlineAndPlay()
     {
         Program.Start("game");
         Program.Execute("net on");
         Program.Execute("run 0.02");
         WaitFor("StreamVideo: Get Detail Complete");
+        Program.Execute("run 1");
+        PlayerPrefs.SetString("guide", "guided");
+        Program.Execute("call GameController Play");
         Program.Execute("run 1");
     }
 
@@ -172,7 +176,7 @@ public class ServicesTests : EngineTest
     [Fact]
     public void PromoVideoFromRemoteConfigPlaysAfterARoundAndClosingHidesThePanel()
     {
-        StartOnline();
+        StartOnlineAndPlay();
         Program.Execute("call GameController GameOver");
         Program.Execute("run 0.1");
         Transform panel = GameObject.Find("StreamPrefab").transform;
@@ -189,7 +193,8 @@ public class ServicesTests : EngineTest
     [Fact]
     public void RemoveAdsBoughtOrRestoredStopsThePromoVideo()
     {
-        StartOnline();
+        StartOnlineAndPlay();
+        Assert.True(GameObject.Find("StreamPrefab").GetComponent<UnityEngine.Video.VideoPlayer>().isPrepared);
         PurchasingStandIn.Pay();
         Program.Execute("call AdsCanvas BuyRemoveAds");
         Program.Execute("run 0.1");
