@@ -8,6 +8,5 @@ namespace Firebase.Analytics
     {
         public static void LogEvent(string name) { Debug.Log("[Firebase] " + name); }
         public static void LogEvent(string name, string parameterName, int parameterValue) { Debug.Log("[Firebase] " + name + " " + parameterName + "=" + parameterValue); }
-        public static void LogEvent(string name, string parameterName, long parameterValue) { Debug.Log("[Firebase] " + name + " " + parameterName + "=" + parameterValue); }
     }
 }

@@ -2,5 +2,4 @@
 // imports the namespace; nothing in it is called.
 namespace Firebase
 {
-    public sealed class FirebaseApp { }
 }

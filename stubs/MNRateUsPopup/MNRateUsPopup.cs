@@ -32,8 +32,6 @@ public class MNRateUsPopup
         Debug.Log("[RateUs] dialog '" + title + "': " + message + " [" + yes + "] [" + no + "] [" + later + "]");
     }
 
-    /// <summary>Stand-in only: the player rates (the store page opens).</summary>
-    public void Rate() { Shown = null; Application.OpenURL(androidUrl); onRate?.Invoke(); onDismiss?.Invoke(); }
     public void Decline() { Shown = null; onDecline?.Invoke(); onDismiss?.Invoke(); }
     public void Remind() { Shown = null; onRemind?.Invoke(); onDismiss?.Invoke(); }
 }

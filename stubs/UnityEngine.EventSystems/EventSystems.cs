@@ -21,7 +21,6 @@ namespace UnityEngine.EventSystems
         UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14,
         Submit = 15, Cancel = 16
     }
-    public enum MoveDirection { Left, Up, Right, Down, None }
 
     // ---------------------------------------------------------------- handler interfaces
     public interface IEventSystemHandler { }
@@ -48,33 +47,22 @@ namespace UnityEngine.EventSystems
     {
         protected bool m_Used;
         public virtual void Reset() { m_Used = false; }
-        public virtual void Use() { m_Used = true; }
-        public virtual bool used { get { return m_Used; } }
     }
 
     public partial class BaseEventData : AbstractEventData
     {
         readonly EventSystem system;
         public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
-        public BaseInputModule currentInputModule { get { return system != null ? system.currentInputModule : null; } }
-        public GameObject selectedObject
-        {
-            get { return system != null ? system.currentSelectedGameObject : null; }
-            set { if (system != null) system.SetSelectedGameObject(value, this); }
-        }
     }
 
     public partial class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 
     public partial class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { eligibleForClick = false; pointerId = -1; clickCount = 0; }
 
@@ -83,7 +71,6 @@ namespace UnityEngine.EventSystems
         public GameObject lastPress { get; private set; }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject pointerClick { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public List<GameObject> hovered = new List<GameObject>();
@@ -92,16 +79,12 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public Vector3 worldPosition { get; set; }
-        public Vector3 worldNormal { get; set; }
         public float clickTime { get; set; }
         public int clickCount { get; set; }
         public Vector2 scrollDelta { get; set; }
         public bool useDragThreshold { get; set; } = true;
         public bool dragging { get; set; }
         public InputButton button { get; set; }
-        public float pressure { get; set; } = 1f;
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.module != null ? pointerCurrentRaycast.module.eventCamera : null; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.module != null ? pointerPressRaycast.module.eventCamera : null; } }
         public GameObject pointerPress
         {
@@ -109,7 +92,6 @@ namespace UnityEngine.EventSystems
             set { if (m_PointerPress == value) return; lastPress = m_PointerPress; m_PointerPress = value; }
         }
         public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-        public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
         public override string ToString()
         {
             return "Position: " + position + "\nDelta: " + delta + "\npointerEnter: " + (pointerEnter != null ? pointerEnter.name : "null")
@@ -130,10 +112,6 @@ namespace UnityEngine.EventSystems
         public Vector3 worldPosition;
         public Vector3 worldNormal;
         public Vector2 screenPosition;
-        public int displayIndex;
-        /// <summary>A result is valid when it has an object (the stand-in finds UI without a raycaster too).</summary>
-        public bool isValid { get { return m_GameObject != null; } }
-        public void Clear() { this = default(RaycastResult); }
         public override string ToString() { return "Name: " + (m_GameObject != null ? m_GameObject.name : "null") + "\nmodule: " + module + "\ndistance: " + distance + "\ndepth: " + depth + "\nsortingOrder: " + sortingOrder; }
     }
 
@@ -141,14 +119,12 @@ namespace UnityEngine.EventSystems
     public abstract partial class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive() { return isActiveAndEnabled; }
-        public bool IsDestroyed() { return destroyed; }
     }
 
     public abstract partial class BaseRaycaster : UIBehaviour
     {
         public abstract Camera eventCamera { get; }
         public virtual int sortOrderPriority { get { return int.MinValue; } }
-        public virtual int renderOrderPriority { get { return int.MinValue; } }
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
         public override string ToString() { return "Name: " + (go != null ? go.name : "") + "\neventCamera: " + eventCamera; }
     }
@@ -157,7 +133,6 @@ namespace UnityEngine.EventSystems
     public partial class PhysicsRaycaster : BaseRaycaster
     {
         public LayerMask eventMask { get; set; } = -1;
-        public int maxRayIntersections { get; set; }
         public override Camera eventCamera { get { return GetComponent<Camera>() ?? Camera.main; } }
         public int finalEventMask { get { Camera c = eventCamera; return c != null ? c.cullingMask & eventMask : -1; } }
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
@@ -179,11 +154,6 @@ namespace UnityEngine.EventSystems
     {
         protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
         public virtual void Process() { }
-        public virtual bool IsModuleSupported() { return true; }
-        public virtual bool ShouldActivateModule() { return enabled && gameObject.activeInHierarchy; }
-        public virtual void ActivateModule() { }
-        public virtual void DeactivateModule() { }
-        public virtual void UpdateModule() { }
         public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 
@@ -349,19 +319,8 @@ namespace UnityEngine.EventSystems
 
     public partial class StandaloneInputModule : PointerInputModule
     {
-        public string horizontalAxis { get; set; } = "Horizontal";
-        public string verticalAxis { get; set; } = "Vertical";
-        public string submitButton { get; set; } = "Submit";
-        public string cancelButton { get; set; } = "Cancel";
-        public float inputActionsPerSecond { get; set; } = 10f;
-        public float repeatDelay { get; set; } = 0.5f;
-        public bool forceModuleActive { get; set; }
     }
 
-    public partial class TouchInputModule : PointerInputModule
-    {
-        public bool forceModuleActive { get; set; }
-    }
 
     public partial class EventSystem : UIBehaviour
     {
@@ -383,13 +342,9 @@ namespace UnityEngine.EventSystems
 
         [NonSerialized] GameObject selected;
         [NonSerialized] bool selecting;
-        public GameObject firstSelectedGameObject { get; set; }
-        public bool sendNavigationEvents { get; set; } = true;
         public int pixelDragThreshold { get; set; } = 10;
         public GameObject currentSelectedGameObject { get { return selected; } }
-        [Obsolete] public GameObject lastSelectedGameObject { get { return null; } }
         public bool alreadySelecting { get { return selecting; } }
-        public bool isFocused { get { return true; } }
         public BaseInputModule currentInputModule { get { return GetComponents<BaseInputModule>().FirstOrDefault(m => m.isActiveAndEnabled); } }
 
         static void ProcessAll()
@@ -421,21 +376,6 @@ namespace UnityEngine.EventSystems
             if (selectHandler != selected) SetSelectedGameObject(null, data);
         }
 
-        public bool IsPointerOverGameObject() { return IsPointerOverGameObject(PointerInputModule.kMouseLeftId); }
-        /// <summary>True when something RaycastAll finds is under the pointer: the touch with this fingerId,
-        /// or the mouse (id -1, or any id when there are no touches).</summary>
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            Vector2 pos;
-            Touch[] touches = Input.touches;
-            Touch? t = touches.Cast<Touch?>().FirstOrDefault(x => x.Value.fingerId == pointerId);
-            if (t.HasValue) pos = t.Value.position;
-            else if (pointerId < 0 || touches.Length == 0) pos = Input.mousePosition;
-            else return false;
-            var results = new List<RaycastResult>();
-            RaycastAll(new PointerEventData(this) { position = pos, pointerId = pointerId }, results);
-            return results.Count > 0;
-        }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
@@ -448,7 +388,6 @@ namespace UnityEngine.EventSystems
             for (int i = 0; i < raycastResults.Count; i++) { RaycastResult rr = raycastResults[i]; rr.index = i; raycastResults[i] = rr; }
         }
 
-        public void UpdateModules() { }
         public override string ToString() { return "<b>Selected:</b>" + currentSelectedGameObject; }
     }
 
@@ -521,13 +460,9 @@ namespace UnityEngine.EventSystems
         public static readonly EventFunction<IDragHandler> dragHandler = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IEndDragHandler> endDragHandler = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IDropHandler> dropHandler = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-        public static readonly EventFunction<IScrollHandler> scrollHandler = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IUpdateSelectedHandler> updateSelectedHandler = (h, d) => h.OnUpdateSelected(d);
         public static readonly EventFunction<ISelectHandler> selectHandler = (h, d) => h.OnSelect(d);
         public static readonly EventFunction<IDeselectHandler> deselectHandler = (h, d) => h.OnDeselect(d);
-        public static readonly EventFunction<IMoveHandler> moveHandler = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
-        public static readonly EventFunction<ISubmitHandler> submitHandler = (h, d) => h.OnSubmit(d);
-        public static readonly EventFunction<ICancelHandler> cancelHandler = (h, d) => h.OnCancel(d);
 
         static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
         {
@@ -569,10 +504,6 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        public static void GetEventList<T>(GameObject go, IList<IEventSystemHandler> results) where T : IEventSystemHandler
-        {
-            foreach (T h in Handlers<T>(go)) results.Add(h);
-        }
     }
 
     // ---------------------------------------------------------------- EventTrigger
@@ -590,7 +521,6 @@ namespace UnityEngine.EventSystems
         }
 
         public List<Entry> triggers = new List<Entry>();
-        [Obsolete] public List<Entry> delegates { get { return triggers; } set { triggers = value; } }
 
         void Fire(EventTriggerType id, BaseEventData eventData)
         {
