@@ -52,26 +52,13 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); }
         public T CallStatic<T>(string methodName, params object[] args) { Record(className + "." + methodName, args ?? new object[0]); return Result<T>(className + "." + methodName + "()"); }
 
-        public T Get<T>(string fieldName)
-        {
-            Record(className + ".get " + fieldName, null);
-            return fields.TryGetValue(fieldName, out object v) && v is T t ? t : Result<T>(className + "." + fieldName);
-        }
-        public void Set<T>(string fieldName, T value) { Record(className + ".set " + fieldName, new object[] { value }); fields[fieldName] = value; }
         public T GetStatic<T>(string fieldName)
         {
             Record(className + ".get " + fieldName, null);
             lock (staticFields) if (staticFields.TryGetValue(className + "." + fieldName, out object v) && v is T t) return t;
             return Result<T>(className + "." + fieldName);
         }
-        public void SetStatic<T>(string fieldName, T value)
-        {
-            Record(className + ".set " + fieldName, new object[] { value });
-            lock (staticFields) staticFields[className + "." + fieldName] = value;
-        }
 
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
         public void Dispose() { }
         public override string ToString() { return className; }
     }
@@ -82,9 +69,4 @@ namespace UnityEngine
         internal AndroidJavaClass(string className, bool quiet) : base(className, quiet) { }
     }
 
-    public partial class AndroidJavaProxy
-    {
-        public readonly string javaInterfaceName;
-        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
-    }
 }

@@ -5,8 +5,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
     public partial class AudioClip : Object
     {
@@ -16,9 +14,6 @@ namespace UnityEngine
         public float length { get; private set; }
         public int frequency { get; private set; }
         public int channels { get; private set; }
-        public int samples { get { return (int)(length * frequency); } }
-        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
-        public bool LoadAudioData() { return true; }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             return new AudioClip(name, frequency > 0 ? (float)lengthSamples / frequency : 0f) { channels = channels, frequency = frequency };
@@ -32,20 +27,11 @@ namespace UnityEngine
         [NonSerialized] float startedAt, pausedAt, oneShotUntil = -1f;
 
         public AudioClip clip { get { return clipValue; } set { clipValue = value; } }
-        public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool ignoreListenerPause { get; set; }
-        public bool ignoreListenerVolume { get; set; }
-        public float spatialBlend { get; set; }
-        public float panStereo { get; set; }
-        public int priority { get; set; } = 128;
-        public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
-        public AudioRolloffMode rolloffMode { get; set; }
-        public bool bypassEffects { get; set; }
 
         static float Now { get { return Time.unscaledTime; } }
         float ClipSeconds { get { return clipValue == null ? 0f : clipValue.length / Math.Max(Math.Abs(pitch), 1e-3f); } }
@@ -61,18 +47,6 @@ namespace UnityEngine
                 return Now - startedAt < ClipSeconds;
             }
         }
-        /// <summary>Playback position in seconds.</summary>
-        public float time
-        {
-            get
-            {
-                if (!playing || clipValue == null) return 0f;
-                float t = (paused ? pausedAt : Now) - startedAt;
-                return loop && clipValue.length > 0f ? t % clipValue.length : Math.Min(t, clipValue.length);
-            }
-            set { startedAt = (paused ? pausedAt : Now) - value; }
-        }
-        public int timeSamples { get { return clipValue == null ? 0 : (int)(time * clipValue.frequency); } set { if (clipValue != null) time = (float)value / clipValue.frequency; } }
 
         string Desc(AudioClip c) { return (c != null ? c.name : "<none>") + (mute ? " (muted)" : "") + " on " + name; }
 
@@ -82,12 +56,6 @@ namespace UnityEngine
             Debug.Log("[Audio] play " + Desc(clipValue) + (loop ? " (loop)" : ""));
         }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay)
-        {
-            Debug.Log("[Audio] play " + Desc(clipValue) + " in " + delay + "s");
-            playing = true; paused = false; startedAt = Now + delay;
-        }
-        public void PlayScheduled(double time) { Play(); }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
@@ -95,27 +63,10 @@ namespace UnityEngine
             oneShotUntil = Math.Max(oneShotUntil, Now + clip.length / Math.Max(Math.Abs(pitch), 1e-3f));
             Debug.Log("[Audio] one-shot " + Desc(clip) + (volumeScale != 1f ? " volume " + volumeScale : ""));
         }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
-            Debug.Log("[Audio] one-shot " + (clip != null ? clip.name : "<none>") + " at " + position);
-        }
         public void Stop()
         {
             if (playing || oneShotUntil > Now) Debug.Log("[Audio] stop " + Desc(clipValue));
             playing = false; paused = false; oneShotUntil = -1f;
-        }
-        public void Pause()
-        {
-            if (!playing || paused) return;
-            paused = true; pausedAt = Now;
-            Debug.Log("[Audio] pause " + Desc(clipValue));
-        }
-        public void UnPause()
-        {
-            if (!paused) return;
-            paused = false; startedAt += Now - pausedAt;
-            Debug.Log("[Audio] unpause " + Desc(clipValue));
         }
 
         internal override void OnEnableInternal()
@@ -130,7 +81,6 @@ namespace UnityEngine
         static float vol = 1f;
         static bool paused;
         static AudioListener() { Host.ResetHooks += () => { vol = 1f; paused = false; }; }
-        public static float volume { get { return vol; } set { vol = value; Debug.Log("[Audio] listener volume " + value); } }
         public static bool pause { get { return paused; } set { if (paused != value) Debug.Log("[Audio] listener " + (value ? "paused" : "resumed")); paused = value; } }
     }
 }

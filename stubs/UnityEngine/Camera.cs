@@ -7,11 +7,9 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
     public partial class Camera : Behaviour
     {
-        public enum MonoOrStereoscopicEye { Left, Right, Mono }
 
         static readonly List<Camera> enabledCameras = new List<Camera>();
         static Camera()
@@ -32,14 +30,6 @@ namespace UnityEngine
         public static Camera main { get { return Live().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
         public static Camera current { get; internal set; }
         public static Camera[] allCameras { get { return Live().OrderBy(c => c.depth).ToArray(); } }
-        public static int allCamerasCount { get { return Live().Count(); } }
-        public static int GetAllCameras(Camera[] cameras)
-        {
-            Camera[] all = allCameras;
-            int n = Math.Min(all.Length, cameras.Length);
-            Array.Copy(all, cameras, n);
-            return n;
-        }
 
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
@@ -48,14 +38,8 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
-        public DepthTextureMode depthTextureMode { get; set; }
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; } = true;
-        public bool useOcclusionCulling { get; set; } = true;
         /// <summary>Normalized viewport rectangle on the screen (0,0,1,1 by default).</summary>
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
@@ -66,10 +50,6 @@ namespace UnityEngine
             get { Rect r = rect; return new Rect(r.x * targetW, r.y * targetH, r.width * targetW, r.height * targetH); }
             set { rect = new Rect(value.x / targetW, value.y / targetH, value.width / targetW, value.height / targetH); }
         }
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
-        public int scaledPixelWidth { get { return pixelWidth; } }
-        public int scaledPixelHeight { get { return pixelHeight; } }
 
         float? aspectOverride;
         public float aspect
@@ -77,20 +57,7 @@ namespace UnityEngine
             get { if (aspectOverride.HasValue) return aspectOverride.Value; Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; }
             set { aspectOverride = value; }
         }
-        public void ResetAspect() { aspectOverride = null; }
 
-        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse; } }
-        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
-        public Matrix4x4 projectionMatrix
-        {
-            get
-            {
-                return orthographic
-                    ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
-                    : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
-            }
-            set { }
-        }
 
         // ---- projection (camera space here: +z forward, as the transform sees it) ----
         float HalfH(float z) { return orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
@@ -124,8 +91,6 @@ namespace UnityEngine
             return new Vector3(l.x / hw * 0.5f + 0.5f, l.y / hh * 0.5f + 0.5f, l.z);
         }
         public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
-        public Vector3 WorldToViewportPoint(Vector3 p, MonoOrStereoscopicEye eye) { return WorldToViewportPoint(p); }
-        public Vector3 WorldToScreenPoint(Vector3 p, MonoOrStereoscopicEye eye) { return WorldToScreenPoint(p); }
 
         /// <summary>As Unity: the ray starts on the near plane and goes through the point.</summary>
         public Ray ViewportPointToRay(Vector3 v)
@@ -139,10 +104,6 @@ namespace UnityEngine
             return new Ray(near, near - transform.position);
         }
         public Ray ScreenPointToRay(Vector3 p) { return ViewportPointToRay(ScreenToViewportPoint(p)); }
-        public Ray ScreenPointToRay(Vector3 p, MonoOrStereoscopicEye eye) { return ScreenPointToRay(p); }
 
-        public void Render() { }
-        public void ResetProjectionMatrix() { }
-        public void ResetWorldToCameraMatrix() { }
     }
 }

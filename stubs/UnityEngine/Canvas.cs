@@ -9,21 +9,14 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
 
     public partial class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
         public bool overrideSorting { get; set; }
-        public bool pixelPerfect { get; set; }
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
         public bool isRootCanvas { get { Transform p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
         public Canvas rootCanvas
         {
@@ -34,8 +27,6 @@ namespace UnityEngine
                 return root;
             }
         }
-        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
-        public static void ForceUpdateCanvases() { }
         /// <summary>A root screen-space canvas covers the screen: its rect is the screen, in pixels.</summary>
         internal override void OnAddedInternal()
         {
@@ -48,7 +39,6 @@ namespace UnityEngine
 
     public partial class CanvasGroup : Behaviour
     {
-        public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
@@ -70,15 +60,7 @@ namespace UnityEngine
     public partial class CanvasRenderer : Component
     {
         float alphaValue = 1f;
-        public Color color { get; set; } = Color.white;
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public int absoluteDepth { get { return -1; } }
-        public float GetAlpha() { return alphaValue; }
         public void SetAlpha(float alpha) { alphaValue = alpha; }
-        public Color GetColor() { return color; }
-        public void SetColor(Color c) { color = c; }
-        public void Clear() { }
     }
 
     public static partial class RectTransformUtility
@@ -110,7 +92,6 @@ namespace UnityEngine
             return false;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) { return RectangleContainsScreenPoint(rect, screenPoint, null); }
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             if (rect == null) return false;
@@ -118,7 +99,6 @@ namespace UnityEngine
             if (!PlanePoint(rect, screenPoint, cam, out Vector3 w)) return false;
             return rect.rect.Contains((Vector2)rect.InverseTransformPoint(w));
         }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam, Vector4 offset) { return RectangleContainsScreenPoint(rect, screenPoint, cam); }
 
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
@@ -131,10 +111,5 @@ namespace UnityEngine
             localPoint = Vector2.zero;
             return false;
         }
-        /// <summary>With no camera the world point is already in screen pixels.</summary>
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) { return cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint); }
-        public static Ray ScreenPointToRay(Camera cam, Vector2 screenPos) { return cam != null ? cam.ScreenPointToRay(screenPos) : new Ray(new Vector3(screenPos.x, screenPos.y, -100f), Vector3.forward); }
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) { return new Vector2(Mathf.Round(point.x), Mathf.Round(point.y)); }
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) { return rectTransform.rect; }
     }
 }

@@ -6,11 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     /// <summary>Stand-in only: an inspector-style call (target and method name), copied by Instantiate
     /// with its target pointing into the clone, as Unity's persistent calls are.</summary>
@@ -32,16 +27,6 @@ namespace UnityEngine.Events
         /// <summary>Stand-in only: wires a call the way the inspector does (a public method by name on a
         /// component or GameObject, with an optional fixed argument). Runs before the code-added listeners.</summary>
         public void AddPersistentListener(Object target, string methodName) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName }); }
-        public void AddPersistentListener(Object target, string methodName, object argument) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true }); }
-        /// <summary>The stand-in has no inspector: this counts the persistent calls and the listeners added in code.</summary>
-        public int GetPersistentEventCount() { return persistentCalls.Count + listeners.Count; }
-        public string GetPersistentMethodName(int index) { return index < persistentCalls.Count ? persistentCalls[index].methodName : listeners[index - persistentCalls.Count].Method.Name; }
-        public Object GetPersistentTarget(int index) { return index < persistentCalls.Count ? persistentCalls[index].target : listeners[index - persistentCalls.Count].Target as Object; }
-        /// <summary>Stand-in only: the number of listeners added in code.</summary>
-        public int listenerCount { get { return listeners.Count; } }
-        public void RemoveAllListeners() { listeners.Clear(); }
-        internal void Add(Delegate d) { if (d != null) listeners.Add(d); }
-        internal void Remove(Delegate d) { int i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
         internal void Raise(params object[] args)
         {
             foreach (PersistentCall pc in persistentCalls.ToArray())
@@ -71,8 +56,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent : UnityEventBase
     {
         public UnityEvent() { }
-        public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { Raise(); }
     }
 
@@ -80,26 +63,8 @@ namespace UnityEngine.Events
     public partial class UnityEvent<T0> : UnityEventBase
     {
         public UnityEvent() { }
-        public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { Raise(arg0); }
     }
 
-    [Serializable]
-    public partial class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1) { Raise(arg0, arg1); }
-    }
 
-    [Serializable]
-    public partial class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { Raise(arg0, arg1, arg2); }
-    }
 }

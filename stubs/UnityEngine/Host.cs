@@ -429,7 +429,6 @@ namespace UnityEngine
         /// <summary>Runs an action after the given scaled time (used by the stand-ins).</summary>
         public static void Later(float time, Action action) { timers.Add(new Timer { action = action, due = Time.time + time, repeat = -1f }); }
         internal static void CancelInvoke(MonoBehaviour owner, string name) { timers.RemoveAll(t => t.owner == owner && (name == null || t.name == name)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string name) { return timers.Any(t => t.owner == owner && (name == null || t.name == name)); }
 
         static void RunTimers()
         {

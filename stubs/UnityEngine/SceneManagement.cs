@@ -10,7 +10,6 @@ namespace UnityEngine
     public partial class GameObject
     {
         internal int sceneIndex = SceneManager.CurrentSceneForNewObjects;
-        public Scene scene { get { return new Scene(sceneIndex); } }
     }
 }
 
@@ -22,12 +21,6 @@ namespace UnityEngine.SceneManagement
     {
         readonly int index;
         internal Scene(int index) { this.index = index; }
-        public int buildIndex { get { return index; } }
-        public string name { get { return SceneManager.NameOf(index); } }
-        public bool isLoaded { get { return SceneManager.loaded.Contains(index); } }
-        public bool IsValid() { return index >= 0; }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
-        public GameObject[] GetRootGameObjects() { int i = index; return Host.Roots().Where(g => g.sceneIndex == i).ToArray(); }
     }
 
     public static partial class SceneManager
@@ -42,18 +35,11 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>Stand-in only: the host's builder for a scene of the build list.</summary>
         public static void Register(int index, string name, Action build) { builders[index] = (name, build); }
-        internal static string NameOf(int index) { return builders.TryGetValue(index, out var b) ? b.name : ""; }
         static int IndexOf(string name) { foreach (var kv in builders) if (kv.Value.name == name) return kv.Key; return -1; }
 
         public static int sceneCount { get { return loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return builders.Count; } }
-        public static Scene GetActiveScene() { return new Scene(loaded.Count > 0 ? loaded[0] : -1); }
-        public static Scene GetSceneAt(int i) { return new Scene(loaded[i]); }
-        public static Scene GetSceneByBuildIndex(int i) { return new Scene(i); }
-        public static bool SetActiveScene(Scene scene) { return true; }
 
         public static void LoadScene(string name) { LoadScene(IndexOf(name), LoadSceneMode.Single); }
-        public static void LoadScene(string name, LoadSceneMode mode) { LoadScene(IndexOf(name), mode); }
         public static void LoadScene(int index) { LoadScene(index, LoadSceneMode.Single); }
         public static void LoadScene(int index, LoadSceneMode mode)
         {
@@ -74,9 +60,6 @@ namespace UnityEngine.SceneManagement
             finally { building = prev; Host.EndLoad(); }
             sceneLoaded?.Invoke(new Scene(index), mode);
         }
-        public static AsyncOperation LoadSceneAsync(int index) { return LoadSceneAsync(index, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string name) { return LoadSceneAsync(IndexOf(name), LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode) { return LoadSceneAsync(IndexOf(name), mode); }
         public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
@@ -94,8 +77,6 @@ namespace UnityEngine.SceneManagement
             op.Complete();
             return op;
         }
-        public static AsyncOperation UnloadSceneAsync(string name) { return UnloadSceneAsync(IndexOf(name)); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.buildIndex); }
         internal static void Reset() { loaded.Clear(); building = -1; sceneLoaded = null; sceneUnloaded = null; }
     }
 }

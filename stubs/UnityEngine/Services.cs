@@ -21,16 +21,11 @@ namespace UnityEngine
         static float frameDelta;
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float smoothDeltaTime { get { return frameDelta; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         public static float fixedTime { get; private set; }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float captureFramerate { get; set; }
         internal static float levelLoadTime;
         internal static bool inFixed;
 
@@ -53,27 +48,8 @@ namespace UnityEngine
     public static partial class Random
     {
         static System.Random rng = new System.Random(12345);
-        /// <summary>Stand-in-only: reseed (Unity's InitState does the same).</summary>
-        public static void InitState(int seed) { rng = new System.Random(seed); }
-        public static int seed { set { InitState(value); } }
-        public static float value { get { return (float)rng.NextDouble(); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static Vector2 insideUnitCircle
-        {
-            get { float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); }
-        }
-        public static Vector3 onUnitSphere
-        {
-            get { float z = Range(-1f, 1f), a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(1f - z * z); return new Vector3(r * Mathf.Cos(a), r * Mathf.Sin(a), z); }
-        }
-        public static Vector3 insideUnitSphere { get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); } }
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
-        public static Color ColorHSV() { return Color.HSVToRGB(value, value, value); }
-        public static Color ColorHSV(float hMin, float hMax, float sMin, float sMax, float vMin, float vMax)
-        {
-            return Color.HSVToRGB(Range(hMin, hMax), Range(sMin, sMax), Range(vMin, vMax));
-        }
     }
 
     /// <summary>Kept in memory for the process; Reset clears it.</summary>
@@ -83,16 +59,12 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { store[key] = value; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return store.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static void SetFloat(string key, float value) { store[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return store.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static void SetString(string key, string value) { store[key] = value; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return store.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return store.ContainsKey(key); }
         public static void DeleteKey(string key) { store.Remove(key); }
         public static void DeleteAll() { store.Clear(); }
-        public static void Save() { }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -140,30 +112,17 @@ namespace UnityEngine
         static Vector3 mousePos;
         static float lastTapTime = -1f; static Vector2 lastTapPos;
 
-        public static bool multiTouchEnabled { get; set; } = true;
         public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
-        public static bool mousePresent { get { return true; } }
         public static int touchCount { get { return current.Length; } }
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static Touch GetTouch(int index) { return current[index]; }
         public static Vector3 mousePosition { get { return mousePos; } set { mousePos = value; } }
-        public static Vector2 mouseScrollDelta { get; set; }
-        public static Vector3 acceleration { get; set; }
-        public static bool anyKey { get { return held.Count > 0 || mouse.Any(m => m); } }
-        public static bool anyKeyDown { get { return down.Count > 0 || mouseDown.Any(m => m); } }
         public static bool GetMouseButton(int b) { return mouse[b]; }
         public static bool GetMouseButtonDown(int b) { return mouseDown[b]; }
         public static bool GetMouseButtonUp(int b) { return mouseUp[b]; }
         public static bool GetKey(KeyCode k) { return held.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-        public static bool GetKey(string k) { return GetKey(KeyOf(k)); }
-        public static bool GetKeyDown(string k) { return GetKeyDown(KeyOf(k)); }
-        public static bool GetKeyUp(string k) { return GetKeyUp(KeyOf(k)); }
-        public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
-        public static bool GetButton(string name) { return GetAxis(name) != 0f; }
         static KeyCode KeyOf(string k)
         {
             switch (k) { case "escape": return KeyCode.Escape; case "space": return KeyCode.Space; case "left alt": return KeyCode.LeftAlt; case "left ctrl": return KeyCode.LeftControl; }
@@ -176,9 +135,7 @@ namespace UnityEngine
         public static void EndTouch(int id) { Finger f = fingers.Find(x => x.id == id); if (f != null) f.ending = true; }
         /// <summary>Holds a key down until ReleaseKey; PressKey holds it for one frame.</summary>
         public static void HoldKey(KeyCode k) { held.Add(k); }
-        public static void ReleaseKey(KeyCode k) { held.Remove(k); }
         public static void PressKey(KeyCode k) { held.Add(k); pressed.Add(k); }
-        public static void SetAxis(string name, float value) { axes[name] = value; }
         public static void SetMouse(Vector2 pos, bool button0) { mousePos = pos; mouse[0] = button0; }
 
         internal static void NewFrame()
@@ -234,25 +191,18 @@ namespace UnityEngine
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { English = 10, Unknown = 42 }
 
     public static partial class Application
     {
         /// <summary>The player is an Android device unless the host says otherwise.</summary>
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isEditor { get; set; }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isFocused { get { return true; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static string identifier { get; set; } = "com.example.arena";
-        public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "Arena";
-        public static string companyName { get; set; } = "Example";
         public static string unityVersion { get { return "stand-in"; } }
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         static string dataDir;
         public static string persistentDataPath
         {
@@ -266,39 +216,25 @@ namespace UnityEngine
                 return dataDir;
             }
         }
-        public static string dataPath { get { return persistentDataPath; } }
-        public static string temporaryCachePath { get { return persistentDataPath; } }
-        public static string streamingAssetsPath { get { return persistentDataPath; } }
         /// <summary>What the player was asked to open or whether it quit, for the host to show.</summary>
         public static string lastOpenedURL { get; private set; }
         public static bool quitRequested { get; private set; }
         public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("[Application] OpenURL " + url); }
         public static void Quit() { quitRequested = true; Debug.Log("[Application] Quit"); }
-        public static void Quit(int code) { Quit(); }
         internal static void Reset() { lastOpenedURL = null; quitRequested = false; internetReachability = NetworkReachability.NotReachable; platform = RuntimePlatform.Android; isEditor = false; }
     }
 
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
     public static partial class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi { get; set; } = 420f;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; }
-        public static bool fullScreen { get; set; } = true;
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
     /// <summary>Every message goes to Debug.Lines (and to Debug.Sink when the host sets one).</summary>
     public static partial class Debug
     {
         public static readonly List<string> Lines = new List<string>();
         public static Action<string> Sink;
-        public static bool isDebugBuild { get { return true; } }
         static void Write(string kind, object message)
         {
             string line = kind + (message == null ? "Null" : message.ToString());
@@ -306,22 +242,9 @@ namespace UnityEngine
             Sink?.Invoke(line);
         }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(CultureInfo.InvariantCulture, format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception: ", exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
-        public static void Assert(bool condition) { if (!condition) Write("Assert: ", "Assertion failed"); }
-        public static void Break() { }
     }
 
     public static partial class Handheld
@@ -331,14 +254,6 @@ namespace UnityEngine
         internal static void Reset() { vibrations = 0; }
     }
 
-    public static partial class SystemInfo
-    {
-        public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
-        public static string deviceModel { get { return "stand-in"; } }
-        public static string deviceName { get { return "stand-in"; } }
-        public static string operatingSystem { get { return "Android OS 13 / API-33"; } }
-        public static int systemMemorySize { get { return 4096; } }
-    }
 
     /// <summary>Assets the host registered by path.</summary>
     public static partial class Resources
@@ -347,10 +262,8 @@ namespace UnityEngine
         public static void Register(string path, Object asset) { assets[path] = asset; }
         public static Object Load(string path) { return assets.TryGetValue(path, out Object o) ? o : null; }
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-        public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
         public static T[] LoadAll<T>(string path) where T : Object { return assets.Where(kv => kv.Key.StartsWith(path)).Select(kv => kv.Value).OfType<T>().ToArray(); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(true); }
-        public static void UnloadAsset(Object asset) { }
     }
 
     public partial class YieldInstruction { }
@@ -393,8 +306,6 @@ namespace UnityEngine
         internal AsyncOperation(bool done) { isDone = done; progress = done ? 1f : 0f; }
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; progress = 1f; completed?.Invoke(this); }
     }
