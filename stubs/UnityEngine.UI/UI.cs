@@ -14,10 +14,8 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(CanvasRenderer))]
     public abstract partial class Graphic : UIBehaviour
     {
-        static Material defaultMat;
 
         [SerializeField] protected Color m_Color = Color.white;
-        [SerializeField] protected Material m_Material;
         [SerializeField] bool m_RaycastTarget = true;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
@@ -79,7 +77,6 @@ namespace UnityEngine.UI
     {
 
         [SerializeField] bool m_Interactable = true;
-        [SerializeField] Graphic m_TargetGraphic;
         [NonSerialized] protected bool isPointerInside, isPointerDown, hasSelection;
 
 

@@ -15,7 +15,6 @@ namespace UnityEngine
         static AndroidJavaObject() { Host.ResetHooks += () => { lock (calls) calls.Clear(); lock (staticFields) staticFields.Clear(); }; }
 
         protected readonly string className;
-        readonly Dictionary<string, object> fields = new Dictionary<string, object>();
         static readonly Dictionary<string, object> staticFields = new Dictionary<string, object>();
 
         public AndroidJavaObject(string className, params object[] args)

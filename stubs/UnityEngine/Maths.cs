@@ -209,16 +209,6 @@ namespace UnityEngine
 
 
         // Rotates direction by at most maxRadiansDelta and moves the length by at most maxMagnitudeDelta.
-        static Vector3 RotateDir(Vector3 from, Vector3 to, float radians)
-        {
-            Vector3 axis = Cross(from, to);
-            if (axis.sqrMagnitude < 1e-12f)
-            {
-                axis = Cross(from, right);
-                if (axis.sqrMagnitude < 1e-12f) axis = Cross(from, up);
-            }
-            return Quaternion.AngleAxis(radians * Mathf.Rad2Deg, axis) * from;
-        }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -294,7 +284,6 @@ namespace UnityEngine
     [Serializable]
     public partial struct Quaternion : IEquatable<Quaternion>, IFormattable
     {
-        public const float kEpsilon = 0.000001f;
         public float x;
         public float y;
         public float z;
@@ -323,7 +312,6 @@ namespace UnityEngine
                 v.z + q.w * tz + (q.x * ty - q.y * tx));
         }
 
-        static bool IsEqualUsingDot(float dot) => dot > 1f - kEpsilon;
 
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
@@ -584,12 +572,6 @@ namespace UnityEngine
             }
         }
 
-        static double[,] ToDouble(Matrix4x4 m)
-        {
-            var a = new double[4, 4];
-            for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) a[i, j] = m[i, j];
-            return a;
-        }
         static void SwapRows(double[,] a, int r1, int r2, int cols)
         {
             for (int k = 0; k < cols; k++) { double t = a[r1, k]; a[r1, k] = a[r2, k]; a[r2, k] = t; }
@@ -696,12 +678,6 @@ namespace UnityEngine
         public float yMax { get { return m_Height + m_YMin; } set { m_Height = value - m_YMin; } }
 
         public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        static Rect OrderMinMax(Rect rect)
-        {
-            if (rect.xMin > rect.xMax) { float t = rect.xMin; rect.xMin = rect.xMax; rect.xMax = t; }
-            if (rect.yMin > rect.yMax) { float t = rect.yMin; rect.yMin = rect.yMax; rect.yMax = t; }
-            return rect;
-        }
 
         public static bool operator ==(Rect lhs, Rect rhs) => lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
         public static bool operator !=(Rect lhs, Rect rhs) => !(lhs == rhs);

@@ -123,11 +123,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode k) { return held.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-        static KeyCode KeyOf(string k)
-        {
-            switch (k) { case "escape": return KeyCode.Escape; case "space": return KeyCode.Space; case "left alt": return KeyCode.LeftAlt; case "left ctrl": return KeyCode.LeftControl; }
-            return Enum.TryParse(k, true, out KeyCode c) ? c : KeyCode.None;
-        }
 
         // ---- stand-in-only setters (the host's input) ----
         public static void BeginTouch(int id, Vector2 pos) { fingers.RemoveAll(f => f.id == id); fingers.Add(new Finger { id = id, pos = pos, last = pos, began = true }); }
