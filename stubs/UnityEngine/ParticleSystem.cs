@@ -24,7 +24,7 @@ namespace UnityEngine
         // ---- module settings (copied by Instantiate, as Unity serializes them) ----
         internal float m_duration = 5f;
         internal bool m_loop = true;
-        internal MinMaxCurve m_startLifetime = 5f, m_startSpeed = 5f, m_startSize = 1f, m_startRotation = 0f, m_startDelay = 0f, m_gravityModifier = 0f;
+        internal MinMaxCurve m_startLifetime = 5f, m_startDelay = 0f;
         internal float m_simulationSpeed = 1f;
         internal bool m_playOnAwake = true;
         internal int m_maxParticles = 1000;
@@ -32,10 +32,8 @@ namespace UnityEngine
         internal ParticleSystemStopAction m_stopAction;
         internal ParticleSystemSimulationSpace m_simulationSpace;
         internal bool m_emissionEnabled = true;
-        internal MinMaxCurve m_rateOverTime = 10f, m_rateOverDistance = 0f;
+        internal MinMaxCurve m_rateOverTime = 10f;
         internal Burst[] m_bursts = new Burst[0];
-        internal float m_shapeRadius = 1f, m_shapeAngle = 25f, m_shapeArc = 360f;
-        internal Vector3 m_shapeScale = Vector3.one, m_shapePosition, m_shapeRotation;
 
         // ---- runtime state (not copied) ----
         enum State { Stopped, Playing, Stopping }

@@ -102,7 +102,7 @@ namespace UnityEngine
     /// each finger Began, Moved or Stationary, and Ended for one frame. The first touch also drives the mouse.</summary>
     public static partial class Input
     {
-        class Finger { public int id; public Vector2 pos, last; public TouchPhase phase; public bool ending, began, moved; public float downTime; public int taps; }
+        class Finger { public int id; public Vector2 pos, last; public TouchPhase phase; public bool ending, began; public float downTime; public int taps; }
         static readonly List<Finger> fingers = new List<Finger>();
         static Touch[] current = new Touch[0];
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), prevHeld = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
