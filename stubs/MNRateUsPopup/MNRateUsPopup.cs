@@ -1,5 +1,5 @@
 // Stand-in for the Mobile Native Popups plug-in's rate dialog (MNRateUsPopup), not here. Show
-// logs the dialog; the player's answer is given by the host (Rate/Decline/Remind/Dismiss on
+// logs the dialog; the player's answer is given by the host (Decline/Remind on
 // MNRateUsPopup.Shown, stand-in only), which runs the listener the game added.
 using System;
 using UnityEngine;

@@ -5,7 +5,7 @@
 // others, then a higher Canvas.sortingOrder, then later in a depth-first walk of the hierarchy
 // (later siblings on top, children above parents); then hits of any enabled PhysicsRaycaster,
 // nearest first. Each frame, after LateUpdate, the current EventSystem's enabled input module
-// (StandaloneInputModule/TouchInputModule, as in Unity one is needed) turns the touches (or mouse
+// (StandaloneInputModule, as in Unity one is needed) turns the touches (or mouse
 // button 0 when there are none) into pointer down/up/click, enter/exit and drag events, as
 // Unity's input module does.
 using System;
@@ -321,7 +321,6 @@ namespace UnityEngine.EventSystems
     {
     }
 
-
     public partial class EventSystem : UIBehaviour
     {
         static readonly List<EventSystem> systems = new List<EventSystem>();
@@ -375,7 +374,6 @@ namespace UnityEngine.EventSystems
             GameObject selectHandler = ExecuteEvents.GetEventHandler<ISelectHandler>(currentOverGo);
             if (selectHandler != selected) SetSelectedGameObject(null, data);
         }
-
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
@@ -503,7 +501,6 @@ namespace UnityEngine.EventSystems
                 if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
             return null;
         }
-
     }
 
     // ---------------------------------------------------------------- EventTrigger

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI (no Unity here): Graphic, MaskableGraphic, Image, RawImage, Text,
-// Selectable, Button, Toggle, ToggleGroup, Slider, CanvasScaler, GraphicRaycaster. Nothing is
+// Selectable, Button, Toggle, ToggleGroup, Slider, GraphicRaycaster. Nothing is
 // drawn; the components keep their state. Button, Toggle and Slider answer the pointer events of
 // the EventSystem stand-in as Unity's do (a click reaching a Button invokes onClick).
 using System;
@@ -14,7 +14,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(CanvasRenderer))]
     public abstract partial class Graphic : UIBehaviour
     {
-
         [SerializeField] protected Color m_Color = Color.white;
         [SerializeField] bool m_RaycastTarget = true;
 
@@ -37,7 +36,6 @@ namespace UnityEngine.UI
 
     public partial class Image : MaskableGraphic
     {
-
         [SerializeField] Sprite m_Sprite;
         [NonSerialized] Sprite m_OverrideSprite;
         [SerializeField] float m_FillAmount = 1f;
@@ -61,7 +59,6 @@ namespace UnityEngine.UI
         public override void SetNativeSize() { if (m_Texture != null && rectTransform != null) rectTransform.sizeDelta = new Vector2(m_Texture.width, m_Texture.height); }
     }
 
-
     public partial class Text : MaskableGraphic
     {
         [SerializeField] protected string m_Text = "";
@@ -71,15 +68,10 @@ namespace UnityEngine.UI
         public override string ToString() { return m_Text; }
     }
 
-
-
     public partial class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
-
         [SerializeField] bool m_Interactable = true;
         [NonSerialized] protected bool isPointerInside, isPointerDown, hasSelection;
-
-
 
         /// <summary>Interactable and every enabled CanvasGroup above allows interaction.</summary>
         public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.AllowAll(transform, g => g.interactable); }
@@ -241,7 +233,6 @@ namespace UnityEngine.UI
         }
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) { eventData.useDragThreshold = false; }
     }
-
 
     public partial class GraphicRaycaster : BaseRaycaster
     {

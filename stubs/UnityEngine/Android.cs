@@ -67,5 +67,4 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className) { }
         internal AndroidJavaClass(string className, bool quiet) : base(className, quiet) { }
     }
-
 }

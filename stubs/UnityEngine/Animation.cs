@@ -1,6 +1,6 @@
 // Stand-in for Unity's animation (no Unity here): Animator (parameters, the last trigger and the
 // last state played, logged as "[Animator] ..."), the legacy Animation with its AnimationStates,
-// AnimationClip, RuntimeAnimatorController, WrapMode. Nothing moves.
+// AnimationClip, WrapMode. Nothing moves.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,7 +18,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
     }
 
-
     public partial class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -29,7 +28,6 @@ namespace UnityEngine
         [NonSerialized] public string lastState;
         /// <summary>Stand-in only: every trigger set, in order.</summary>
         public readonly List<string> triggerHistory = new List<string>();
-
 
         static string Name(int id) { string n = Shader.NameOf(id); return n.StartsWith("anim:") ? n.Substring(5) : n; }
 
@@ -52,10 +50,7 @@ namespace UnityEngine
         public void Play(int stateNameHash) { State(Name(stateNameHash), "play"); }
         public void Play(int stateNameHash, int layer, float normalizedTime = float.NegativeInfinity) { State(Name(stateNameHash), "play"); }
         public void Update(float deltaTime) { }
-
     }
-
-
 
     public partial class AnimationState
     {

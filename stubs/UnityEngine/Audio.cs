@@ -5,7 +5,6 @@ using System;
 
 namespace UnityEngine
 {
-
     public partial class AudioClip : Object
     {
         AudioClip() { }

@@ -10,7 +10,6 @@ namespace UnityEngine
 
     public partial class Camera : Behaviour
     {
-
         static readonly List<Camera> enabledCameras = new List<Camera>();
         static Camera()
         {
@@ -58,7 +57,6 @@ namespace UnityEngine
             set { aspectOverride = value; }
         }
 
-
         // ---- projection (camera space here: +z forward, as the transform sees it) ----
         float HalfH(float z) { return orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
 
@@ -104,6 +102,5 @@ namespace UnityEngine
             return new Ray(near, near - transform.position);
         }
         public Ray ScreenPointToRay(Vector3 p) { return ViewportPointToRay(ScreenToViewportPoint(p)); }
-
     }
 }

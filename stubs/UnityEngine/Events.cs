@@ -1,12 +1,11 @@
-// Stand-in for UnityEngine.Events (no Unity here): UnityEvent with 0..3 arguments and the
-// UnityAction delegates. Listeners added in code (and by the host in place of the inspector's
-// persistent calls) are invoked in order; an exception in one is logged and the rest still run.
+// Stand-in for UnityEngine.Events (no Unity here): UnityEvent with 0 or 1 argument. The calls the
+// host adds in place of the inspector's persistent calls are invoked in order; an exception in one
+// is logged and the rest still run.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-
     /// <summary>Stand-in only: an inspector-style call (target and method name), copied by Instantiate
     /// with its target pointing into the clone, as Unity's persistent calls are.</summary>
     [Serializable]
@@ -21,11 +20,10 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract partial class UnityEventBase
     {
-        [NonSerialized] internal readonly List<Delegate> listeners = new List<Delegate>();
         public List<PersistentCall> persistentCalls = new List<PersistentCall>();
 
         /// <summary>Stand-in only: wires a call the way the inspector does (a public method by name on a
-        /// component or GameObject, with an optional fixed argument). Runs before the code-added listeners.</summary>
+        /// component or GameObject, with an optional fixed argument).</summary>
         public void AddPersistentListener(Object target, string methodName) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName }); }
         internal void Raise(params object[] args)
         {
@@ -43,12 +41,6 @@ namespace UnityEngine.Events
                     catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
                 }
             }
-            foreach (Delegate d in listeners.ToArray())
-            {
-                try { d.DynamicInvoke(args); }
-                catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
         }
     }
 
@@ -65,6 +57,4 @@ namespace UnityEngine.Events
         public UnityEvent() { }
         public void Invoke(T0 arg0) { Raise(arg0); }
     }
-
-
 }

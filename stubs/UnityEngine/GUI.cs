@@ -1,5 +1,5 @@
 // Stand-in for Unity's immediate-mode GUI and Gizmos (no Unity here): GUI, GUILayout, GUIStyle,
-// GUIContent, FontStyle, TextAnchor, Gizmos. Nothing is drawn: GUI keeps this frame's labels and
+// TextAnchor, Gizmos. Nothing is drawn: GUI keeps this frame's labels and
 // buttons for the host to show, and a button the host pressed (GUI.Press) answers true once.
 using System;
 using System.Collections.Generic;
@@ -20,7 +20,6 @@ namespace UnityEngine
         public int fontSize { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();
     }
-
 
     public partial class GUISkin : Object
     {

@@ -202,8 +202,6 @@ namespace UnityEngine
             public ParticleSystemSimulationSpace simulationSpace { get { return ps.m_simulationSpace; } set { ps.m_simulationSpace = value; } }
         }
 
-
-
         [Serializable]
         public partial struct Burst
         {
@@ -222,8 +220,5 @@ namespace UnityEngine
             internal float Max { get { return Math.Max(constantMin, constantMax); } }
             public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
         }
-
-
-
     }
 }

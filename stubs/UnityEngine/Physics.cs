@@ -19,7 +19,6 @@ namespace UnityEngine
     }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
-
     public partial class Collider : Component
     {
         bool enabledFlag = true;
@@ -164,8 +163,6 @@ namespace UnityEngine
 
         bool sleeping;
 
-
-
         static void Step(float dt)
         {
             Rigidbody[] bodies;
@@ -244,7 +241,6 @@ namespace UnityEngine
             Host.ResetHooks += () => { ignoredPairs.Clear(); ignoredLayers.Clear(); gravity = new Vector3(0f, -9.81f, 0f); queriesHitTriggers = true; };
         }
 
-
         internal static IEnumerable<Collider> Colliders(int layerMask, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
         {
             bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
@@ -318,11 +314,6 @@ namespace UnityEngine
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction q) { return AllHits(ray, maxDistance, layerMask, 0f, q).ToArray(); }
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return RaycastAll(ray, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal); }
-
-
-        // ---- SphereCast (approximate: the ray against bounds grown by the radius) ----
-
-        // ---- overlaps (by the distance from the centre to the bounds) ----
     }
 
     // ---------------------------------------------------------------- 2D (picking only)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering objects (no Unity here): Shader, Material, Texture, Texture2D,
-// RenderTexture, ComputeShader/ComputeBuffer, Sprite, the Renderer family, Mesh/MeshFilter, Light,
+// RenderTexture, ComputeShader, Sprite, the Renderer family, Mesh, Light,
 // TextMesh, Font, Graphics.
 // They keep only state; nothing is drawn.
 using System;
@@ -69,7 +69,6 @@ namespace UnityEngine
         }
         Texture2D() : this(2, 2) { }
 
-
         int Index(int x, int y)
         {
             if (wrapMode == TextureWrapMode.Repeat) { x = ((x % w) + w) % w; y = ((y % h) + h) % h; }
@@ -93,7 +92,6 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest, Material mat) { lastBlit = (source, dest, mat); }
     }
 
-
     /// <summary>No GPU here: kernels are named, parameters kept, Dispatch only counts.</summary>
     public partial class ComputeShader : Object
     {
@@ -112,8 +110,6 @@ namespace UnityEngine
         public void Dispatch(int kernelIndex, int threadGroupsX, int threadGroupsY, int threadGroupsZ) { dispatchCount++; }
     }
 
-
-
     public partial class Sprite : Object
     {
         public Texture2D texture { get; private set; }
@@ -127,7 +123,6 @@ namespace UnityEngine
             return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "Sprite" };
         }
     }
-
 
     public partial class Renderer : Component
     {
@@ -157,7 +152,6 @@ namespace UnityEngine
             }
             set { sharedMaterial = value; }
         }
-
     }
 
     public partial class MeshRenderer : Renderer { }

@@ -249,7 +249,6 @@ namespace UnityEngine
         internal static void Reset() { vibrations = 0; }
     }
 
-
     /// <summary>Assets the host registered by path.</summary>
     public static partial class Resources
     {
