@@ -4,7 +4,6 @@
 // They keep only state; nothing is drawn.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {

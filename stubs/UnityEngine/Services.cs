@@ -3,7 +3,6 @@
 // SystemInfo, the yield instructions and the attributes the scripts carry.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine
