@@ -69,11 +69,14 @@ public static class Program
         }
     }
 
-    /// <summary>Calls a public method on a named object, as a Button's OnClick would.</summary>
+    /// <summary>Calls a public method on a named object, as a Button's OnClick would. NAME#N is the
+    /// N-th active object of that name (from 0), for copies of one prefab.</summary>
     public static void Call(string objectName, string method, string arg)
     {
+        int hash = objectName.LastIndexOf('#'), nth = hash > 0 ? int.Parse(objectName.Substring(hash + 1)) : 0;
+        if (hash > 0) objectName = objectName.Substring(0, hash);
         GameObject go = Host.Roots().SelectMany(r => r.transform.SelfAndDescendants()).Select(t => t.gameObject)
-            .FirstOrDefault(g => g.name == objectName && g.activeInHierarchy);
+            .Where(g => g.name == objectName && g.activeInHierarchy).Skip(nth).FirstOrDefault();
         if (go == null) throw new ArgumentException("no active object named " + objectName);
         object value = arg;
         if (arg != null && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) value = arg.Contains(".") ? (object)f : (int)f;
