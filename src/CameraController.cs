@@ -19,7 +19,16 @@ public class CameraController : MonoBehaviour
     public GameObject enemyParent;
     public float timeScale = 1;
 
+    /// <summary>
+    /// SceneController.Start may start the demo target loop before this Start runs, so the parent
+    /// lookup it reads is done here already.
+    /// </summary>
     void Awake()
+    {
+        sceneController = GetComponentInParent<SceneController>();
+    }
+
+    void Start()
     {
         ResetCameraView();
     }

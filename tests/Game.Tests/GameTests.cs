@@ -42,6 +42,7 @@ public class GameTests : EngineTest
         foreach (GameObject enemy in Pool.listUsed.Skip(1).ToArray()) Pool.ReturnEnemy(enemy);
         for (float waited = 0; Pool.listUsed.Count == 1 && waited < 5; waited += 0.1f) Run("run 0.1");
         Assert.Equal(12, Pool.listUsed.Count);
+        Assert.DoesNotContain(Debug.Lines, l => l.Contains("CameraController"));
     }
 
     [Fact]
@@ -204,12 +205,13 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void TheShopOpensWithAnEquippedAccessoryOnFirstOpening()
+    public void SavedAccessoriesDressTheMenuCatAtSetupAndTheShopOpensWithThem()
     {
         Program.Start("game");
         PlayerPrefs.SetString("skin_stage", "{\"listSkinComponent\":[{\"name\":\"Hat\",\"listSkin\":[0,1,2],\"listBought\":[2],\"isUse\":true,\"indexDefault\":2},"
             + "{\"name\":\"Sraf\",\"listSkin\":[0,1,2],\"listBought\":[],\"isUse\":false,\"indexDefault\":-1},{\"name\":\"Nose\",\"listSkin\":[0,1,2],\"listBought\":[],\"isUse\":false,\"indexDefault\":-1}]}");
         Run("run 1");
+        Assert.Equal("Hat2", Camera.main.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<MeshRenderer>().sharedMaterial.name);
         lock (Debug.Lines) Debug.Lines.Clear();
         Run("call GameController OpenShop");
         Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
