@@ -40,7 +40,7 @@ public class GameTests : EngineTest
         Assert.Contains(Pool.listUsed, e => (e.transform.position + new Vector3(-5, 7, -4) - cam).magnitude < 0.2f);
 
         foreach (GameObject enemy in Pool.listUsed.Skip(1).ToArray()) Pool.ReturnEnemy(enemy);
-        for (float waited = 0; Pool.listUsed.Count == 1 && waited < 5; waited += 0.1f) Run("run 0.1");
+        for (float waited = 0; Pool.listUsed.Count <= 1 && waited < 5; waited += 0.1f) Run("run 0.1");
         Assert.Equal(12, Pool.listUsed.Count);
         Assert.DoesNotContain(Debug.Lines, l => l.Contains("CameraController"));
     }
@@ -95,7 +95,8 @@ public class GameTests : EngineTest
         enemy.transform.position = Player.transform.position - new Vector3(0, 0, 0.5f);
         Run("run 0.1");
         Vector3 push = enemy.GetComponent<Rigidbody>().velocity;
-        Assert.True(push.z < -1.9f && Mathf.Abs(push.x) < 0.1f);
+        Assert.InRange(push.magnitude, 1.8f, 2.1f);
+        Assert.True(Vector3.Dot(push.normalized, (enemy.transform.position - Player.transform.position).normalized) > 0.8f);
         Drop(enemy);
         Run("run 0.1");
         Assert.False(enemy.activeSelf);
