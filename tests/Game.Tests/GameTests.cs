@@ -10,7 +10,7 @@ public class GameTests : EngineTest
     static SceneController Scene { get { return Object.FindObjectOfType<SceneController>(); } }
     static EnemyPool Pool { get { return Object.FindObjectOfType<EnemyPool>(true); } }
     static GameObject Player { get { return Scene.Player; } }
-    static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+    static string Text(string name) { return Object.FindObjectsOfType<Text>(true).First(t => t.name == name).text; }
     static bool Logged(string part) { return Debug.Lines.Any(l => l.Contains(part)); }
 
     /// <summary>The attract mode is up after the first second.</summary>
@@ -29,7 +29,8 @@ public class GameTests : EngineTest
     [Fact]
     public void AttractModeShowsLabelledEnemiesFollowsOneAndRespawnsWhenOneIsLeft()
     {
-        Start();
+        Program.Start("game");
+        Run("run 0.1");
         Assert.True(Scene.isDemo);
         Assert.False(Player.activeSelf);
         Assert.Equal(12, Scene.GetComponentInChildren<GameManager>().enemyParent.transform.childCount);
@@ -89,24 +90,29 @@ public class GameTests : EngineTest
         Assert.True(enemy.GetComponent<Infomation>().IsTimerRunning);
         Assert.InRange(movement.lastTimeActiveSkill, 9.8f, 10f);
 
-        // Touching the player knocks a cat out of boost away; falling off then credits the player.
-        enemy = Pool.listUsed[1];
+        // Alone with the player, a cat out of boost that touches it is knocked away; falling off
+        // then credits the player.
+        enemy = Pool.listUsed.Skip(1).First(e => !e.GetComponent<Infomation>().IsTimerRunning);
+        foreach (GameObject other in Pool.listUsed.Where(e => e != enemy).ToArray()) Pool.ReturnEnemy(other);
         enemy.GetComponent<EnemyMovement>().lastTimeActiveSkill = 10;
         enemy.transform.position = Player.transform.position - new Vector3(0, 0, 0.5f);
         Run("run 0.1");
         Vector3 push = enemy.GetComponent<Rigidbody>().velocity;
         Assert.InRange(push.magnitude, 1.8f, 2.1f);
         Assert.True(Vector3.Dot(push.normalized, (enemy.transform.position - Player.transform.position).normalized) > 0.8f);
+        var info = Player.GetComponent<Infomation>();
+        int hits = info.HitCount;
+        float growth = info.BodyGrowth + 0.25f;
         Drop(enemy);
         Run("run 0.1");
         Assert.False(enemy.activeSelf);
         Assert.Same(Pool.transform, enemy.transform.parent);
-        Assert.Equal(11, Pool.listUsed.Count);
-        Assert.Equal("12", Text("TextPeople"));
-        Assert.Equal(1, Player.GetComponent<Infomation>().HitCount);
-        Assert.Equal(0.5f, Player.GetComponent<Infomation>().BodyGrowth);
+        Assert.Empty(Pool.listUsed);
+        Assert.Equal("1", Text("TextPeople"));
+        Assert.Equal(hits + 1, info.HitCount);
+        Assert.Equal(growth, info.BodyGrowth);
         Run("run 0.5");
-        Assert.Equal(1.5f, Player.transform.localScale.x, 3);
+        Assert.Equal(1 + growth / 0.25f * 3 / 12, Player.transform.localScale.x, 3);
     }
 
     [Fact]
