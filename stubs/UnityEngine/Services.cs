@@ -47,6 +47,8 @@ namespace UnityEngine
     public static partial class Random
     {
         static System.Random rng = new System.Random(12345);
+        /// <summary>Reseeds the generator (Host.Reset does, so every start is the same).</summary>
+        public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
