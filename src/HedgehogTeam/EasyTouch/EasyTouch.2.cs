@@ -110,7 +110,7 @@ namespace HedgehogTeam.EasyTouch
 			return null;
 		}
 
-		private void RaiseGestureEvent(GestureType gestureType, TouchSnapshot gesture)
+		private void DispatchGesture(GestureType gestureType, TouchSnapshot gesture)
 		{
 			GestureContext2 context = new GestureContext2();
 			context.gesture = gesture;

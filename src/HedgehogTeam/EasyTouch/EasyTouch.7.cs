@@ -43,6 +43,282 @@ namespace HedgehogTeam.EasyTouch
 		{
 		}
 
+		private void RaiseGestureEvent(EasyTouch.GestureType gestureType, TouchSnapshot gesture)
+		{
+			// The gesture's type is set before dispatch, so listeners see the type they were
+			// raised for even if the caller built the gesture for another.
+			EasyTouch.GestureContext2 updateGestureType = new EasyTouch.GestureContext2();
+			updateGestureType.gesture = gesture;
+			updateGestureType.gesture.type = gestureType;
+			// Each type has its own handler field; a type with no subscribers raises nothing but
+			// is still recorded in the history below.
+			switch (gestureType)
+			{
+			case EasyTouch.GestureType.Cancel:
+				if (EasyTouch.cancelHandlers != null)
+				{
+					EasyTouch.cancelHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Cancel2Fingers:
+				if (EasyTouch.cancel2FingersHandler != null)
+				{
+					EasyTouch.cancel2FingersHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TouchStart:
+				if (EasyTouch.touchStartHandlers != null)
+				{
+					EasyTouch.touchStartHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TouchDown:
+				if (EasyTouch.touchDownHandler != null)
+				{
+					EasyTouch.touchDownHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TouchUp:
+				if (EasyTouch.touchUpHandlers != null)
+				{
+					EasyTouch.touchUpHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.SimpleTap:
+				if (EasyTouch.simpleTapHandlers != null)
+				{
+					EasyTouch.simpleTapHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.DoubleTap:
+				if (EasyTouch.doubleTapHandler != null)
+				{
+					EasyTouch.doubleTapHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.LongTapStart:
+				if (EasyTouch.longTapStartHandlers != null)
+				{
+					EasyTouch.longTapStartHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.LongTap:
+				if (EasyTouch.longTapHandlers != null)
+				{
+					EasyTouch.longTapHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.LongTapEnd:
+				if (EasyTouch.longTapEndEvent != null)
+				{
+					EasyTouch.longTapEndEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.DragStart:
+				if (EasyTouch.dragStartHandler != null)
+				{
+					EasyTouch.dragStartHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Drag:
+				if (EasyTouch.dragHandler != null)
+				{
+					EasyTouch.dragHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.DragEnd:
+				if (EasyTouch.onDragEnd != null)
+				{
+					EasyTouch.onDragEnd(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.SwipeStart:
+				if (EasyTouch.swipeStartHandler != null)
+				{
+					EasyTouch.swipeStartHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Swipe:
+				if (EasyTouch.onSwipe != null)
+				{
+					EasyTouch.onSwipe(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.SwipeEnd:
+				if (EasyTouch.onSwipeEnd != null)
+				{
+					EasyTouch.onSwipeEnd(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TouchStart2Fingers:
+				if (EasyTouch.touchStart2FingersHandler != null)
+				{
+					EasyTouch.touchStart2FingersHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TouchDown2Fingers:
+				if (EasyTouch.touchDown2FingersEvent != null)
+				{
+					EasyTouch.touchDown2FingersEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TouchUp2Fingers:
+				if (EasyTouch.touchUp2FingersEvent != null)
+				{
+					EasyTouch.touchUp2FingersEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.SimpleTap2Fingers:
+				if (EasyTouch.onSimpleTap2Fingers != null)
+				{
+					EasyTouch.onSimpleTap2Fingers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.DoubleTap2Fingers:
+				if (EasyTouch.onDoubleTap2Fingers != null)
+				{
+					EasyTouch.onDoubleTap2Fingers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.LongTapStart2Fingers:
+				if (EasyTouch.onLongTapStart2Fingers != null)
+				{
+					EasyTouch.onLongTapStart2Fingers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.LongTap2Fingers:
+				if (EasyTouch.onLongTap2Fingers != null)
+				{
+					EasyTouch.onLongTap2Fingers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.LongTapEnd2Fingers:
+				if (EasyTouch.onLongTapEnd2Fingers != null)
+				{
+					EasyTouch.onLongTapEnd2Fingers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Twist:
+				if (EasyTouch.twistHandler != null)
+				{
+					EasyTouch.twistHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.TwistEnd:
+				if (EasyTouch.twistEndHandler != null)
+				{
+					EasyTouch.twistEndHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.PinchIn:
+				if (EasyTouch.pinchInEvent != null)
+				{
+					EasyTouch.pinchInEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.PinchOut:
+				if (EasyTouch.onPinchOut != null)
+				{
+					EasyTouch.onPinchOut(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.PinchEnd:
+				if (EasyTouch.pinchEndEvent != null)
+				{
+					EasyTouch.pinchEndEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Pinch:
+				if (EasyTouch.pinchEvent != null)
+				{
+					EasyTouch.pinchEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.DragStart2Fingers:
+				if (EasyTouch.dragStart2FingersEvent != null)
+				{
+					EasyTouch.dragStart2FingersEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Drag2Fingers:
+				if (EasyTouch.drag2FingersHandlers != null)
+				{
+					EasyTouch.drag2FingersHandlers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.DragEnd2Fingers:
+				if (EasyTouch.dragEnd2FingersEvent != null)
+				{
+					EasyTouch.dragEnd2FingersEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.SwipeStart2Fingers:
+				if (EasyTouch.swipeStart2FingersHandler != null)
+				{
+					EasyTouch.swipeStart2FingersHandler(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.Swipe2Fingers:
+				if (EasyTouch.swipe2FingersEvent != null)
+				{
+					EasyTouch.swipe2FingersEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.SwipeEnd2Fingers:
+				if (EasyTouch.onSwipeEnd2Fingers != null)
+				{
+					EasyTouch.onSwipeEnd2Fingers(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.OverUIElement:
+				if (EasyTouch.overUIElementEvent != null)
+				{
+					EasyTouch.overUIElementEvent(updateGestureType.gesture);
+				}
+				break;
+			case EasyTouch.GestureType.UIElementTouchUp:
+				if (EasyTouch.uiElementTouchUpHandler != null)
+				{
+					EasyTouch.uiElementTouchUpHandler(updateGestureType.gesture);
+				}
+				break;
+			}
+			// Matches by the context's IsSameGesture; an existing history entry is updated in
+			// place rather than a second one added, so each matching gesture keeps a single
+			// record.
+			int num = gestureHistory.FindIndex(new Predicate<TouchSnapshot>(updateGestureType.IsSameGesture));
+			if (num > -1)
+			{
+				gestureHistory[num].touchCount = updateGestureType.gesture.touchCount;
+				gestureHistory[num].position = updateGestureType.gesture.position;
+				gestureHistory[num].actionTime = updateGestureType.gesture.actionTime;
+				gestureHistory[num].pickedCamera = updateGestureType.gesture.pickedCamera;
+				gestureHistory[num].pickedObject = updateGestureType.gesture.pickedObject;
+				gestureHistory[num].pickedUIElement = updateGestureType.gesture.pickedUIElement;
+				gestureHistory[num].isOverGui = updateGestureType.gesture.isOverGui;
+				gestureHistory[num].isGuiCamera = updateGestureType.gesture.isGuiCamera;
+				// Pinch, position, time and twist deltas accumulate across calls, while the other
+				// fields are overwritten with the latest values; a second call with deltaPinch 0.5
+				// on an entry holding 1.5 leaves 2.0.
+				gestureHistory[num].deltaPinch += updateGestureType.gesture.deltaPinch;
+				gestureHistory[num].deltaPosition += updateGestureType.gesture.deltaPosition;
+				gestureHistory[num].deltaTime += updateGestureType.gesture.deltaTime;
+				gestureHistory[num].twistAngle += updateGestureType.gesture.twistAngle;
+			}
+			if (num == -1)
+			{
+				// A clone is stored so later changes to the gesture passed to listeners do not
+				// alter the history entry.
+				gestureHistory.Add((TouchSnapshot)updateGestureType.gesture.Clone());
+				if (gestureHistory.Count > 0)
+				{
+					// currentGesture always points at the oldest entry, index 0, not the one just
+					// added.
+					currentGesture = gestureHistory[0];
+				}
+			}
+		}
+
 		public static event EasyTouch.UIElementTouchUpHandler On_UIElementTouchUp
 		{
 			add
