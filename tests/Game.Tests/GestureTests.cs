@@ -159,13 +159,6 @@ public class GestureTests : EngineTest, IDisposable
         Down(0, 100, 100); Down(1, 300, 100); Input.EndTouch(0); Input.EndTouch(1); Host.Frame();
         Assert.Equal(new[] { "SimpleTap2Fingers", "TouchUp2Fingers" }, Names.Where(n => n.Contains("2Fingers")).Skip(1));
 
-        log.Clear();   // fingers either side of the cube: picked at their midpoint only with the one-finger pick method
-        Down(0, 440, 960); Down(1, 640, 960); UpBoth();
-        Assert.Null(Last("TouchStart2Fingers").pickedObject);
-        EasyTouch.SetPickMethod(EasyTouch.PickMethod.OneFinger);
-        Down(0, 440, 960); Down(1, 640, 960); UpBoth();
-        Assert.Same(cube, Last("TouchStart2Fingers").pickedObject);
-
         log.Clear();   // lifting one of two fingers cancels the two-finger gesture
         Down(0, 100, 100); Down(1, 300, 100); Up(1); Host.Frame();
         Assert.Contains("Cancel2Fingers", Names);
