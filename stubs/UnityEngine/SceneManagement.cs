@@ -71,7 +71,8 @@ namespace UnityEngine.SceneManagement
             var op = new AsyncOperation();
             if (!loaded.Contains(index)) return null;
             Debug.Log("[SceneManager] UnloadScene " + index);
-            foreach (GameObject g in Host.Roots().Where(g => g.sceneIndex == index)) Object.Destroy(g);
+            // Gone before a scene loaded after this call builds, as Unity runs scene operations in order.
+            foreach (GameObject g in Host.Roots().Where(g => g.sceneIndex == index)) Host.DestroyNow(g);
             loaded.Remove(index);
             sceneUnloaded?.Invoke(new Scene(index));
             op.Complete();

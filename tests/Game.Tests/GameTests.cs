@@ -167,6 +167,8 @@ public class GameTests : EngineTest
         Assert.True(Player.activeSelf);
         Assert.True(GameObject.Find("UiGamePlay").activeSelf);
         Assert.Equal(12, Pool.listUsed.Count);
+        Run("down 0 500 500", "move 0 600 500", "move 0 700 500", "up 0");
+        Assert.InRange(Player.transform.eulerAngles.y, 89f, 91f);
     }
 
     [Fact]
