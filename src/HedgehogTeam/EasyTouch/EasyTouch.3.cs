@@ -9,7 +9,7 @@ namespace HedgehogTeam.EasyTouch
 		// Use this for initialization
 		void Initialize2()
 		{
-			for (int i = 0; i < 100; i++)
+			for (int i = 0; i < 101; i++)
 			{
 				DoubleTaps[i] = new DoubleTap();
 			}

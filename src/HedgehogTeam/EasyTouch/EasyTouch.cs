@@ -152,8 +152,8 @@ namespace HedgehogTeam.EasyTouch{
         {
 			bool isPicked = false;
 			
-			// In this mode both fingers are picked, and the hold only counts if both picks find the
-			// same object.
+			// In this mode the finger is picked twice, and the hold only counts if both picks find
+			// the same object.
 			if (pickMode == PickMethod.TwoFinger)
 			{
 				// Check Touch
@@ -162,7 +162,7 @@ namespace HedgehogTeam.EasyTouch{
 					GameObject pickedObject = PickState.PickedObject;
 					
 					// Check Up
-                    if (TryPickGesture((fingers[GestureState.TapCount]), false) && (pickedObject == PickState.PickedObject))
+                    if (TryPickGesture((fingers[GestureState.FingerIndex]), false) && (pickedObject == PickState.PickedObject))
 					{
 						isPicked = true;
 					}
