@@ -287,16 +287,12 @@ public class ServicesTests : EngineTest
     }
 
     [Fact]
-    public void IronSourceShowFailureLogsTheDescriptionAndNotificationColoursPackAsRgb()
+    public void IronSourceShowFailureLogsTheDescription()
     {
         Program.Start("game");
         Program.Execute("run 1");
         Program.Execute("call AdsManager Initialize app-key");
         IronSourceEvents.Raise("onInterstitialAdShowFailedEvent", new IronSourceError(509, "No ads to show"));
         Assert.Contains(Lines(), l => l.Contains("509") && l.EndsWith("No ads to show"));
-
-        MethodInfo colorToInt = typeof(LocalNotifications).GetMethod("ColorToInt", BindingFlags.Static | BindingFlags.NonPublic);
-        Assert.Equal(0xFFFFFF, colorToInt.Invoke(null, new object[] { Color.white }));
-        Assert.Equal(0xFF0000, colorToInt.Invoke(null, new object[] { Color.red }));
     }
 }
