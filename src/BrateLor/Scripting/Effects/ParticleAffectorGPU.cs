@@ -4,7 +4,7 @@ namespace BrateLor.Scripting.Effects
 {
     /// <summary>
     /// Base of the GPU particle affectors: each LateUpdate it runs the chosen compute kernel once for
-    /// every particle system under this object, with this object's position, radius and force.
+    /// every particle system under this object, with this object's position and radius.
     /// Subclasses set kernelNames before StartBase and currentKernel before LateUpdateBase.
     /// </summary>
     [System.Serializable]
@@ -14,7 +14,6 @@ namespace BrateLor.Scripting.Effects
         public ComputeShader shader;
 
         public float radius = 1.0f;
-        public float force = 1.0f;
 
         /// <summary>
         /// The affected region's centre relative to this object's position.
@@ -105,7 +104,6 @@ namespace BrateLor.Scripting.Effects
         protected virtual void SetShaderParameters()
         {
             shader.SetFloat("radius", scaledRadius);
-            shader.SetFloat("force", force);
             shader.SetFloat("deltaTime", Time.deltaTime);
             shader.SetInt("particleCount", currentParticleSystem.particleCount);
             shader.SetVector("position", transform.position + offset);
