@@ -4,6 +4,10 @@ namespace HedgehogTeam.EasyTouch
 {
     public partial class EasyTouch : MonoBehaviour
     {
+        #region Members
+
+        #endregion Members
+
         #region Private methods
 
         /// <summary>
