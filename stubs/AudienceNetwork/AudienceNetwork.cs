@@ -11,22 +11,21 @@ namespace AudienceNetwork
     public static class AudienceNetworkStandIn
     {
         public static bool LoadFails;
-        public static string FailMessage = "No fill";
-        static AudienceNetworkStandIn() { Host.ResetHooks += () => { LoadFails = false; FailMessage = "No fill"; }; }
+        static AudienceNetworkStandIn() { Host.ResetHooks += () => LoadFails = false; }
 
         internal static void Load(string what, string id, Func<Action> loaded, Func<Action<string>> failed, Action onLoaded)
         {
             Debug.Log("[AudienceNetwork] load " + what + " '" + id + "'");
             Host.Later(0f, () =>
             {
-                if (LoadFails) { Debug.Log("[AudienceNetwork] " + what + " failed: " + FailMessage); failed()?.Invoke(FailMessage); }
+                if (LoadFails) { Debug.Log("[AudienceNetwork] " + what + " failed: No fill"); failed()?.Invoke("No fill"); }
                 else { Debug.Log("[AudienceNetwork] " + what + " loaded"); onLoaded(); loaded()?.Invoke(); }
             });
         }
     }
 
     public enum AdSize { BANNER_HEIGHT_50 }
-    public enum AdPosition { CUSTOM, TOP, BOTTOM }
+    public enum AdPosition { TOP, BOTTOM }
 
     public static class AdSettings
     {

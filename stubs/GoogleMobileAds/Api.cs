@@ -2,7 +2,6 @@
 // Loads answer on the next frame as the host sets (AdMobStandIn.LoadFails; default: loaded); Show
 // of a loaded ad opens it and closes it on the next frame, a rewarded video also rewards. Logged.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -11,15 +10,14 @@ namespace GoogleMobileAds.Api
     public static class AdMobStandIn
     {
         public static bool LoadFails;
-        public static string FailMessage = "No fill";
-        static AdMobStandIn() { Host.ResetHooks += () => { LoadFails = false; FailMessage = "No fill"; RewardBasedVideoAd.instance = null; }; }
+        static AdMobStandIn() { Host.ResetHooks += () => { LoadFails = false; RewardBasedVideoAd.instance = null; }; }
 
         internal static void Load(string what, string id, object sender, EventHandler<EventArgs> loaded, EventHandler<AdFailedToLoadEventArgs> failed, Action onLoaded)
         {
             Debug.Log("[AdMob] load " + what + " '" + id + "'");
             Host.Later(0f, () =>
             {
-                if (LoadFails) { Debug.Log("[AdMob] " + what + " failed: " + FailMessage); failed?.Invoke(sender, new AdFailedToLoadEventArgs { Message = FailMessage }); }
+                if (LoadFails) { Debug.Log("[AdMob] " + what + " failed: No fill"); failed?.Invoke(sender, new AdFailedToLoadEventArgs { Message = "No fill" }); }
                 else { Debug.Log("[AdMob] " + what + " loaded"); onLoaded(); loaded?.Invoke(sender, EventArgs.Empty); }
             });
         }
@@ -27,21 +25,16 @@ namespace GoogleMobileAds.Api
 
     public class AdRequest
     {
-        public List<string> TestDevices { get; private set; }
         public class Builder
         {
-            readonly List<string> devices = new List<string>();
-            public Builder AddTestDevice(string deviceId) { devices.Add(deviceId); return this; }
-            public AdRequest Build() { return new AdRequest { TestDevices = new List<string>(devices) }; }
+            public Builder AddTestDevice(string deviceId) { return this; }
+            public AdRequest Build() { return new AdRequest(); }
         }
     }
 
     public class AdSize
     {
-        public int Width { get; private set; }
-        public int Height { get; private set; }
-        public AdSize(int width, int height) { Width = width; Height = height; }
-        public static readonly AdSize Banner = new AdSize(320, 50);
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public enum AdPosition { Top, Bottom }

@@ -51,12 +51,7 @@ public class IronSourceError
 
 public class PlacementInfo
 {
-    public string placementName, rewardName;
-    public int rewardAmount;
-    public PlacementInfo(string placementName, string rewardName, int rewardAmount)
-    {
-        this.placementName = placementName; this.rewardName = rewardName; this.rewardAmount = rewardAmount;
-    }
+    public PlacementInfo(string placementName, string rewardName, int rewardAmount) { }
 }
 
 public class BannerSize

@@ -5,8 +5,8 @@ using System.IO;
 
 namespace UnityEngine.Video
 {
-    public enum VideoSource { VideoClip, Url }
-    public enum VideoAudioOutputMode { None, AudioSource, Direct, APIOnly }
+    public enum VideoSource { Url }
+    public enum VideoAudioOutputMode { AudioSource }
 
     public partial class VideoPlayer : Behaviour
     {
