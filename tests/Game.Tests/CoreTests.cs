@@ -17,8 +17,9 @@ public class CoreTests : EngineTest
     [Fact]
     public void FpsSmoothsTheFrameTimeAndDrawsItsHiddenFormatAsCipherText()
     {
-        var fps = new GameObject("fps").AddComponent<Fps>();
-        Host.Run(2f);
+        Program.Start("game");
+        Program.Execute("run 2");
+        Fps fps = UnityEngine.Object.FindObjectOfType<Fps>();
         float smoothed = (float)typeof(Fps).GetField("deltaTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fps);
         Assert.InRange(smoothed, Host.FrameTime * 0.99f, Host.FrameTime * 1.01f);
         Assert.Equal(300, Application.targetFrameRate);
