@@ -39,6 +39,12 @@ public class CoreTests : EngineTest
     }
 
     [Fact]
+    public void RemapMapsAValueFromOneRangeOntoAnotherEvenAReversedOne()
+    {
+        Assert.Equal(-1f, 3f.Remap(2f, 4f, 1f, -3f));
+    }
+
+    [Fact]
     public void DecryptRejectsNonBase64BeforeCachingAndKeepsOtherTextHidden()
     {
         Assert.Throws<FormatException>(() => CipherStrings.Decrypt("not base64!", true));

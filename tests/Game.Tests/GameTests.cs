@@ -228,6 +228,19 @@ public class GameTests : EngineTest
     }
 
     [Fact]
+    public void MoreCoinsDialogOpensInTheShopAndTheRewardCountsUpTenToNineteenCoins()
+    {
+        Start();
+        Run("call GameController OpenShop", "call GameController ShowDialogMoreCoin");
+        Assert.True(GameObject.Find("DialogMoreCoin").activeSelf);
+        Run("call GameController GetReward", "run 1");
+        Assert.InRange(PlayerPrefs.GetInt("key_coin"), 10, 19);
+        Assert.Equal(PlayerPrefs.GetInt("key_coin").ToString(), Text("Coin"));
+        Run("call GameController CancelReward");
+        Assert.Null(GameObject.Find("DialogMoreCoin"));
+    }
+
+    [Fact]
     public void SettingsPanelOpensAndClosesAndMusicAndSoundToggleTheirSpritesAndMute()
     {
         Start();
