@@ -12,10 +12,9 @@ namespace UnityEngine
     {
         /// <summary>Stand-in only: every call made, as logged ("Class.method(args)").</summary>
         public static readonly List<string> calls = new List<string>();
-        static AndroidJavaObject() { Host.ResetHooks += () => { lock (calls) calls.Clear(); lock (staticFields) staticFields.Clear(); }; }
+        static AndroidJavaObject() { Host.ResetHooks += () => { lock (calls) calls.Clear(); }; }
 
         protected readonly string className;
-        static readonly Dictionary<string, object> staticFields = new Dictionary<string, object>();
 
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -54,7 +53,6 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName)
         {
             Record(className + ".get " + fieldName, null);
-            lock (staticFields) if (staticFields.TryGetValue(className + "." + fieldName, out object v) && v is T t) return t;
             return Result<T>(className + "." + fieldName);
         }
 

@@ -438,7 +438,6 @@ namespace UnityEngine
                 if (t.repeat > 0f) t.due += t.repeat; else timers.Remove(t);
                 if (t.action != null) { try { t.action(); } catch (Exception e) { Debug.LogException(e); } continue; }
                 if (t.owner.destroyed) { timers.Remove(t); continue; }
-                if (!t.owner.isActiveAndEnabled && t.repeat <= 0f) { }
                 MethodInfo m = FindMethod(t.owner.GetType(), t.name);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.name + " couldn't be called."); continue; }
                 try { m.Invoke(t.owner, null); }
