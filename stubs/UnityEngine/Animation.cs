@@ -1,5 +1,5 @@
-// Stand-in for Unity's animation (no Unity here): Animator (parameters, the last trigger and the
-// last state played, logged as "[Animator] ..."), the legacy Animation with its AnimationStates,
+// Stand-in for Unity's animation (no Unity here): Animator (the triggers set, and each state
+// played, logged as "[Animator] ..."), the legacy Animation with its AnimationStates,
 // AnimationClip, WrapMode. Nothing moves.
 using System;
 using System.Collections;
@@ -20,12 +20,6 @@ namespace UnityEngine
 
     public partial class Animator : Behaviour
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        readonly HashSet<string> triggers = new HashSet<string>();
-
-        /// <summary>Stand-in only: the last trigger set and the last state played (Play/CrossFade), for the host.</summary>
-        [NonSerialized] public string lastTrigger;
-        [NonSerialized] public string lastState;
         /// <summary>Stand-in only: every trigger set, in order.</summary>
         public readonly List<string> triggerHistory = new List<string>();
 
@@ -33,15 +27,12 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            triggers.Add(name); lastTrigger = name; triggerHistory.Add(name);
+            triggerHistory.Add(name);
             Debug.Log("[Animator] " + this.name + " trigger " + name);
         }
 
-        T Get<T>(string name) { return parameters.TryGetValue(name, out object v) && v is T t ? t : default(T); }
-
         void State(string state, string how)
         {
-            lastState = state;
             Debug.Log("[Animator] " + name + " " + how + " " + state);
         }
         public void Play(string stateName) { State(stateName, "play"); }

@@ -530,7 +530,7 @@ namespace UnityEngine
             objects.Clear(); pendingStart.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear();
             fixedAccumulator = 0f; loading = 0;
             BeforeFrame = null; AfterUpdate = null; FixedStep = null;
-            Time.Reset(); Input.Reset(); Random.InitState(12345); Application.Reset(); Handheld.Reset(); PlayerPrefs.DeleteAll();
+            Time.Reset(); Input.Reset(); Random.InitState(12345); Application.Reset(); PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.Reset();
             lock (Debug.Lines) Debug.Lines.Clear();
             ResetHooks?.Invoke();

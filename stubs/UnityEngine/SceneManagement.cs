@@ -30,9 +30,6 @@ namespace UnityEngine.SceneManagement
         static int building = -1;
         internal static int CurrentSceneForNewObjects { get { return building >= 0 ? building : (loaded.Count > 0 ? loaded[0] : 0); } }
 
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-
         /// <summary>Stand-in only: the host's builder for a scene of the build list.</summary>
         public static void Register(int index, string name, Action build) { builders[index] = (name, build); }
         static int IndexOf(string name) { foreach (var kv in builders) if (kv.Value.name == name) return kv.Key; return -1; }
@@ -47,7 +44,6 @@ namespace UnityEngine.SceneManagement
             Debug.Log("[SceneManager] LoadScene " + index + " " + mode);
             if (mode == LoadSceneMode.Single)
             {
-                foreach (int i in loaded.ToArray()) sceneUnloaded?.Invoke(new Scene(i));
                 Host.UnloadScene();
                 loaded.Clear();
                 Time.levelLoadTime = Time.time;
@@ -58,7 +54,6 @@ namespace UnityEngine.SceneManagement
             Host.BeginLoad();
             try { builders[index].build(); }
             finally { building = prev; Host.EndLoad(); }
-            sceneLoaded?.Invoke(new Scene(index), mode);
         }
         public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode)
         {
@@ -74,10 +69,9 @@ namespace UnityEngine.SceneManagement
             // Gone before a scene loaded after this call builds, as Unity runs scene operations in order.
             foreach (GameObject g in Host.Roots().Where(g => g.sceneIndex == index)) Host.DestroyNow(g);
             loaded.Remove(index);
-            sceneUnloaded?.Invoke(new Scene(index));
             op.Complete();
             return op;
         }
-        internal static void Reset() { loaded.Clear(); building = -1; sceneLoaded = null; sceneUnloaded = null; }
+        internal static void Reset() { loaded.Clear(); building = -1; }
     }
 }

@@ -212,12 +212,11 @@ namespace UnityEngine
                 return dataDir;
             }
         }
-        /// <summary>What the player was asked to open or whether it quit, for the host to show.</summary>
-        public static string lastOpenedURL { get; private set; }
+        /// <summary>Whether the player quit, for the host to show.</summary>
         public static bool quitRequested { get; private set; }
-        public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("[Application] OpenURL " + url); }
+        public static void OpenURL(string url) { Debug.Log("[Application] OpenURL " + url); }
         public static void Quit() { quitRequested = true; Debug.Log("[Application] Quit"); }
-        internal static void Reset() { lastOpenedURL = null; quitRequested = false; internetReachability = NetworkReachability.NotReachable; platform = RuntimePlatform.Android; isEditor = false; }
+        internal static void Reset() { quitRequested = false; internetReachability = NetworkReachability.NotReachable; platform = RuntimePlatform.Android; isEditor = false; }
     }
 
     public static partial class Screen
@@ -226,16 +225,14 @@ namespace UnityEngine
         public static int height { get; set; } = 1920;
     }
 
-    /// <summary>Every message goes to Debug.Lines (and to Debug.Sink when the host sets one).</summary>
+    /// <summary>Every message goes to Debug.Lines.</summary>
     public static partial class Debug
     {
         public static readonly List<string> Lines = new List<string>();
-        public static Action<string> Sink;
         static void Write(string kind, object message)
         {
             string line = kind + (message == null ? "Null" : message.ToString());
             lock (Lines) Lines.Add(line);
-            Sink?.Invoke(line);
         }
         public static void Log(object message) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
@@ -245,9 +242,7 @@ namespace UnityEngine
 
     public static partial class Handheld
     {
-        public static int vibrations { get; private set; }
-        public static void Vibrate() { vibrations++; Debug.Log("[Handheld] Vibrate"); }
-        internal static void Reset() { vibrations = 0; }
+        public static void Vibrate() { Debug.Log("[Handheld] Vibrate"); }
     }
 
     /// <summary>Assets the host registered by path.</summary>
