@@ -438,7 +438,6 @@ namespace UnityEngine
                 if (t.repeat > 0f) t.due += t.repeat; else timers.Remove(t);
                 if (t.action != null) { try { t.action(); } catch (Exception e) { Debug.LogException(e); } continue; }
                 if (t.owner.destroyed) { timers.Remove(t); continue; }
-                if (!t.owner.isActiveAndEnabled && t.repeat <= 0f) { }
                 MethodInfo m = FindMethod(t.owner.GetType(), t.name);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.name + " couldn't be called."); continue; }
                 try { m.Invoke(t.owner, null); }
@@ -531,7 +530,7 @@ namespace UnityEngine
             objects.Clear(); pendingStart.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear();
             fixedAccumulator = 0f; loading = 0;
             BeforeFrame = null; AfterUpdate = null; FixedStep = null;
-            Time.Reset(); Input.Reset(); Random.InitState(12345); Application.Reset(); Handheld.Reset(); PlayerPrefs.DeleteAll();
+            Time.Reset(); Input.Reset(); Random.InitState(12345); Application.Reset(); PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.Reset();
             lock (Debug.Lines) Debug.Lines.Clear();
             ResetHooks?.Invoke();
