@@ -77,11 +77,20 @@ namespace Simplex {
                y * frequency, z * frequency);
          }
 
+         return SumOctaves(Noise3D, x, y, z, frequency, octaves, lacunarity, persistence);
+      }
+
+      /// <summary>
+      /// Sums the octaves of a noise: each at lacunarity times the previous frequency and
+      /// persistence times the previous weight, divided by the total weight.
+      /// </summary>
+      private static float SumOctaves(Func<float, float, float, float> noise, float x, float y, float z,
+         float frequency, int octaves, float lacunarity, float persistence) {
          float total = 0.0f;
          float weight = 1.0f;
          float totalWeight = 0.0f;
          for (int octave = 0; octave < octaves; octave++) {
-            total += weight * Noise3D(x * frequency, y * frequency, z * frequency);
+            total += weight * noise(x * frequency, y * frequency, z * frequency);
             totalWeight += weight;
             frequency *= lacunarity;
             weight *= persistence;
@@ -151,16 +160,7 @@ namespace Simplex {
                y * frequency, z * frequency);
          }
 
-         float total = 0.0f;
-         float weight = 1.0f;
-         float totalWeight = 0.0f;
-         for (int octave = 0; octave < octaves; octave++) {
-            total += weight * NoiseWithOffset(x * frequency, y * frequency, z * frequency);
-            totalWeight += weight;
-            frequency *= lacunarity;
-            weight *= persistence;
-         }
-         return total / totalWeight;
+         return SumOctaves(NoiseWithOffset, x, y, z, frequency, octaves, lacunarity, persistence);
       }
    }
 }
