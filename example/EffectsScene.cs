@@ -130,7 +130,7 @@ public static class EffectsScene
             lines.Add(name + (GameObject.Find(name) != null ? " is there" : " is gone"));
         lines.Add("Glow sorting order " + GameObject.Find("Glow").GetComponent<Renderer>().sortingOrder);
         foreach (ParticleAffectorGPU affector in Object.FindObjectsOfType<ParticleAffectorGPU>())
-            lines.Add(string.Format("{0}: {1} dispatches", affector.name, affector.shader.dispatchCount));
+            lines.Add(string.Format("{0}: {1} dispatches, {2} particles bound", affector.name, affector.shader.dispatchCount, affector.shader.GetBuffer("particles")?.count ?? 0));
         lines.Add("image effect: " + (Graphics.lastBlit.material != null ? "blit through " + Short(Graphics.lastBlit.material.name) : "none"));
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering objects (no Unity here): Shader, Material, Texture, Texture2D,
-// RenderTexture, ComputeShader, Sprite, the Renderer family, Mesh, Light,
+// RenderTexture, ComputeShader, ComputeBuffer, Sprite, the Renderer family, Mesh, Light,
 // TextMesh, Font, Graphics.
 // They keep only state; nothing is drawn.
 using System;
@@ -96,6 +96,8 @@ namespace UnityEngine
     {
         readonly List<string> kernels = new List<string>();
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        readonly Dictionary<(int, string), ComputeBuffer> buffers = new Dictionary<(int, string), ComputeBuffer>();
+        int dispatchedKernel = -1;
         ComputeShader() { }
         /// <summary>Stand-in only: a compute shader with these kernels.</summary>
         public ComputeShader(string name, params string[] kernelNames) { this.name = name; kernels.AddRange(kernelNames); }
@@ -106,7 +108,22 @@ namespace UnityEngine
         public void SetVector(string name, Vector4 val) { values[name] = val; }
         /// <summary>Stand-in only: a value last set by name.</summary>
         public object GetValue(string name) { return values.TryGetValue(name, out object v) ? v : null; }
-        public void Dispatch(int kernelIndex, int threadGroupsX, int threadGroupsY, int threadGroupsZ) { dispatchCount++; }
+        public void SetBuffer(int kernelIndex, string name, ComputeBuffer buffer) { buffers[(kernelIndex, name)] = buffer; }
+        /// <summary>Stand-in only: the buffer bound under this name to the kernel dispatched last.</summary>
+        public ComputeBuffer GetBuffer(string name) { return buffers.TryGetValue((dispatchedKernel, name), out ComputeBuffer b) ? b : null; }
+        /// <summary>No kernel runs (that is the GPU's part): the bound buffers keep what was set on them.</summary>
+        public void Dispatch(int kernelIndex, int threadGroupsX, int threadGroupsY, int threadGroupsZ) { dispatchCount++; dispatchedKernel = kernelIndex; }
+    }
+
+    public partial class ComputeBuffer
+    {
+        public ComputeBuffer(int count, int stride) { this.count = count; }
+        public int count { get; private set; }
+        /// <summary>Stand-in only: a copy of what SetData put in; null once released.</summary>
+        public Array data { get; private set; }
+        public void SetData(Array data) { this.data = (Array)data.Clone(); }
+        public void GetData(Array data) { if (this.data != null) Array.Copy(this.data, data, Math.Min(this.data.Length, data.Length)); }
+        public void Release() { data = null; }
     }
 
     public partial class Sprite : Object

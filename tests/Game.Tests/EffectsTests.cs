@@ -261,6 +261,25 @@ public class EffectsSceneTests : EngineTest
     }
 
     [Fact]
+    public void GpuAffectorsHandTheirSystemsParticlesToTheKernelAndReleaseThemWhenDestroyed()
+    {
+        Program.Start("effects");
+        Program.Execute("run 6");
+        foreach (string name in new[] { "Turbulence", "Vortex" })
+        {
+            var affector = Root(name).GetComponent<ParticleAffectorGPU>();
+            int particles = affector.GetComponentInChildren<ParticleSystem>().particleCount;
+            ComputeBuffer bound = affector.shader.GetBuffer("particles");
+            Assert.True(particles > 0);
+            Assert.Equal(particles, bound.count);
+            Assert.Equal(particles, bound.data.Length);
+            UnityEngine.Object.Destroy(affector.gameObject);
+            Program.Execute("run 0.1");
+            Assert.Null(bound.data);
+        }
+    }
+
+    [Fact]
     public void DeadEventIsRaisedEveryLateUpdateWhileNothingIsAliveUntilRemoved()
     {
         Program.Start("effects");

@@ -1,10 +1,12 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 
 namespace BrateLor.Scripting.Effects
 {
     /// <summary>
     /// Base of the GPU particle affectors: each LateUpdate it runs the chosen compute kernel once for
-    /// every particle system under this object, with this object's position and radius.
+    /// every particle system under this object, with this object's position and radius, over that
+    /// system's live particles, which go to the kernel in a compute buffer and come back.
     /// Subclasses set kernelNames before StartBase and currentKernel before LateUpdateBase.
     /// </summary>
     [System.Serializable]
@@ -36,9 +38,17 @@ namespace BrateLor.Scripting.Effects
         private ParticleSystem[] particleSystems;
         private int[] kernels;
 
+        /// <summary>
+        /// Each system's particles and the compute buffer that hands them to the kernel.
+        /// </summary>
+        private ParticleSystem.Particle[][] particles;
+        private ComputeBuffer[] particleBuffers;
+
         protected void InitializeBase()
         {
             particleSystems = GetComponentsInChildren<ParticleSystem>();
+            particles = new ParticleSystem.Particle[particleSystems.Length][];
+            particleBuffers = new ComputeBuffer[particleSystems.Length];
         }
 
         /// <summary>
@@ -59,8 +69,8 @@ namespace BrateLor.Scripting.Effects
         }
 
         /// <summary>
-        /// Sets the parameters for each system in turn and dispatches one thread per particle, in
-        /// groups of 64.
+        /// Sets the parameters for each system in turn, binds its particles and dispatches one thread
+        /// per particle, in groups of 64; the particles the kernel wrote are set back on the system.
         /// </summary>
         protected void LateUpdateBase()
         {
@@ -74,8 +84,37 @@ namespace BrateLor.Scripting.Effects
                 int particleCount = currentParticleSystem.particleCount;
 
                 if (particleCount > 0)
+                {
+                    ComputeBuffer particleBuffer = GetParticleBuffer(index, particleCount);
+
+                    currentParticleSystem.GetParticles(particles[index]);
+                    particleBuffer.SetData(particles[index]);
+                    shader.SetBuffer(kernels[currentKernel], "particles", particleBuffer);
+
                     shader.Dispatch(kernels[currentKernel], (particleCount + 63) / 64, 1, 1);
+
+                    particleBuffer.GetData(particles[index]);
+                    currentParticleSystem.SetParticles(particles[index], particleCount);
+                }
             }
+        }
+
+        /// <summary>
+        /// The buffer for system index, made anew whenever its particle count changes so that the
+        /// kernel sees exactly its live particles.
+        /// </summary>
+        private ComputeBuffer GetParticleBuffer(int index, int particleCount)
+        {
+            if (particleBuffers[index] == null || particleBuffers[index].count != particleCount)
+            {
+                if (particleBuffers[index] != null)
+                    particleBuffers[index].Release();
+
+                particles[index] = new ParticleSystem.Particle[particleCount];
+                particleBuffers[index] = new ComputeBuffer(particleCount, Marshal.SizeOf(typeof(ParticleSystem.Particle)));
+            }
+
+            return particleBuffers[index];
         }
 
         protected virtual void Awake()
@@ -96,6 +135,17 @@ namespace BrateLor.Scripting.Effects
         protected virtual void LateUpdate()
         {
             LateUpdateBase();
+        }
+
+        protected virtual void OnDestroy()
+        {
+            for (int index = 0; index < particleBuffers.Length; index++)
+            {
+                if (particleBuffers[index] != null)
+                    particleBuffers[index].Release();
+
+                particleBuffers[index] = null;
+            }
         }
 
         /// <summary>
