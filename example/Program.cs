@@ -63,6 +63,7 @@ public static class Program
             case "up": Input.EndTouch(int.Parse(w[1])); Host.Frame(); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Host.Frame(); break;
             case "net": Application.internetReachability = w[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; break;
+            case "pause": Host.Broadcast("OnApplicationPause", w[1] == "true"); break;
             case "call": Call(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null); Host.Frame(); break;
             case "screen": PrintScreen(); break;
             default: throw new ArgumentException("unknown command: " + w[0]);

@@ -130,7 +130,12 @@ namespace UnityEngine
         {
             if (awoken.Contains(c)) return;
             awoken.Add(c);
-            if (c is MonoBehaviour mb) { Call(mb, "Awake"); if (!c.destroyed) pendingStart.Add(mb); }
+            if (!(c is MonoBehaviour mb)) return;
+            Call(mb, "Awake");
+            if (c.destroyed) return;
+            pendingStart.Add(mb);
+            // As the player does: a script starts in the resumed state, told so after its Awake.
+            if (FindMethod(mb.GetType(), "OnApplicationPause", 1) != null) Call(mb, "OnApplicationPause", false);
         }
 
         static int loading, loadStartId;

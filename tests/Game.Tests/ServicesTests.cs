@@ -231,9 +231,10 @@ public class ServicesTests : EngineTest
         Assert.Equal(1, Count("[Firebase] " + log.eventPrefix + log.admob + log.Interstitial + log.Stage));
         Assert.Equal(1, Count("[Firebase] " + log.eventPrefix + log.AdFormat + log.Interstitial + log.Stage));
 
-        Host.Broadcast("OnApplicationPause", false);
-        Host.Broadcast("OnApplicationPause", true);
-        Assert.Equal(1, Count(" value=0 {"));
+        // The first pause after start-up: the session counts from the resume the player sent after Awake.
+        Program.Execute("pause true");
+        string session = Lines().Last(l => l.StartsWith("[Facebook] event"));
+        Assert.InRange(double.Parse(session.Split(" value=")[1].Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 0, 5);
     }
 
     [Fact]
