@@ -31,6 +31,7 @@ public static class ControlsScene
         // Joystick (axes Horizontal, Vertical) with its thumb; its axes turn and move the cube.
         var joystick = Control<ETCJoystick>("Joystick", canvas, new Vector2(250, 400), 300);
         joystick.thumb = Ui("Thumb", joystick.transform, Vector2.zero, 120).GetComponent<RectTransform>();
+        joystick.thumb.anchorMin = joystick.thumb.anchorMax = new Vector2(0.5f, 0.5f);
         joystick.axisX.speed = 90f;
         joystick.axisX.axisInfluenced = ETCAxis.AxisInfluence.Y;
         joystick.axisY.speed = 2f;
