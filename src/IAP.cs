@@ -3,7 +3,7 @@ using UnityEngine.Purchasing;
 
 /// <summary>
 /// Billing for the remove-ads product (on the "AdsCanvas" object). A bought or restored product
-/// sets PlayerPrefs "remove_ads" to 1, which the ad and promo video code read.
+/// sets PlayerPrefs "remove_ads" to 1.
 /// </summary>
 public class IAP : MonoBehaviour, IStoreListener
 {

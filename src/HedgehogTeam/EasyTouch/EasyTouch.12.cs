@@ -183,8 +183,8 @@ namespace HedgehogTeam.EasyTouch
 		}
 
 		/// <summary>
-		/// Editor-only hook; the stand-in player has no editor input beyond the mouse, which
-		/// TouchInputReader already reads.
+		/// Editor-only hook, run in Play mode inside the editor: it adds nothing, since the mouse
+		/// there is read by TouchInputReader as in a build.
 		/// </summary>
 		private void UpdateEditorInput()
 		{
