@@ -1,46 +1,28 @@
 // Stand-in for UnityEngine.EventSystems (no Unity here): EventSystem, the event data, the handler
-// interfaces, ExecuteEvents, EventTrigger, the raycasters and the input modules.
+// interfaces, ExecuteEvents, the raycasters and the input modules.
 // RaycastAll returns the UI Graphics under a screen point (raycastTarget, active and enabled, under
 // an enabled Canvas, not blocked by a CanvasGroup), topmost first: overlay canvases above the
 // others, then a higher Canvas.sortingOrder, then later in a depth-first walk of the hierarchy
-// (later siblings on top, children above parents); then hits of any enabled PhysicsRaycaster,
-// nearest first. Each frame, after LateUpdate, the current EventSystem's enabled input module
-// (StandaloneInputModule, as in Unity one is needed) turns the touches (or mouse
-// button 0 when there are none) into pointer down/up/click, enter/exit and drag events, as
-// Unity's input module does.
+// (later siblings on top, children above parents). Each frame, after LateUpdate, the current
+// EventSystem's enabled input module (StandaloneInputModule, as in Unity one is needed) turns the
+// touches (or mouse button 0 when there are none) into pointer down/up, enter/exit and drag
+// events, as Unity's input module does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
 {
-    public enum EventTriggerType
-    {
-        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7,
-        UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14,
-        Submit = 15, Cancel = 16
-    }
-
     // ---------------------------------------------------------------- handler interfaces
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
     public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
-    public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-    public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
 
     // ---------------------------------------------------------------- event data
     public abstract partial class AbstractEventData
@@ -53,11 +35,6 @@ namespace UnityEngine.EventSystems
     {
         readonly EventSystem system;
         public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
-    }
-
-    public partial class AxisEventData : BaseEventData
-    {
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public partial class PointerEventData : BaseEventData
@@ -129,45 +106,18 @@ namespace UnityEngine.EventSystems
         public override string ToString() { return "Name: " + (go != null ? go.name : "") + "\neventCamera: " + eventCamera; }
     }
 
-    /// <summary>Adds 3D hits (colliders seen by the camera on this object) to EventSystem.RaycastAll.</summary>
-    public partial class PhysicsRaycaster : BaseRaycaster
-    {
-        public LayerMask eventMask { get; set; } = -1;
-        public override Camera eventCamera { get { return GetComponent<Camera>() ?? Camera.main; } }
-        public int finalEventMask { get { Camera c = eventCamera; return c != null ? c.cullingMask & eventMask : -1; } }
-        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
-        {
-            Camera cam = eventCamera;
-            if (cam == null || !cam.pixelRect.Contains(eventData.position)) return;
-            Ray ray = cam.ScreenPointToRay(eventData.position);
-            float dist = cam.farClipPlane - cam.nearClipPlane;
-            foreach (RaycastHit h in Physics.RaycastAll(ray, dist, finalEventMask))
-                resultAppendList.Add(new RaycastResult
-                {
-                    gameObject = h.collider.gameObject, module = this, distance = h.distance, worldPosition = h.point, worldNormal = h.normal,
-                    screenPosition = eventData.position, sortingOrder = 0, sortingLayer = 0
-                });
-        }
-    }
-
     public abstract partial class BaseInputModule : UIBehaviour
     {
         protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
         public virtual void Process() { }
-        public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 
     /// <summary>Unity's pointer input module: touches (or mouse button 0 when there are no touches)
-    /// become pointer down/up/click, enter/exit and the drag events.</summary>
+    /// become pointer down/up, enter/exit and the drag events.</summary>
     public partial class PointerInputModule : BaseInputModule
     {
         public const int kMouseLeftId = -1;
         [NonSerialized] readonly Dictionary<int, PointerEventData> pointers = new Dictionary<int, PointerEventData>();
-
-        public override bool IsPointerOverGameObject(int pointerId)
-        {
-            return pointers.TryGetValue(pointerId, out PointerEventData d) && d.pointerEnter != null;
-        }
 
         public override void Process()
         {
@@ -226,10 +176,9 @@ namespace UnityEngine.EventSystems
                 data.useDragThreshold = true;
                 data.pressPosition = data.position;
                 data.pointerPressRaycast = data.pointerCurrentRaycast;
-                es.DeselectIfSelectionChanged(current, data);
+                es.DeselectIfSelectionChanged(data);
                 if (data.pointerEnter != current) { HandleEnterExit(data, current); data.pointerEnter = current; }
                 GameObject newPressed = ExecuteEvents.ExecuteHierarchy(current, data, ExecuteEvents.pointerDownHandler);
-                if (newPressed == null) newPressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(current);
                 float time = Time.unscaledTime;
                 if (newPressed == data.lastPress && time - data.clickTime < 0.3f) data.clickCount++;
                 else data.clickCount = 1;
@@ -243,15 +192,9 @@ namespace UnityEngine.EventSystems
             if (released)
             {
                 ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
-                GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(current);
-                if (data.pointerPress != null && data.pointerPress == clickHandler && data.eligibleForClick)
-                    ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
-                else if (data.pointerDrag != null && data.dragging)
-                    ExecuteEvents.ExecuteHierarchy(current, data, ExecuteEvents.dropHandler);
                 data.eligibleForClick = false;
                 data.pointerPress = null;
                 data.rawPointerPress = null;
-                if (data.pointerDrag != null && data.dragging) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
                 data.dragging = false;
                 data.pointerDrag = null;
                 ExecuteEvents.ExecuteHierarchy(data.pointerEnter, data, ExecuteEvents.pointerExitHandler);
@@ -265,10 +208,7 @@ namespace UnityEngine.EventSystems
             if (data.pointerEnter != current) { HandleEnterExit(data, current); data.pointerEnter = current; }
             if (data.pointerDrag == null) return;
             if (!data.dragging && ShouldStartDrag(data.pressPosition, data.position, es.pixelDragThreshold, data.useDragThreshold))
-            {
-                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
                 data.dragging = true;
-            }
             if (data.dragging && data.IsPointerMoving())
             {
                 if (data.pointerPress != data.pointerDrag)
@@ -365,24 +305,18 @@ namespace UnityEngine.EventSystems
             {
                 ExecuteEvents.Execute(this.selected, pointer, ExecuteEvents.deselectHandler);
                 this.selected = selected;
-                ExecuteEvents.Execute(selected, pointer, ExecuteEvents.selectHandler);
             }
             selecting = false;
         }
-        internal void DeselectIfSelectionChanged(GameObject currentOverGo, BaseEventData data)
+        internal void DeselectIfSelectionChanged(BaseEventData data)
         {
-            GameObject selectHandler = ExecuteEvents.GetEventHandler<ISelectHandler>(currentOverGo);
-            if (selectHandler != selected) SetSelectedGameObject(null, data);
+            if (selected != null) SetSelectedGameObject(null, data);
         }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
             UIRaycast.Raycast(eventData.position, raycastResults);
-            var physics = new List<RaycastResult>();
-            foreach (PhysicsRaycaster r in FindObjectsOfType<PhysicsRaycaster>())
-                if (r.isActiveAndEnabled) r.Raycast(eventData, physics);
-            raycastResults.AddRange(physics.OrderBy(h => h.distance));
             for (int i = 0; i < raycastResults.Count; i++) { RaycastResult rr = raycastResults[i]; rr.index = i; raycastResults[i] = rr; }
         }
 
@@ -452,14 +386,9 @@ namespace UnityEngine.EventSystems
         public static readonly EventFunction<IPointerExitHandler> pointerExitHandler = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
-        public static readonly EventFunction<IPointerClickHandler> pointerClickHandler = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IInitializePotentialDragHandler> initializePotentialDrag = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
-        public static readonly EventFunction<IBeginDragHandler> beginDragHandler = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IDragHandler> dragHandler = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
-        public static readonly EventFunction<IEndDragHandler> endDragHandler = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
-        public static readonly EventFunction<IDropHandler> dropHandler = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IUpdateSelectedHandler> updateSelectedHandler = (h, d) => h.OnUpdateSelected(d);
-        public static readonly EventFunction<ISelectHandler> selectHandler = (h, d) => h.OnSelect(d);
         public static readonly EventFunction<IDeselectHandler> deselectHandler = (h, d) => h.OnDeselect(d);
 
         static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
@@ -501,45 +430,5 @@ namespace UnityEngine.EventSystems
                 if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
             return null;
         }
-    }
-
-    // ---------------------------------------------------------------- EventTrigger
-    public partial class EventTrigger : MonoBehaviour,
-        IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
-        IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler,
-        IUpdateSelectedHandler, ISelectHandler, IDeselectHandler, IMoveHandler, ISubmitHandler, ICancelHandler
-    {
-        [Serializable] public partial class TriggerEvent : UnityEvent<BaseEventData> { }
-        [Serializable]
-        public partial class Entry
-        {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
-            public TriggerEvent callback = new TriggerEvent();
-        }
-
-        public List<Entry> triggers = new List<Entry>();
-
-        void Fire(EventTriggerType id, BaseEventData eventData)
-        {
-            foreach (Entry e in triggers.ToArray())
-                if (e != null && e.eventID == id && e.callback != null) e.callback.Invoke(eventData);
-        }
-        public virtual void OnPointerEnter(PointerEventData eventData) { Fire(EventTriggerType.PointerEnter, eventData); }
-        public virtual void OnPointerExit(PointerEventData eventData) { Fire(EventTriggerType.PointerExit, eventData); }
-        public virtual void OnPointerDown(PointerEventData eventData) { Fire(EventTriggerType.PointerDown, eventData); }
-        public virtual void OnPointerUp(PointerEventData eventData) { Fire(EventTriggerType.PointerUp, eventData); }
-        public virtual void OnPointerClick(PointerEventData eventData) { Fire(EventTriggerType.PointerClick, eventData); }
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { Fire(EventTriggerType.InitializePotentialDrag, eventData); }
-        public virtual void OnBeginDrag(PointerEventData eventData) { Fire(EventTriggerType.BeginDrag, eventData); }
-        public virtual void OnDrag(PointerEventData eventData) { Fire(EventTriggerType.Drag, eventData); }
-        public virtual void OnEndDrag(PointerEventData eventData) { Fire(EventTriggerType.EndDrag, eventData); }
-        public virtual void OnDrop(PointerEventData eventData) { Fire(EventTriggerType.Drop, eventData); }
-        public virtual void OnScroll(PointerEventData eventData) { Fire(EventTriggerType.Scroll, eventData); }
-        public virtual void OnUpdateSelected(BaseEventData eventData) { Fire(EventTriggerType.UpdateSelected, eventData); }
-        public virtual void OnSelect(BaseEventData eventData) { Fire(EventTriggerType.Select, eventData); }
-        public virtual void OnDeselect(BaseEventData eventData) { Fire(EventTriggerType.Deselect, eventData); }
-        public virtual void OnMove(AxisEventData eventData) { Fire(EventTriggerType.Move, eventData); }
-        public virtual void OnSubmit(BaseEventData eventData) { Fire(EventTriggerType.Submit, eventData); }
-        public virtual void OnCancel(BaseEventData eventData) { Fire(EventTriggerType.Cancel, eventData); }
     }
 }

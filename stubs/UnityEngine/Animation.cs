@@ -1,6 +1,6 @@
-// Stand-in for Unity's animation (no Unity here): Animator (the triggers set, and each state
-// played, logged as "[Animator] ..."), the legacy Animation with its AnimationStates,
-// AnimationClip, WrapMode. Nothing moves.
+// Stand-in for Unity's animation (no Unity here): Animator (the triggers set, logged as
+// "[Animator] ..."), the legacy Animation with its AnimationStates, AnimationClip, WrapMode.
+// Nothing moves.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,24 +23,11 @@ namespace UnityEngine
         /// <summary>Stand-in only: every trigger set, in order.</summary>
         public readonly List<string> triggerHistory = new List<string>();
 
-        static string Name(int id) { string n = Shader.NameOf(id); return n.StartsWith("anim:") ? n.Substring(5) : n; }
-
         public void SetTrigger(string name)
         {
             triggerHistory.Add(name);
             Debug.Log("[Animator] " + this.name + " trigger " + name);
         }
-
-        void State(string state, string how)
-        {
-            Debug.Log("[Animator] " + name + " " + how + " " + state);
-        }
-        public void Play(string stateName) { State(stateName, "play"); }
-        public void Play(string stateName, int layer) { State(stateName, "play"); }
-        public void Play(string stateName, int layer, float normalizedTime) { State(stateName, "play"); }
-        public void Play(int stateNameHash) { State(Name(stateNameHash), "play"); }
-        public void Play(int stateNameHash, int layer, float normalizedTime = float.NegativeInfinity) { State(Name(stateNameHash), "play"); }
-        public void Update(float deltaTime) { }
     }
 
     public partial class AnimationState

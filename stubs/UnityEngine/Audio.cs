@@ -54,7 +54,6 @@ namespace UnityEngine
             playing = true; paused = false; startedAt = Now;
             Debug.Log("[Audio] play " + Desc(clipValue) + (loop ? " (loop)" : ""));
         }
-        public void Play(ulong delay) { Play(); }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

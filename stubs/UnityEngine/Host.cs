@@ -382,7 +382,6 @@ namespace UnityEngine
                     else if (w is WaitForFixedUpdate) { if (phase != "fixed") return; }
                     else if (phase != null) return;
                     else if (w is WaitForSeconds ws) { if (Time.time < ws.until) return; }
-                    else if (w is WaitForSecondsRealtime wr) { if (wr.keepWaiting) return; }
                     else if (w is Coroutine inner) { if (!inner.done) return; }
                     else if (w is CustomYieldInstruction cy) { if (cy.keepWaiting) return; }
                     else if (w is AsyncOperation ao) { if (!ao.isDone) return; }
@@ -404,7 +403,6 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 if (y is WaitForSeconds ws2) ws2.until = Time.time + ws2.seconds;
-                if (y is WaitForSecondsRealtime wr2) wr2.Begin();
                 c.waitingOn = y ?? (object)NextFrame.Instance;
                 return;
             }

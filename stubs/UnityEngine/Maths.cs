@@ -246,30 +246,6 @@ namespace UnityEngine
             "(" + Mathf.F(x, format) + ", " + Mathf.F(y, format) + ", " + Mathf.F(z, format) + ", " + Mathf.F(w, format) + ")";
     }
 
-    // ------------------------------------------------------------------ Vector2Int / Vector3Int
-    [Serializable]
-    public partial struct Vector2Int : IEquatable<Vector2Int>
-    {
-        public int x;
-        public int y;
-        public override bool Equals(object other) => other is Vector2Int v && Equals(v);
-        public bool Equals(Vector2Int other) => x == other.x && y == other.y;
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
-        public override string ToString() => "(" + x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ")";
-    }
-
-    [Serializable]
-    public partial struct Vector3Int : IEquatable<Vector3Int>
-    {
-        public int x;
-        public int y;
-        public int z;
-        public override bool Equals(object other) => other is Vector3Int v && Equals(v);
-        public bool Equals(Vector3Int other) => x == other.x && y == other.y && z == other.z;
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 4) ^ (z.GetHashCode() >> 4);
-        public override string ToString() => "(" + x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + z.ToString(CultureInfo.InvariantCulture) + ")";
-    }
-
     // ------------------------------------------------------------------ Quaternion
     [Serializable]
     public partial struct Quaternion : IEquatable<Quaternion>, IFormattable
@@ -668,7 +644,7 @@ namespace UnityEngine
         }
     }
 
-    // ------------------------------------------------------------------ Ray / Ray2D / Plane
+    // ------------------------------------------------------------------ Ray / Plane
     [Serializable]
     public partial struct Ray
     {
@@ -679,15 +655,6 @@ namespace UnityEngine
         public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
         public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
         public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
-        public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
-    }
-
-    [Serializable]
-    public partial struct Ray2D
-    {
-        Vector2 m_Origin;
-        Vector2 m_Direction;
-
         public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
     }
 

@@ -76,30 +76,6 @@ namespace UnityEngine
         }
     }
 
-    public partial class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; } = Vector3.zero;
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        /// <summary>0 = X, 1 = Y, 2 = Z.</summary>
-        public int direction { get; set; } = 1;
-        internal override Bounds LocalBox
-        {
-            get
-            {
-                float d = radius * 2f, h = Math.Max(height, d);
-                Vector3 size = direction == 0 ? new Vector3(h, d, d) : direction == 2 ? new Vector3(d, d, h) : new Vector3(d, h, d);
-                return new Bounds(center, size);
-            }
-        }
-    }
-
-    public partial class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-        internal override Bounds LocalBox { get { return sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one); } }
-    }
-
     /// <summary>Moves its transform; stands on colliders below it (a ray down from its centre).</summary>
     public partial class CharacterController : Collider
     {
@@ -333,17 +309,6 @@ namespace UnityEngine
             }
         }
     }
-    public partial class BoxCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = Vector2.one;
-        internal override Vector2 LocalSize { get { return size; } }
-    }
-    public partial class CircleCollider2D : Collider2D
-    {
-        public float radius { get; set; } = 0.5f;
-        internal override Vector2 LocalSize { get { return Vector2.one * radius * 2f; } }
-    }
-
     public partial class Rigidbody2D : Component
     {
         public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }

@@ -9,11 +9,9 @@ namespace UnityEngine
 {
     public partial class Shader : Object
     {
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         internal Shader(string name) { this.name = name; }
         /// <summary>Any name gives a shader of that name (the stand-in has every shader).</summary>
         public static Shader Find(string name) { return name == null ? null : new Shader(name); }
-        internal static string NameOf(int id) { lock (ids) { foreach (var kv in ids) if (kv.Value == id) return kv.Key; } return "#" + id; }
     }
 
     public partial class Material : Object
@@ -173,11 +171,6 @@ namespace UnityEngine
     public partial class MeshRenderer : Renderer { }
     public partial class SpriteRenderer : Renderer
     {
-    }
-    public partial class LineRenderer : Renderer
-    {
-        Vector3[] points = new Vector3[0];
-        public void SetPosition(int index, Vector3 position) { points[index] = position; }
     }
     public partial class TrailRenderer : Renderer
     {
