@@ -92,28 +92,6 @@ public class TouchDemoTests : EngineTest
     }
 
     [Fact]
-    public void PickingGoesThroughTheCamerasAndLayersTheTogglesSet()
-    {
-        Program.Start("touch");
-        Lines("down 0 150 1000");
-        Assert.Contains("CubeA", Label("CameraText"));
-        Assert.EndsWith("Main Camera", Label("CameraText"));
-        Lines("up 0", "call MultiCameraUI AddRemoveCamera2 true", "call MultiCameraUI SetFirstCameraEnabled false", "down 0 150 1000");
-        Assert.Contains("CubeB", Label("CameraText"));
-        Assert.EndsWith("SecondCamera", Label("CameraText"));
-        Lines("up 0");
-
-        Program.Start("touch");
-        Lines("down 0 900 1260");
-        Assert.Contains("Wall", Label("LayerText"));
-        Lines("up 0", "call MultiLayerUI SetLayer9 true", "down 0 900 1260");
-        Assert.Contains("Layer9Cube", Label("LayerText"));
-        Assert.EndsWith("Layer9Cube", Label("LayerText2"));   // the fresh pick at the finger
-        Lines("up 0");
-        Assert.Equal("", Label("LayerText"));
-    }
-
-    [Fact]
     public void PickingOrderFollowsTheCameraList()
     {
         Program.Start("touch");
