@@ -135,7 +135,7 @@ namespace UnityEngine
             if (c.destroyed) return;
             pendingStart.Add(mb);
             // As the player does: a script starts in the resumed state, told so after its Awake.
-            if (FindMethod(mb.GetType(), "OnApplicationPause", 1) != null) Call(mb, "OnApplicationPause", false);
+            Call(mb, "OnApplicationPause", false);
         }
 
         static int loading, loadStartId;

@@ -1,6 +1,6 @@
 // Stand-in for Unity's ParticleSystem (no Unity here): no particles are drawn or simulated one by
-// one (GetParticles hands out particleCount of them, holding no data, as SetParticles last left
-// them); the system keeps Unity's playing state (playing, emitting, stopping while its particles
+// one (GetParticles hands out particleCount of them, which carry no data, so SetParticles has
+// nothing to keep); the system keeps Unity's playing state (playing, emitting, stopping while its particles
 // live out their lifetime, paused, stopped), its time and an estimated particle count, and logs
 // "[Particles] play/stop <name>". The modules (main, emission, shape) are views on the system as
 // in Unity: `var m = ps.main; m.loop = false;` changes the system.
@@ -43,7 +43,6 @@ namespace UnityEngine
         [NonSerialized] float elapsed;        // simulated seconds since the last (re)start
         [NonSerialized] float emitStoppedAt;  // elapsed when Stop(StopEmitting) was called
         [NonSerialized] List<float> emitted;  // remaining lifetimes of particles made by Emit
-        [NonSerialized] Particle[] live;      // the particles SetParticles last set
 
         static readonly List<ParticleSystem> all = new List<ParticleSystem>();
         static ParticleSystem()
@@ -136,13 +135,8 @@ namespace UnityEngine
         {
         }
 
-        public int GetParticles(Particle[] particles)
-        {
-            int count = Math.Min(particles.Length, particleCount);
-            if (live != null) Array.Copy(live, particles, Math.Min(count, live.Length));
-            return count;
-        }
-        public void SetParticles(Particle[] particles, int size) { live = new Particle[size]; Array.Copy(particles, live, size); }
+        public int GetParticles(Particle[] particles) { return Math.Min(particles.Length, particleCount); }
+        public void SetParticles(Particle[] particles, int size) { }
 
         public bool IsAlive() { return IsAlive(true); }
         public bool IsAlive(bool withChildren) { return Targets(withChildren).Any(p => p.AliveSelf); }

@@ -139,12 +139,10 @@ namespace BrateLor.Scripting.Effects
 
         protected virtual void OnDestroy()
         {
-            for (int index = 0; index < particleBuffers.Length; index++)
+            foreach (ComputeBuffer particleBuffer in particleBuffers)
             {
-                if (particleBuffers[index] != null)
-                    particleBuffers[index].Release();
-
-                particleBuffers[index] = null;
+                if (particleBuffer != null)
+                    particleBuffer.Release();
             }
         }
 
