@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Threading.Tasks;
+using Firebase.Extensions;
 using Firebase.RemoteConfig;
 using UnityEngine;
 
@@ -358,7 +359,7 @@ public class AdsManager : MonoBehaviour
             fetchTask = FirebaseRemoteConfig.FetchAsync(TimeSpan.FromHours(1));
         }
 
-        fetchTask.ContinueWith(OnFetchCompleted);
+        fetchTask.ContinueWithOnMainThread(OnFetchCompleted);
     }
 
     /// <summary>

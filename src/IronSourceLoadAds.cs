@@ -75,6 +75,8 @@ public class IronSourceLoadAds : MonoBehaviour
     private void OnInterstitialShowFailed(IronSourceError error)
     {
         print(CipherStrings.Decrypt("Wzw31qLEEVuD9Xnle/EAlaEV1uIrJcj/yTrIfQqnIiJmrWUamaSyaMYfbZ9UAVatOTq36rIcsgoyjvt/9I15IPxsE1lL8gnnK6eDZtkQzgnzCaEJzZWOr9Y2Fh5rePNJRyopmnVWkgt1xxJhBOOgTmAe6/CAvbsIH/76bJqZqgs=", true) + error.getCode() + CipherStrings.Decrypt("U/seoFEaEnUzIB4SRoxsA1+wWf4+bArWwXnHEzT76uS4EZKItZq2dbn3F9OijEbdeTYsoOIvkbDfrybgKt7P0acqbxbWM6mQZjh/M6vZTWcbIYnfABVWK5OTxsCrVRJ2eSQTEMRzVYV8nR4yHptTDVyEn4UXW6YxaAJiRiEIK6M=", true) + error.getDescription());
+        // The ad that failed to show is spent, so the next request loads a fresh one.
+        interLoaded = false;
     }
 
     private void OnBannerScreenDismissed()
@@ -160,8 +162,6 @@ public class IronSourceLoadAds : MonoBehaviour
     private void OnRewardedVideoClosed()
     {
         print(CipherStrings.Decrypt("I73Jcq50bw+bZ0PBCQxFLvL9waRF2VeerrX5jsRzqWCzacYBZoamWOIlkvWmyH1Ks7ccsKl8LCfMaT5m6+owk7TdqYc4SGe10s+JOcoDqr1ikXvNjaS3AMlXij9F5POzgTHqh1B3flKOyphS2RLsAO9cdaCl9htOtPWSUycMgVQ=", true));
-        // Granting the reward starts from the close event. OnRewardedVideoRewarded does nothing.
-        this.adsManager.StartRewardDelay();
     }
 
     private void OnRewardedVideoAvailabilityChanged(bool available)
@@ -187,6 +187,8 @@ public class IronSourceLoadAds : MonoBehaviour
 
     private void OnRewardedVideoRewarded(PlacementInfo placement)
     {
+        // Only a completed video grants the reward; a video closed early sends no rewarded event.
+        this.adsManager.StartRewardDelay();
     }
 
     private void OnRewardedVideoShowFailed(IronSourceError error)
@@ -226,8 +228,8 @@ public class IronSourceLoadAds : MonoBehaviour
     {
         print(CipherStrings.Decrypt("QX6dLahwfEgQNVpxEi7+NU463+e3qD3kFyjRn8bOC4Ez/EgQZ5iD+s0id/0cqY2diTsnACdACHE210hzkC/KG/ppQ3mS5zn/mTGTbWH4MWBFY0Q8v8gl1d+DACUIexgOAaJ/6xlLRzXxfM2Ovgotqw6jrwdQ0y1iUKOhJ7/eE8o=", true));
         // Only one interstitial load runs at a time. No new request goes out while one is in
-        // flight or an ad is already ready. The ready, load-failed and closed handlers clear these
-        // flags.
+        // flight or an ad is already ready. The ready, load-failed, show-failed and closed handlers
+        // clear these flags.
         if (!interLoaded && !interLoading)
         {
             AgentHost.Agent.loadInterstitial();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Video;
 using UnityEngine.UI;
+using Firebase.Extensions;
 using Firebase.RemoteConfig;
 using Firebase.Analytics;
 using System.Threading.Tasks;
@@ -114,7 +115,7 @@ public class StreamVideo : MonoBehaviour
     public void FetchData()
     {
         ConfigSettings settings = new ConfigSettings();
-        settings.IsDeveloperMode = true;
+        settings.IsDeveloperMode = false;
 
         UnityEngine.Debug.Log("Fetching Video...");
         System.Threading.Tasks.Task fetchTask = null;
@@ -126,7 +127,7 @@ public class StreamVideo : MonoBehaviour
         {
             fetchTask = FirebaseRemoteConfig.FetchAsync(TimeSpan.FromHours(1));
         }
-        fetchTask.ContinueWith(FetchComplete);
+        fetchTask.ContinueWithOnMainThread(FetchComplete);
     }
 
     void FetchComplete(Task fetchTask)
@@ -211,7 +212,14 @@ public class StreamVideo : MonoBehaviour
 
         var www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            print("Stream Video " + url + " failed: " + www.error);
+            www.Dispose();
+            yield break;
+        }
         byte[] bytes = www.bytes;
+        www.Dispose();
         // Overwrites any file already at this path.
         File.WriteAllBytes(appPath, bytes);
 
@@ -301,14 +309,15 @@ public class StreamVideo : MonoBehaviour
 
             //Xoa File ton tai truc do neu sai phien ban
             string app_id = app_id_android;
-            for (int i = 0; i < Directory.GetFiles(appPath).Length; i++)
+            string[] files = Directory.GetFiles(appPath);
+            for (int i = 0; i < files.Length; i++)
             {
                 // A file containing the app id is kept only when its path ends with the current
-                // video path.
-                if (Directory.GetFiles(appPath)[i].Contains(app_id) && !Directory.GetFiles(appPath)[i].EndsWith(url_video))
+                // video path; an entry with no Android id owns no file.
+                if (!string.IsNullOrEmpty(app_id) && files[i].Contains(app_id) && !files[i].EndsWith(url_video))
                 {
-                    if (File.Exists(Directory.GetFiles(appPath)[i]))
-                        File.Delete(Directory.GetFiles(appPath)[i]);
+                    if (File.Exists(files[i]))
+                        File.Delete(files[i]);
                 }
             }
 
@@ -434,9 +443,9 @@ public class StreamVideo : MonoBehaviour
 
     public bool IsAppInstalled(string bundleID)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
+        using AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         Debug.Log(" ********LaunchOtherApp ");
         AndroidJavaObject launchIntent = null;
         try
@@ -451,6 +460,7 @@ public class StreamVideo : MonoBehaviour
         }
         if (launchIntent == null)
             return false;
+        launchIntent.Dispose();
         return true;
     }
 

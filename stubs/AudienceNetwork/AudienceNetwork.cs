@@ -72,7 +72,7 @@ namespace AudienceNetwork
         public void Dispose() { loaded = false; Debug.Log("[AudienceNetwork] interstitial disposed"); }
     }
 
-    public class RewardedVideoAd
+    public class RewardedVideoAd : IDisposable
     {
         readonly string id; bool loaded;
         public Action RewardedVideoAdDidLoad;
@@ -90,5 +90,6 @@ namespace AudienceNetwork
             RewardedVideoAdWillLogImpression?.Invoke();
             return true;
         }
+        public void Dispose() { loaded = false; Debug.Log("[AudienceNetwork] rewarded video disposed"); }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Firebase Remote Config (Firebase.RemoteConfig), no vendor library here. The values
 // are what the host sets (FirebaseRemoteConfig.SetServerValue, stand-in only); FetchAsync fails
 // when Application.internetReachability is NotReachable. As the SDK does, a continuation added
-// with ContinueWith runs off the main thread.
+// with ContinueWith runs off the main thread (ContinueWithOnMainThread, stubs/Firebase/App.cs,
+// brings it back).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

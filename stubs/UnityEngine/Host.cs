@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop (no Unity here). `Host` is the stand-in-only entry that the
 // example and the tests drive: Run(seconds) runs frames with Unity's callback order
-// (FixedUpdate, Start, Update, coroutines and Invoke, LateUpdate, OnGUI, end of frame, Destroy).
+// (FixedUpdate, Start, Update, work posted to the main thread, coroutines and Invoke, LateUpdate,
+// OnGUI, end of frame, Destroy).
 // An exception thrown in a callback is logged and the loop goes on, as in Unity.
 using System;
 using System.Collections;
@@ -29,6 +30,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Timer> timers = new List<Timer>();
         static readonly List<Object> destroyQueue = new List<Object>();
+        static readonly System.Collections.Concurrent.ConcurrentQueue<Action> mainThread = new System.Collections.Concurrent.ConcurrentQueue<Action>();
         static float fixedAccumulator;
         static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 
@@ -490,6 +492,7 @@ namespace UnityEngine
                 RunStart(mb);
             }
             CallAll("Update");
+            while (mainThread.TryDequeue(out Action posted)) posted();
             RunTimers();
             RunCoroutines(null);
             CallAll("LateUpdate");
@@ -519,6 +522,9 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Frame();
         }
 
+        /// <summary>Runs an action on the main thread in the next frame, after Update; any thread may post.</summary>
+        internal static void Post(Action action) { mainThread.Enqueue(action); }
+
         /// <summary>Sends a message to every live MonoBehaviour, as the player does for OnApplicationPause.</summary>
         public static void Broadcast(string method, object arg = null)
         {
@@ -530,7 +536,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToArray()) { g.persistent = false; }
             foreach (GameObject g in objects.Where(g => g.transform.parentT == null).ToArray()) DestroyNow(g);
-            objects.Clear(); pendingStart.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear();
+            objects.Clear(); pendingStart.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear(); mainThread.Clear();
             fixedAccumulator = 0f; loading = 0;
             BeforeFrame = null; AfterUpdate = null; FixedStep = null;
             Time.Reset(); Input.Reset(); Random.InitState(12345); Application.Reset(); PlayerPrefs.DeleteAll();

@@ -5,17 +5,20 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public partial class WWW : CustomYieldInstruction
+    public partial class WWW : CustomYieldInstruction, IDisposable
     {
         public byte[] bytes { get; private set; } = new byte[0];
+        public string error { get; private set; }
         public override bool keepWaiting { get { return false; } }
 
         public WWW(string url)
         {
-            string error = null, path = url != null && url.StartsWith("file://") ? new Uri(url).LocalPath : url;
+            string path = url != null && url.StartsWith("file://") ? new Uri(url).LocalPath : url;
             if (path != null && !path.Contains("://") && File.Exists(path)) bytes = File.ReadAllBytes(path);
             else error = "Cannot connect to destination host";
             Debug.Log("[WWW] " + url + (error == null ? " read " + bytes.Length + " bytes" : ": " + error));
         }
+
+        public void Dispose() { }
     }
 }

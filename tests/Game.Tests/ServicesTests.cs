@@ -1,8 +1,9 @@
 using System;
-using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using Firebase.RemoteConfig;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -21,17 +22,6 @@ public class ServicesTests : EngineTest
         return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
 
-    /// <summary>Remote config answers off the main thread, as the SDK does: wait for it before running frames.</summary>
-    static void WaitFor(string part)
-    {
-        var clock = Stopwatch.StartNew();
-        while (Count(part) == 0)
-        {
-            if (clock.ElapsedMilliseconds > 10000) throw new TimeoutException(part);
-            Thread.Sleep(5);
-        }
-    }
-
     /// <summary>The game, started with a connection (the promo suggestion is fetched and its video
     /// stored), then a round: Play stops the promo panel and prepares the next video.</summary>
     static void StartOnlineAndPlay()
@@ -39,7 +29,7 @@ public class ServicesTests : EngineTest
         Program.Start("game");
         Program.Execute("net on");
         Program.Execute("run 0.02");
-        WaitFor("StreamVideo: Get Detail Complete");
+        Assert.Equal(1, Count("StreamVideo: Get Detail Complete"));
         Program.Execute("run 1");
         PlayerPrefs.SetString("guide", "guided");
         Program.Execute("call GameController Play");
@@ -66,6 +56,21 @@ public class ServicesTests : EngineTest
         Assert.Equal(requests + 2, Lines().Count(l => l.EndsWith(rewardRequest) && l != rewardRequest));
         Program.Execute("call GameController ShowReward");
         Assert.Equal(1, Count("[RemoteConfig] fetched"));
+    }
+
+    [Fact]
+    public void RemoteConfigAnswersReachTheAdsAndThePromoVideoOnTheMainThread()
+    {
+        Program.Start("game");
+        Program.Execute("run 1");
+        Program.Execute("net on");
+        Ads.FetchRemoteConfig();
+        GameObject.Find("StreamPrefab").GetComponent<StreamVideo>().FetchData();
+        int logged = Lines().Length;
+        Thread.Sleep(200);
+        Assert.Equal(logged, Lines().Length);
+        Program.Execute("run 0.02");
+        Assert.Equal(1, Count("StreamVideo: Get Detail Complete"));
     }
 
     [Fact]
@@ -190,6 +195,33 @@ public class ServicesTests : EngineTest
         Assert.False(panel.GetComponent<UnityEngine.Video.VideoPlayer>().isPlaying);
     }
 
+    static string App(string title, string video, string android, string url)
+    {
+        return "{\"app_title\":\"" + title + "\",\"app_des\":\"\",\"url_video\":\"" + url + "\",\"video_name\":\"" + video +
+            "\",\"app_id_android\":\"" + android + "\",\"app_id_ios\":\"\"}";
+    }
+
+    [Fact]
+    public void PromoVideoCacheKeepsOtherAppsVideosDropsEveryStaleCopyAndStoresNoFailedDownload()
+    {
+        string dir = Path.Combine(Application.persistentDataPath, "Video"), source = "file://" + GameScene.PromoVideoSource;
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        Program.Start("game");
+        foreach (string copy in new[] { "0", "1", "2", "3" }) File.WriteAllBytes(Path.Combine(dir, "com.example.catkart." + copy + ".mp4"), new byte[1]);
+        FirebaseRemoteConfig.SetServerValue("suggest_detail", "{\"enable_suggest\":\"true\",\"app_default\":-1,\"frequency\":10,\"max_frequency\":10,\"app_detail\":[" +
+            App("Dog Race", "dog_race", "", source) + "," + App("Cat Kart", "com.example.catkart.3", "com.example.catkart", source) + "," +
+            App("Bird Fly", "bird_fly", "com.example.birdfly", "file:///missing/bird_fly.mp4") + "]}");
+        Program.Execute("net on");
+        Program.Execute("run 0.1");
+        Assert.True(File.Exists(Path.Combine(dir, "dog_race.mp4")));
+        Assert.False(File.Exists(Path.Combine(dir, "bird_fly.mp4")));
+        // Dog Race, shown first, has no Android id: the Cat Kart videos are another app's and stay.
+        Assert.Equal(4, Directory.GetFiles(dir, "com.example.catkart.*").Length);
+
+        Program.Execute("call StreamPrefab StopVideo");
+        Assert.Equal(new[] { "com.example.catkart.3.mp4" }, Directory.GetFiles(dir, "com.example.catkart.*").Select(Path.GetFileName));
+    }
+
     [Fact]
     public void RemoveAdsBoughtOrRestoredStopsThePromoVideo()
     {
@@ -288,12 +320,18 @@ public class ServicesTests : EngineTest
     }
 
     [Fact]
-    public void IronSourceShowFailureLogsTheDescription()
+    public void IronSourceShowFailureLogsTheDescriptionAndLetsTheNextRequestLoad()
     {
         Program.Start("game");
         Program.Execute("run 1");
         Program.Execute("call AdsManager Initialize app-key");
+        IronSourceLoadAds ironSource = Ads.IronSourceLoader;
+        ironSource.RequestInterstitial();
+        IronSourceEvents.Raise("onInterstitialAdReadyEvent");
         IronSourceEvents.Raise("onInterstitialAdShowFailedEvent", new IronSourceError(509, "No ads to show"));
         Assert.Contains(Lines(), l => l.Contains("509") && l.EndsWith("No ads to show"));
+        int sdkCalls = AndroidJavaObject.calls.Count;
+        ironSource.RequestInterstitial();
+        Assert.Equal(sdkCalls + 1, AndroidJavaObject.calls.Count);
     }
 }
