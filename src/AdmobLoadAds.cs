@@ -207,8 +207,11 @@ public class AdmobLoadAds : MonoBehaviour
 			builder.AddTestDevice(deviceId);
 		}
 		AdRequest request = builder.Build();
-		// A new InterstitialAd is built per load; the previous instance is replaced but not
-		// destroyed here.
+		// A new InterstitialAd is built per load; the previous instance is destroyed first.
+		if (ad_interstitial != null)
+		{
+			ad_interstitial.Destroy();
+		}
 		ad_interstitial = new InterstitialAd(InterID);
 		ad_interstitial.OnAdLoaded += new EventHandler<EventArgs>(OnInterLoaded);
 		ad_interstitial.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(OnInterFailedToLoad);
@@ -268,7 +271,7 @@ public class AdmobLoadAds : MonoBehaviour
 		admobRewardLoaded = false;
 		admobRewardLoading = false;
         print(CipherStrings.Decrypt("LNbotzVtO1PxNL3pxUGQyzS4NO4ciNWYDY/3qZ+gVadCnMA3NeEP0IFlJp7GEuQF9kvMOKvbzEoJAtQwD2Z2+RgTFOBSvty+mOKvStsew9CYa5PoGct+cMIfbU7uEBL1DB9B3KW8lCdAY/SRnCDYlsTuhgwKW46VjCo/08TkKNo=", true) + args.Message);
-		this.log.OnInterstitialLoaded();
+		this.log.OnRewardedFailed();
 	}
 
 	private void OnBannerLeavingApplication(object sender, EventArgs args)

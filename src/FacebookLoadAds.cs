@@ -95,6 +95,10 @@ public class FacebookLoadAds : MonoBehaviour
 		interstitialLoading = true;
 
 		// Create the interstitial unit with the placement ID (use VID_HD_9_16_39S_LINK or VID_HD_16_9_46S_LINK for video placement)
+		if (interstitialAd != null)
+		{
+			interstitialAd.Dispose();
+		}
 		interstitialAd = new InterstitialAd(interstitialPlacementId);
 
 		// Set delegates to get notified on changes or when the user interacts with the ad.
@@ -143,7 +147,7 @@ public class FacebookLoadAds : MonoBehaviour
 		interstitialAd.InterstitialAdDidClick = () =>
 		{
 			print(CipherStrings.Decrypt("EMK1NO+t6fUfknGUpCzG2kX2cPh5D5/kwreQUrn+J+XFJf36E0DCwEhTi9xapvNelGUU/7BV0MZ0LTr5LIJ/vnf2//Y4B2cuZ79+mDghxub6ljlcPg+0XMRgtnIaHivaV1f4DRQoeAfGuBrGhFyYlE1VWPIHYTLFBCaEEscQ/mA=", true));
-			ShowInterstitial.LogFormatRewarded();
+			ShowInterstitial.LogFormatInterstitialUnit();
 
 		};
 
@@ -156,12 +160,17 @@ public class FacebookLoadAds : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Has no guard and always replaces FBvideoAd, dropping any ad already loaded; a failed load
-	/// only logs and leaves rewardedLoaded unchanged.
+	/// Has no guard and always replaces FBvideoAd, disposing any ad already loaded; rewardedLoaded
+	/// stays false until the new ad loads, and a failed load only logs.
 	/// </summary>
 	public void LoadRewardedVideo()
 	{
 
+		if (FBvideoAd != null)
+		{
+			FBvideoAd.Dispose();
+		}
+		rewardedLoaded = false;
 		FBvideoAd = new RewardedVideoAd(rewardedPlacementId);
 
 		FBvideoAd.Register(gameObject);
@@ -234,11 +243,15 @@ public class FacebookLoadAds : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds a new 50-point banner on every call; facebookadsID must be non-null or the test
-	/// device loop throws.
+	/// Builds a new 50-point banner on every call, disposing the previous one; facebookadsID must be
+	/// non-null or the test device loop throws.
 	/// </summary>
 	public void ShowBanner(bool showBannerAtBottom)
 	{
+		if (adView != null)
+		{
+			adView.Dispose();
+		}
 		adView = new AdView(bannerPlacementId, AdSize.BANNER_HEIGHT_50);
 
 		//Add Test Device;
@@ -299,6 +312,10 @@ public class FacebookLoadAds : MonoBehaviour
 
 	public void ShowBannerLegacy(bool showBannerAtBottom)
 	{
+		if (adView != null)
+		{
+			adView.Dispose();
+		}
 		adView = new AdView(bannerPlacementId, AdSize.BANNER_HEIGHT_50);
 
 		//Add Test Device;

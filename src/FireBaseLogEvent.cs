@@ -134,9 +134,7 @@ public class FireBaseLogEvent : MonoBehaviour
 
 	public void LogFormatRewarded()
 	{
-		// This uses Interstitial rather than Rewarded, so it sends the same event as
-		// LogFormatInterstitialUnit.
-		LogEvent(eventPrefix + AdFormat + Interstitial + Action, eventPrefix + AdFormat + Interstitial + Action, ErrorLevel);
+		LogEvent(eventPrefix + AdFormat + Rewarded + Action, eventPrefix + AdFormat + Rewarded + Action, ErrorLevel);
 	}
 
 	/// <summary>

@@ -86,11 +86,11 @@ public static partial class LocalNotifications {
 
    /// <summary>
    /// Converting to Color32 quantizes each channel to 0..255, and alpha is dropped. Example: r 0, g
-   /// 1, b 2 gives 329 + 2 = 331.
+   /// 1, b 2 gives (1 << 8) + 2 = 258.
    /// </summary>
    private static int ColorToInt(Color color) {
       Color32 color32 = color;
-      return color32.r * -1454 + color32.g * 329 + color32.b;
+      return (color32.r << 16) + (color32.g << 8) + color32.b;
    }
 }
 
