@@ -56,8 +56,8 @@ public class CFX_Demo : MonoBehaviour
         this.SweepSpawn = true;
         this.SweepSpeed = 1f;
         this.SweepRange = 5f;
-        // Starts at -SweepRange for the default range of 5, so the first sweep spawn is at the
-        // left edge and wraps on the next step.
+        // RandomSpawnsCoroutine starts each sweep at -SweepRange, the left edge, once the Inspector
+        // has set the range.
         this.sweepOffset = -5f;
         // Keys are name prefixes matched against spawned instances; values are spawn heights in
         // world units above the ground point.
@@ -92,6 +92,7 @@ public class CFX_Demo : MonoBehaviour
 
     private IEnumerator RandomSpawnsCoroutine()
     {
+        this.sweepOffset = -this.SweepRange;
         while (true)
         {
             GameObject spawned = this.SpawnEffect();
@@ -117,9 +118,14 @@ public class CFX_Demo : MonoBehaviour
                 spawned.transform.position = base.transform.position + new Vector3(UnityEngine.Random.Range(-this.SweepRange, this.SweepRange), 0f, UnityEngine.Random.Range(-this.SweepRange, this.SweepRange)) + new Vector3(0f, spawned.transform.position.y, 0f);
             }
             // spawnDelayText is parsed on every loop, so an edit in the text field takes effect
-            // after the current wait; float.Parse throws on text it cannot parse (for example
-            // empty), which ends the coroutine.
-            yield return new WaitForSeconds(float.Parse(this.spawnDelayText));
+            // after the current wait; while it holds text that is no number (for example empty),
+            // the next spawn waits for it.
+            float delay;
+            while (!float.TryParse(this.spawnDelayText, out delay))
+            {
+                yield return null;
+            }
+            yield return new WaitForSeconds(delay);
         }
     }
 

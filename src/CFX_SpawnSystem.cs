@@ -86,6 +86,11 @@ public class CFX_SpawnSystem : MonoBehaviour
             Debug.LogError (CipherStrings.Decrypt ("B06OYbyXFUxrhqaXERzEXSzOAA0T3fKL8sahomXsYEQHni7tcoZ7l1wYbFZe7m2WDh7Z0IVLVpAPw5kBsem1u3SpLwSp6zrAuZkQExFDDQ6+AaICoOu0I33iyDbebHfXG+WKBRtKqsXFAzSvI+foQxi/cimJZsFqng8BzNMAJlk=", true) + obj.name + CipherStrings.Decrypt ("P0EbpSqsnmN2P5EhfrGWu5BTnLK7dhHamXYy5aiHAStV/4d0mRlSO65u4nezwQBc/iIpNuXk7Ejj7vswRfF7aaWas7UBzwhU2bdnqe1Au0BKJapAramWWrxKRHG/BWgGllWqy7Ww5Cvuy1/J3norOAjIS2CtExeWLEB2//LdQTA=", true) + objId + CipherStrings.Decrypt ("mlkEp9h7tCh036FUVZ4WaxStkSR6pNwr/SBj9NNuTM0xUsDCUU9iR3GR6+QOmCU+oe1JpLBkD1mDNgHsQkO51unJWYQ2eGPCTAk33IOCCv0UBvmxx+WvYpuui61jNZsSgdzQmgIp0QZr3CfxOmbUfYbz7yDl8L/4+QkTeUZNO6o=", true));
             return null;
         }
+        // A pool registered with a count of zero has nothing to hand out.
+        if (instance.spawnedObjectLists [objId].Count == 0)
+        {
+            return null;
+        }
 
         int nextObjId = instance.nextSpawnID [objId];
         instance.nextSpawnID [objId]++;

@@ -110,6 +110,10 @@ public class RampTests : EngineTest
         Host.FlushDestroy();
         Assert.True(old == null);
 
+        GradientTextureUtility.RebuildGradientTexture(3, gradient, ref texture);
+        Assert.Equal(gradient.Evaluate(0.5f), texture.GetPixel(1, 0));
+        Assert.Equal(1, texture.applyCount);
+
         RampTextures.BakeCurve(3, AnimationCurve.Linear(0f, 0f, 1f, 1f), ref texture);
         Assert.Equal(new Color(0f, 0f, 0f, 1f), texture.GetPixel(2, 0));
         Assert.Equal(1f / 3f, texture.GetPixel(1, 0).a, 5);
@@ -265,6 +269,14 @@ public class EffectsSceneTests : EngineTest
     {
         Program.Start("effects");
         Program.Execute("run 6");
+        // The swirl simulates in its own space: the vortex axis, turned by the offset, reaches the
+        // kernel in the swirl's frame.
+        var vortex = Root("Vortex").GetComponent<VortexParticleAffectorGPU>();
+        vortex.axisOfRotationOffset = new Vector3(0f, 0f, 90f);
+        vortex.GetComponentInChildren<ParticleSystem>().transform.localRotation = Quaternion.Euler(0f, 0f, 90f);
+        Program.Execute("run");
+        var axis = (Vector4)vortex.shader.GetValue(CipherStrings.Decrypt("EbY8v6hoxKeGGrDYJgg+Sg9IchzloCMSL67cxCcrCfJHx3njHergxiWGPQUmVqqqPec1pKCi7m2bNLvk2UTkOaHqHsG10VnAeW6OaaOTuwyKgbjY/ULl8uXR2aGLBJjoF34ivcUWLC00Hiqr/OhS+N9xjpQG5/B2QNFt6eRNaCI=", true));
+        Assert.True(Vector3.Distance(new Vector3(axis.x, axis.y, axis.z), Vector3.up) < 1e-5f, axis.ToString());
         foreach (string name in new[] { "Turbulence", "Vortex" })
         {
             var affector = Root(name).GetComponent<ParticleAffectorGPU>();

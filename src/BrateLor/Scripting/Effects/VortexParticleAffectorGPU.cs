@@ -64,10 +64,10 @@ namespace BrateLor.Scripting.Effects
                 UnityEngine.Quaternion parentRotation = transform.rotation;
                 UnityEngine.Quaternion offsetParentRotation = UnityEngine.Quaternion.Euler(axisOfRotationOffset) * parentRotation;
 
-                UnityEngine.Quaternion systemLocalRotation = parentRotation * (currentParticleSystem.transform.rotation);
+                UnityEngine.Quaternion systemLocalRotation = currentParticleSystem.transform.rotation;
                 UnityEngine.Quaternion difference = UnityEngine.Quaternion.Inverse(systemLocalRotation) * offsetParentRotation;
 
-                axisOfRotation = difference * UnityEngine.Quaternion.Euler(axisOfRotationOffset) * up;
+                axisOfRotation = difference * UnityEngine.Vector3.up;
             }
         }
 
