@@ -210,16 +210,14 @@ public class StreamVideo : MonoBehaviour
             yield break;
         }
 
-        var www = new WWW(url);
+        using var www = new WWW(url);
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
         {
             print("Stream Video " + url + " failed: " + www.error);
-            www.Dispose();
             yield break;
         }
         byte[] bytes = www.bytes;
-        www.Dispose();
         // Overwrites any file already at this path.
         File.WriteAllBytes(appPath, bytes);
 
