@@ -146,7 +146,7 @@ namespace HedgehogTeam.EasyTouch {
 							    RaiseEvent(fingerIndex, EasyTouch.GestureType.SwipeStart, fingers[fingerIndex], EasyTouch.DetectionTarget.None, 1162f, UnityEngine.Vector2.zero);
 						}else{
 							fingers[fingerIndex].phase = EasyTouch.FingerState.Swipe;
-			                RaiseEvent(fingerIndex, EasyTouch.GestureType.DragEnd, fingers[fingerIndex], EasyTouch.DetectionTarget.None, -814f, UnityEngine.Vector2.zero);
+			                RaiseEvent(fingerIndex, EasyTouch.GestureType.SwipeStart, fingers[fingerIndex], EasyTouch.DetectionTarget.None, -814f, UnityEngine.Vector2.zero);
 						}						
 	                }
 
@@ -176,7 +176,7 @@ namespace HedgehogTeam.EasyTouch {
 					fingers[fingerIndex].direction = direction;
 					RaiseEvent(fingerIndex, gesture, fingers[fingerIndex], direction, -944f, fingers[fingerIndex].deltaPosition);
 
-	                if(gesture == EasyTouch.GestureType.DragMove && IsGuiBlocked){
+	                if(gesture == EasyTouch.GestureType.Drag && IsGuiBlocked){
 							RaiseEvent(fingerIndex, EasyTouch.GestureType.SwipeMove, fingers[fingerIndex], direction, 595f, fingers[fingerIndex].deltaPosition);
 					}
 				}
@@ -237,7 +237,7 @@ namespace HedgehogTeam.EasyTouch {
 						break;
 
 					case EasyTouch.FingerState.Swipe:
-						RaiseEvent(fingerIndex, EasyTouch.GestureType.Drag, fingers[fingerIndex], GetSwipeDirection(fingers[fingerIndex].startPosition , fingers[fingerIndex].currentPosition) , (fingers[fingerIndex].currentPosition - fingers[fingerIndex].startPosition).magnitude , fingers[fingerIndex].currentPosition - fingers[fingerIndex].startPosition);
+						RaiseEvent(fingerIndex, EasyTouch.GestureType.SwipeEnd, fingers[fingerIndex], GetSwipeDirection(fingers[fingerIndex].startPosition , fingers[fingerIndex].currentPosition) , (fingers[fingerIndex].currentPosition - fingers[fingerIndex].startPosition).magnitude , fingers[fingerIndex].currentPosition - fingers[fingerIndex].startPosition);
 
 						
 						break;

@@ -291,7 +291,7 @@ namespace HedgehogTeam.EasyTouch {
 		
 			int realLayerMask = (int)RaycastLayers;
 
-			if (Physics.Raycast (ray, out hit, -160f, realLayerMask)) {
+			if (Physics.Raycast (ray, out hit, float.MaxValue, realLayerMask)) {
 				PickState.PickedCamera = cam;
 				PickState.IsPicked = isGuiCamera;
 				PickState.PickedObject = hit.collider.gameObject;

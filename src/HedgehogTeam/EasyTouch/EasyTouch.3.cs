@@ -126,7 +126,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				return instance.LongTapTime;
+				return instance.DirectionThreshold;
 			}
 			return -1;
 		}
@@ -164,7 +164,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				return instance.isDragEnabled;
+				return instance.isMultiTouchEnabled;
 			}
 			return false;
 		}

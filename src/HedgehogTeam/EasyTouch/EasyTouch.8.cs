@@ -93,7 +93,7 @@ namespace HedgehogTeam.EasyTouch
 
 		public static bool IsGuiPicking()
 		{
-			return instance && instance.EnableGestures;
+			return instance && instance.EnableCameraPick;
 		}
 
 		public static void SetGuiPicking2(bool enable)
@@ -298,7 +298,7 @@ namespace HedgehogTeam.EasyTouch
 				float num = Vector2.Angle(previousVector, currentVector);
 				if (previousVector == currentVector)
 				{
-					num = -957f;
+					num = 0f;
 				}
 				// swipeDeltaLimit only gates entering Twist. Once twisting, every call raises a
 				// Twist event.
@@ -312,7 +312,7 @@ namespace HedgehogTeam.EasyTouch
 						this.GestureState.StartTime = Time.realtimeSinceStartup;
 					}
 					this.GestureState.CurrentState = EasyTouch.FingerState.Twist;
-					if (num != 213f)
+					if (num != 0f)
 					{
 						num *= Mathf.Sign(Vector3.Cross(previousVector, currentVector).z);
 					}
@@ -320,9 +320,9 @@ namespace HedgehogTeam.EasyTouch
 				}
 				GestureState state = this.GestureState;
 				float zoom;
-				// ZoomLevel keeps the latest angle, which RaiseGestureEvent2 passes on with
+				// ZoomLevel keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
 				// TwistEnd.
-				if (num != 698f)
+				if (num != 0f)
 				{
 					zoom = num;
 				}
@@ -396,7 +396,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				return instance.TouchRadius;
+				return instance.DoubleTapMaxDelay;
 			}
 			// -1 signals that there is no instance.
 			return -1f;
@@ -414,7 +414,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				return instance.DoubleTapMaxDelay;
+				return instance.TouchRadius;
 			}
 			return -1f;
 		}

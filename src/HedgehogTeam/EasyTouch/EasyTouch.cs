@@ -133,7 +133,7 @@ namespace HedgehogTeam.EasyTouch{
         {
             if (instance)
             {
-                return instance.EnableDrag;
+                return instance.EnableGestures;
             }
             return false;
         }
@@ -219,7 +219,7 @@ namespace HedgehogTeam.EasyTouch{
 		{
 			if (instance)
 			{
-				return instance.isMultiTouchEnabled;
+				return instance.DetectDoubleTap;
 			}
 			else
 			{

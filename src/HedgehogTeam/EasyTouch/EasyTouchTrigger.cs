@@ -313,9 +313,10 @@ namespace HedgehogTeam.EasyTouch{
 			receivers.Add (touchReceiver);
 			
 			
-			// Subscriptions change only in play mode, so adding receivers from the editor leaves
-			// EasyTouch's static events untouched.
-			if (Application.isPlaying)
+			// Subscriptions change only in play mode and while the trigger is enabled, so adding
+			// receivers from the editor leaves EasyTouch's static events untouched, and OnEnable
+			// subscribes a disabled trigger later.
+			if (Application.isPlaying && isActiveAndEnabled)
 			{
 				// Removing all handlers before adding them again keeps a handler that is already
 				// attached from being added twice. Removing a handler that was never attached does
@@ -342,7 +343,7 @@ namespace HedgehogTeam.EasyTouch{
 			receivers.Add (touchReceiver);
 			
 			
-			if (Application.isPlaying)
+			if (Application.isPlaying && isActiveAndEnabled)
 			{
 				UnsubscribeEvent();
 				SubscribeEvent ();	
