@@ -23,6 +23,11 @@ public class BallRunPlayer : MonoBehaviour
 		EasyTouch.On_SwipeEnd -= On_SwipeEnd;
 	}
 
+	void OnDisable()
+	{
+		OnDestroy();
+	}
+
 
 	// Use this for initialization
 	public void CacheComponents()

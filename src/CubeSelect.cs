@@ -17,6 +17,11 @@ public class CubeSelect : MonoBehaviour
 		EasyTouch.On_SimpleTap -= EasyTouch_On_SimpleTap;
 	}
 
+	void OnDisable()
+	{
+		OnDestroy();
+	}
+
 	public void ClearSelection()
 	{
 		selection =null;

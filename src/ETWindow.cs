@@ -16,6 +16,10 @@ public class ETWindow : MonoBehaviour {
 		EasyTouch.On_TouchStart -= On_TouchStart;
 	}
 
+	void OnDisable(){
+		OnDestroy();
+	}
+
 	/// <summary>
 	/// Used for drag on ugui element
 	/// </summary>

@@ -90,6 +90,11 @@ public class FingerTouch : MonoBehaviour {
 
     }
 
+    void OnDisable()
+    {
+        OnDestroy();
+    }
+
     public void SetActiveFinger(int active)
     {
         activeFingerIndex = active;

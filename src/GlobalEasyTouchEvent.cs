@@ -29,6 +29,10 @@ public class GlobalEasyTouchEvent : MonoBehaviour {
 		EasyTouch.On_UIElementTouchUp -= EasyTouch_On_UIElementTouchUp;
 	}
 
+	void OnDisable(){
+		OnDestroy();
+	}
+
 	private void EasyTouch_On_TouchDown (TouchSnapshot gesture) {
 
 		// As the first sibling, the label is drawn behind the panels.

@@ -24,7 +24,7 @@ public class MultiCameraTouch : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Handlers are removed only in OnDestroy, so each re-enable adds another subscription.
+	/// Handlers are removed on disable and destroy, so each enable adds one subscription.
 	/// </summary>
 	public void SubscribeTouchEvents ()
 	{
@@ -35,6 +35,10 @@ public class MultiCameraTouch : MonoBehaviour {
 	void OnDestroy(){
 		EasyTouch.On_TouchDown -= On_TouchDown;
 		EasyTouch.On_TouchUp -= On_TouchUp;
+	}
+
+	void OnDisable(){
+		OnDestroy();
 	}
 
 	#region Event management : for enable and disable feature

@@ -13,8 +13,8 @@ public class MultiLayerTouch : MonoBehaviour {
 
 	#region Event management : for enable and disable feature
 	/// <summary>
-	/// Handlers are added on each enable but removed only in OnDestroy, so each disable/enable
-	/// cycle adds one more subscription.
+	/// Handlers are added on each enable and removed on disable and destroy, so a disable/enable
+	/// cycle keeps one subscription.
 	/// </summary>
 	void OnEnable(){
 		SubscribeTouchEvents();
@@ -32,6 +32,10 @@ public class MultiLayerTouch : MonoBehaviour {
 	void OnDestroy(){
 		EasyTouch.On_TouchDown -= On_TouchDown;
 		EasyTouch.On_TouchUp -= On_TouchUp;
+	}
+
+	void OnDisable(){
+		OnDestroy();
 	}
 	#endregion
 

@@ -15,6 +15,11 @@ public class MutliFingersScreenTouch : MonoBehaviour {
         EasyTouch.On_TouchStart -= OnTouchStart;
     }
 
+    void OnDisable()
+    {
+        OnDestroy();
+    }
+
     void OnTouchStart(TouchSnapshot gesture)
     {
         // Only touches on empty space spawn a marker; touching an existing marker is left to that

@@ -45,6 +45,11 @@ public class RTSCamera : MonoBehaviour
         EasyTouch.On_Twist -= On_Twist;		
         EasyTouch.On_Pinch -= On_Pinch;
     }
+
+    void OnDisable()
+    {
+        OnDestroy();
+    }
 	
 	private void On_Drag(TouchSnapshot gesture)
     {

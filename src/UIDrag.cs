@@ -37,6 +37,11 @@ public class UIDrag : MonoBehaviour {
             EasyTouch.On_TouchUp2Fingers -= OnTouchUp2Fingers;
         }
 
+        void OnDisable()
+        {
+            OnDestroy();
+        }
+
         private void OnTouchUp(TouchSnapshot gesture)
         {
             if (fingerId == gesture.FingerIndex)

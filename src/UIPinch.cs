@@ -38,4 +38,9 @@ public class UIPinch : MonoBehaviour {
 	{
 		SubscribePinch();
 	}
+
+	public void OnDisable()
+	{
+		RemovePinchHandler();
+	}
 }

@@ -45,4 +45,9 @@ public class UITwist : MonoBehaviour {
 		SubscribeTwist();
 	}
 
+	public void OnDisable()
+	{
+		RemoveTwistHandler();
+	}
+
 }

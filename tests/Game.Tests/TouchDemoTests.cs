@@ -21,6 +21,8 @@ public class TouchDemoTests : EngineTest
     static string Label(string name) { return Obj(name).GetComponent<Text>().text; }
     static string Mesh(string name) { return Obj(name).GetComponentInChildren<TextMesh>().text; }
     static FingerTouch[] Markers() { return Object.FindObjectsOfType<FingerTouch>(); }
+    /// <summary>Turns the behaviours off and on again, as a UI that hides and shows them does.</summary>
+    static void OffAndOn(params MonoBehaviour[] behaviours) { foreach (MonoBehaviour b in behaviours) { b.enabled = false; b.enabled = true; } }
 
     [Fact]
     public void TouchedAndTappedCubesChangeColourAndTheHeldOnesRestoreOnRelease()
@@ -131,6 +133,7 @@ public class TouchDemoTests : EngineTest
     public void ATouchOnEmptySpacePlacesAMarkerPerFingerThatFollowsItAndGoesOnDoubleTap()
     {
         Program.Start("touch");
+        OffAndOn(Object.FindObjectOfType<MutliFingersScreenTouch>());   // still one marker a touch
         Lines("down 0 800 350", "down 1 950 350");
         Assert.Equal(new[] { "0", "1" }, Markers().Select(m => m.GetComponentInChildren<TextMesh>().text).OrderBy(t => t));
         FingerTouch first = Markers().Single(m => m.activeFingerIndex == 0);
@@ -188,6 +191,7 @@ public class TouchDemoTests : EngineTest
     public void UiPanelsAreDraggedScaledTurnedAndBroughtToTheFront()
     {
         Program.Start("touch");
+        OffAndOn(Obj("UIDrag").GetComponent<UIDrag>(), Obj("ETWindow").GetComponent<ETWindow>(), Obj("UIPinch").GetComponent<UIPinch>(), Obj("UITwist").GetComponent<UITwist>());   // each still acts once a touch
         Lines("down 0 180 780", "move 0 200 800", "move 0 230 800", "up 0");
         Assert.Equal(new Vector3(230, 800, 0), Obj("UIDrag").transform.position);
         Assert.Equal(Obj("UIDrag").transform.parent.childCount - 1, Obj("UIDrag").transform.GetSiblingIndex());
