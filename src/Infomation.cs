@@ -137,13 +137,16 @@ public class Infomation : MonoBehaviour
 
     /// <summary>
     /// Saves the current stats first so they come back once GrowthTimer (0.5 s) runs out. Calling
-    /// this again mid-boost saves the boosted values instead.
+    /// this again mid-boost restarts the timer and keeps the values saved by the first call.
     /// </summary>
     public void BeginTemporaryBoost()
     {
-        currentMoveSpeedInrease = TargetSpeed;
-        SavedAttackRange = AttackRange;
-        SavedHeight = Height;
+        if (!IsTimerRunning)
+        {
+            currentMoveSpeedInrease = TargetSpeed;
+            SavedAttackRange = AttackRange;
+            SavedHeight = Height;
+        }
         IsTimerRunning = true;
         GrowthTimer = 0.5f;
         TargetSpeed = 8;
@@ -161,7 +164,10 @@ public class Infomation : MonoBehaviour
             if (indexSkin == i)
             {
                 child.SetActive(true);
-                return;
+            }
+            else
+            {
+                child.SetActive(false);
             }
         }
     }

@@ -116,6 +116,15 @@ public class GameTests : EngineTest
     }
 
     [Fact]
+    public void ACatWithSeveralKillsShowsOneVariant()
+    {
+        Start();
+        Run("run 12");
+        Assert.Contains(Object.FindObjectsOfType<Infomation>(true), i => i.HitCount > 1);
+        Assert.All(Object.FindObjectsOfType<Infomation>(true), i => Assert.True(i.VariantRoot.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf) <= 1));
+    }
+
+    [Fact]
     public void ActiveSkillBoostsOnlyWhenTheBarIsFull()
     {
         Round();
