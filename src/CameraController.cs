@@ -85,11 +85,13 @@ public class CameraController : MonoBehaviour
 
     IEnumerator PickDemoTargets(float delay)
     {
-        // Runs until demo mode ends; enemyParent must have at least one child when the wait ends
-        // or GetChild throws.
+        // Runs until demo mode ends; a wait that ends with no enemy under enemyParent keeps the
+        // current target.
         while (sceneController.isDemo)
         {
             yield return new WaitForSeconds(delay);
+            if (enemyParent.transform.childCount == 0)
+                continue;
             int index = Random.Range(0, enemyParent.transform.childCount);
             demoTarget = enemyParent.transform.GetChild(index).gameObject;
         }

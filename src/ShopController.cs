@@ -235,6 +235,7 @@ public class ShopController : MonoBehaviour
     {
         btnUnlock.SetActive(false);
         indexSkinPlayer = 0;
+        CatPreview.sharedMaterial = catMatPreview[indexSkinPlayer];
         UpdateTextNofSkin();
         for (int i = 0; i < skinObj.transform.childCount; i++)
         {
