@@ -55,7 +55,7 @@ public class NoiseTests : EngineTest
     [Fact]
     public void PerlinNoiseSamplesAreCentredOnZeroWithinHalfTheAmplitude()
     {
-        var noise = new AAAAAAAAAAAAAAAje.PerlinNoise { amplitude = 2f, frequency = 3f };
+        var noise = new Perlin.PerlinNoise { amplitude = 2f, frequency = 3f };
         noise.init();
         float min = 9f, max = -9f;
         for (float t = 0f; t < 50f; t += 0.05f)

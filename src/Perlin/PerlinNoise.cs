@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace AAAAAAAAAAAAAAAje
+namespace Perlin
 {
     [Serializable]
     public class PerlinNoise
