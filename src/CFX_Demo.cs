@@ -13,38 +13,38 @@ public class CFX_Demo : MonoBehaviour
         // nothing. A Collider and a main camera must be present or this throws.
         if (base.GetComponent<Collider>().Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out raycastHit, 9999f))
         {
-            GameObject gameObject = this.SpawnEffect();
+            GameObject effect = this.SpawnEffect();
             // SpawnEffect places the instance at (0, height, 0), so adding the hit point lifts the
             // effect by its table height above the clicked spot. Example: hit (3, 0, 2) with
             // height 1.5 gives (3, 1.5, 2).
-            gameObject.transform.position = raycastHit.point + gameObject.transform.position;
+            effect.transform.position = raycastHit.point + effect.transform.position;
         }
     }
 
     private GameObject SpawnEffect()
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Effects[this.effectIndex]);
-        gameObject.SetActive(true);
+        GameObject effect = UnityEngine.Object.Instantiate<GameObject>(this.Effects[this.effectIndex]);
+        effect.SetActive(true);
         // Only direct children are activated; deeper descendants keep their saved active state.
-        for (int i = 0; i < gameObject.transform.childCount; i++)
+        for (int i = 0; i < effect.transform.childCount; i++)
         {
-            gameObject.transform.GetChild(i).gameObject.SetActive(true);
+            effect.transform.GetChild(i).gameObject.SetActive(true);
         }
-        float num = 0f;
+        float height = 0f;
         // Dictionary order is not guaranteed, so when two keys are prefixes of the same name the
         // chosen height may be either; names matching no key spawn at height 0.
         foreach (KeyValuePair<string, float> keyValuePair in this.effectHeights)
         {
             // Instantiated copies are named after the prefab with a suffix, so a prefix match is
             // used rather than equality.
-            if (gameObject.name.StartsWith(keyValuePair.Key))
+            if (effect.name.StartsWith(keyValuePair.Key))
             {
-                num = keyValuePair.Value;
+                height = keyValuePair.Value;
                 break;
             }
         }
-        gameObject.transform.position = new Vector3(0f, num, 0f);
-        return gameObject;
+        effect.transform.position = new Vector3(0f, height, 0f);
+        return effect;
     }
 
     /// <summary>
@@ -61,32 +61,32 @@ public class CFX_Demo : MonoBehaviour
         this.sweepOffset = -5f;
         // Keys are name prefixes matched against spawned instances; values are spawn heights in
         // world units above the ground point.
-        Dictionary<string, float> dictionary = new Dictionary<string, float>();
-        dictionary.Add(CipherStrings.Decrypt("nCseB4j68y4GSh0lIBi8NLt/9Vx5/aKReYcm5diIWe2/3sY/7uuyo1eCQZW7JL8UoeGfsTjBLaYcn7GxEosOKYw3AQ+DFnxjdiJO6QB/zM4yzaTSoD1YcRe0DHInUbblvQZGQK61StRUzaUzaln2Tvp5p+Gbwg5WJtnFL1I4TnI=", true), 0.15f);
-        dictionary.Add(CipherStrings.Decrypt("WP/YWFJzZM3csFA228dui1mpeT3V8YUzRRnXRVu2VfnJkDOTFT0x+4hN4+na0NXOwO0g1FSbKZRkur86GWAJZO38x8dfByG8Efow/UM7zNJeHsMbGFMmqIUsmU9o/bLaOrbrlftsBWD9ZE0Ajc+Tnap9JkoZonfxeGyzOWvoAsc=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("AEs8Logwwb9t86oVSHzRDoggNjZzbajeaTz1W/+zUNG+iodr2F1QuXCQeIz9Shvi0BJlWat1QuMKCmXqKSShYTp/Ggdhq0B9rBnrqlgOuGR5ivybSfct3GaUYSy/YlFU1ewGYj82lw1eDRrrHY2o/igqZbP9n2934RM7EyD8cMI=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("Qw4kTP7fpwmVsviJdTBpI9x7nLaxofmsaQ3Egw7Q09EwvjOuT77lCafQmhYbTlVEXuoLQPCBWIN00K8P1lOSb5an+nMbP9ytzhZzEvaVlILuTV1rkyWKnVJ72LP+vZVjcm74NUkg1NLM5MzvzMEgjp61VwBQ8s0WyEetgnFjYPM=", true), 2f);
-        dictionary.Add(CipherStrings.Decrypt("BfELYTdUjj/ph+31glG+qZcyFgkKcZOEk+gTc/asfj7UwfSHHXi0YQX5bOYBSbiLYmyk6WKNo6qZZurSLYVL1Ic5zRLfAgI5PZElMD0VTVylyoAENptPJ/NIMP2XI8iWOlCLa3J3Qn10zMzAZWbK82WyxoQg6TMhyiSCZ12fJts=", true), 1.5f);
-        dictionary.Add(CipherStrings.Decrypt("TFm7xgwLKVagP//r1R/yG7jdyzKFoacdaujfuZ5ShNJGHOcBcBsgf0z5G/N5r/49T/MsP1eZtr+kHfel4LRVvXTZMBFuB+S7l1t12AMqTi1TnMM9aY8sfUu19whdn0Pejm7QR+WxMdMrbkEQCx4XCike9bjAR7wsACL88X6sUIE=", true), 2.5f);
-        dictionary.Add(CipherStrings.Decrypt("Do69gI1QQljLW843qn4dhR6fGoE2tgbHzL2Inh9O+SFgmeYGdBfxetKNyJjNF2DCPhj77xwEDMPAav/0cldHGL20zgy9bdLW+BcilxyOmogAudGHJljPOyRvm2LsEMf6EHtU4GNYN/8rNmFqp1xaIUa02q0++YNEFhei7PS6RIM=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("HN55kZLGFxwqVB+0ad3JZY6P3J2glP/VDt4lT4B38YNd854rBvK1ReBchEE7/eHX26efeGZYG7D7XKJ8rL2dQZbMlXy2AeKdbcDrAgNr6BlHrpPoqMLe6MPJ6TWI4a9/WmQhu6EN0IEzoUdZopwxQG4Fc+xcgmPhX0KaFc+TVZc=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("VhARDcmGwM7LhsyBhgBfYE06FUYNIhZCgQaTnLVibFzfqPrE/qiAq3oTaS9acT3WDTmnLshw33EpDdTSGdKZQlsCgOQRkXRVyuw4T4k0ZNnZj7FE3GsZLR0aTPJLoo+joez9n6crgYPFpeluSNmBjXGhXNtiiDgyAnWkwZocTi0=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("nzVbq8VEUXrMK9cF8rR7KgBjitzLFCDAyaDI1wviqJh8+NM2hF5EYx3/9AKl5DUUf0BjeJb4YgALc2tqRtIaxGq4ls7rCDsCB+nMuderckO/9DuZZXj+ZNXmHIBXdSmytRBRpscQNoe1jypurr/yrBgvpZqoJvlj6hEVNkx5TlY=", true), 0.05f);
-        dictionary.Add(CipherStrings.Decrypt("W/durGY/vWU9ILa4QicovbG/mZHMAjROeQQ8iT9Ip209QptpMNEC9w0QN93OpN4+LMeXw0w1kk4Va3TJuH2nWKun9dV9/VTQg6BiOORZw4noaBj0yzEjIFFB/egytwlBbf1ARQVED2V971Sx9OeECZzSJVeN7jAwSdJ9v3ijFnY=", true), 0.05f);
-        dictionary.Add(CipherStrings.Decrypt("mIVX1vVuObE5I1MK9JRYwS9vQjvB+vmf0Y5INpcFPoESiYMdo5Wy/wEnx6gyb2xLW+Ztk4gBq0Mi4PxBhSQ9cgq6tDnfw4kRvk4YGLtbrduJbyLkqF9i4PJ23fgeDFjX903BXDgOMi3koeYT0CK4dSgUpJqij35Ma5mRYC3LLnE=", true), 2f);
-        dictionary.Add(CipherStrings.Decrypt("lxuIUMKJSZGNVG5mUEhFtpmShLBz+BuFVD6z5Tb15foS0GPUn8bkKC2MNiVLXDANQ/zQ0HVZrbo+7LjhJLPJSWP54JUHWNt91mtLYJPm0eFypkJdn6jEPFijMh4NDfnlccPa4RwYyx4GDXWZBc2xCralzNDKpFWODr12Br6rX+c=", true), 1.5f);
-        dictionary.Add(CipherStrings.Decrypt("kiQC6dUhquvDLMG0ex/VuPuoWcCpzYoa8KR5ev2jtKXA4CQ+FexbWdeq0jKAqrRID6W8MNPNHWykZNdv+iflH4YPzjmDWrUJcH+W8YqasU6lko2fHhPS9gttHqW/qGPr+RQHRDC0A8aWMiaDHIXTzYNdu+Oo2XphayTOaKubsDM=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("MDXHeD1x2T+jfbXKRQKqg7KZ8zGzNU/qEU2Oewdx2ecvGqXKJP25YdQWTfzz1JBDNLedX09lChJoerOMwLLlkr1Sd/Y+S60TnD+EbO3ni8XHiOEC9LXITFPL0pW1sgsbqMeWed4xEA/8h9CRGF7EsWOnjqtU4AGZL54COCwkePA=", true), 2f);
-        dictionary.Add(CipherStrings.Decrypt("POUvZfMIMMlgaX41wo/pdG4NnmPMJQITrixuhmNPuRuiwNMpwnRG9nZKSGq5cC8B/droBJQJ3NQd9wooBkfPRQvODmED24hLjfte+HOf/ohjs2vN4u6iGoMBLILp9fy9z0AsH/7nh6+HL3DSOARnMyDBQsWsuMM0GTXOxsyB7mM=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("RJ2C7mD7Ib2lv8UQLwb5wMYLZ3QmmY2GPyK2K1pEyFpG6+1idCDgi7O605TsGN4kfss5h6FQ5mbz73FIoqZ3NMWAPe6XBhQ5JziqO06G7zxramZlu7LF1Uatj5/7ZrijNwXsL7QM+XzNvmq5P0vPSOwuc3/X4C29d5o/3Hb287c=", true), 0.05f);
-        dictionary.Add(CipherStrings.Decrypt("Ryzjvb+V5ajratRaiCN1jzD2TpYKUrWLTXUAfjil1PEuIorZVidziJOLnYJM+BOsyQCQZtNTZKUInPOZUqOCDXKYqhLqJahQ/f4cEoLqpwIpiVAuH5AvyXgUBhiZQFu23D5MZRhQ0p5/zeEdDok1evQNdZKK8CjHNZIQhQeeC3s=", true), 0.05f);
-        dictionary.Add(CipherStrings.Decrypt("jfrgcERk6ejFqq1TJBb19qr9FBpBFpDEuIBFbSJ+g/UVJkJR2oCdt3KTnxXkAc8lJO8DJ/xRaA/fG+ixy1dXeu+VjgFmTxeCJZvvSVLzBwdfo1P+yK1OIF0O32fq2X41ZHlfAZoH3TWQ1egYDnjDbRFXHghkqBLKJhpSINYC4mU=", true), 0.05f);
-        dictionary.Add(CipherStrings.Decrypt("bCdQtMLEqWTF8AOs+NCbO2Xz15VWmsGtJPSOZD5JFauDpHNht5xX7q6SMWwuF1YmGo19LOQTvzla72pqgdl2VXMUWWH4Ip8D92WesrOlqbn4brJVcZu1ZHwrZSaTSG6I/8L7K7lRj44mlwo7YHAKKhATpN7Vve6togAvy4UpM2s=", true), 2f);
-        dictionary.Add(CipherStrings.Decrypt("KTtnGxeBudX+5qQyMrU0zledQaOkLOfUknB58skmaqnsY0IL4fuVYplBF+bcC5NbmOdHK/UgaxN+P5O2f38sObLzp1vvPUrw6eDBYbh2NBJPRRnDRMyEYnKe6/pIMyYd6vTElaJjwz98QEZ1bsc1z3DoRnZTLdKLjnZo8mLP8Ao=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("CEuJFA4/40IEj4dykvd8I5p6oFjsRo5W9jqY26F9oWc530bYIj+rfUXpRH+NEpd0L+LgtN3hEKyyN371A0JsqDZa9lYa0lIRc3U4culrJT9VuW6feCNilXq0pmvJP8iRkwGfZ/mxs4LD//dcYhKxq79w3L99BjkfDiafrd4ufD4=", true), 1f);
-        dictionary.Add(CipherStrings.Decrypt("ebB2Xd00pxZn2xZ04JUkCefX9UwFScnqZDoVVLXqcuMjz7eEWql6q0dpS1Nr3erTRfOmGNeUWxY0B/0PSS2p98Ii1XWBFNoXpDxjlkj+Iqpez5q1dmwV3+I5vd5lqSfVewzPuWqIKBJYEhn12qzG3uH0hG6eUobmo1xhd4R3U6w=", true), 2.4f);
-        dictionary.Add(CipherStrings.Decrypt("IY3wUFTbxxJqnNE5OuNdTwKTm5iHkz5gx0F2IpD6obX9rnlzP78Xki+HedjCfzOIxzaK72j+/Jo8y7CibcUYwpPYuxhsGJoaXEPTpz46b4+FtFTeo6NRH9azEdW8QSmLv8muLSrI3OBLPGdFmWd8fyKBi8WYqu+2ErWahASDtJ4=", true), 0.05f);
-        this.effectHeights = dictionary;
+        Dictionary<string, float> heights = new Dictionary<string, float>();
+        heights.Add(CipherStrings.Decrypt("nCseB4j68y4GSh0lIBi8NLt/9Vx5/aKReYcm5diIWe2/3sY/7uuyo1eCQZW7JL8UoeGfsTjBLaYcn7GxEosOKYw3AQ+DFnxjdiJO6QB/zM4yzaTSoD1YcRe0DHInUbblvQZGQK61StRUzaUzaln2Tvp5p+Gbwg5WJtnFL1I4TnI=", true), 0.15f);
+        heights.Add(CipherStrings.Decrypt("WP/YWFJzZM3csFA228dui1mpeT3V8YUzRRnXRVu2VfnJkDOTFT0x+4hN4+na0NXOwO0g1FSbKZRkur86GWAJZO38x8dfByG8Efow/UM7zNJeHsMbGFMmqIUsmU9o/bLaOrbrlftsBWD9ZE0Ajc+Tnap9JkoZonfxeGyzOWvoAsc=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("AEs8Logwwb9t86oVSHzRDoggNjZzbajeaTz1W/+zUNG+iodr2F1QuXCQeIz9Shvi0BJlWat1QuMKCmXqKSShYTp/Ggdhq0B9rBnrqlgOuGR5ivybSfct3GaUYSy/YlFU1ewGYj82lw1eDRrrHY2o/igqZbP9n2934RM7EyD8cMI=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("Qw4kTP7fpwmVsviJdTBpI9x7nLaxofmsaQ3Egw7Q09EwvjOuT77lCafQmhYbTlVEXuoLQPCBWIN00K8P1lOSb5an+nMbP9ytzhZzEvaVlILuTV1rkyWKnVJ72LP+vZVjcm74NUkg1NLM5MzvzMEgjp61VwBQ8s0WyEetgnFjYPM=", true), 2f);
+        heights.Add(CipherStrings.Decrypt("BfELYTdUjj/ph+31glG+qZcyFgkKcZOEk+gTc/asfj7UwfSHHXi0YQX5bOYBSbiLYmyk6WKNo6qZZurSLYVL1Ic5zRLfAgI5PZElMD0VTVylyoAENptPJ/NIMP2XI8iWOlCLa3J3Qn10zMzAZWbK82WyxoQg6TMhyiSCZ12fJts=", true), 1.5f);
+        heights.Add(CipherStrings.Decrypt("TFm7xgwLKVagP//r1R/yG7jdyzKFoacdaujfuZ5ShNJGHOcBcBsgf0z5G/N5r/49T/MsP1eZtr+kHfel4LRVvXTZMBFuB+S7l1t12AMqTi1TnMM9aY8sfUu19whdn0Pejm7QR+WxMdMrbkEQCx4XCike9bjAR7wsACL88X6sUIE=", true), 2.5f);
+        heights.Add(CipherStrings.Decrypt("Do69gI1QQljLW843qn4dhR6fGoE2tgbHzL2Inh9O+SFgmeYGdBfxetKNyJjNF2DCPhj77xwEDMPAav/0cldHGL20zgy9bdLW+BcilxyOmogAudGHJljPOyRvm2LsEMf6EHtU4GNYN/8rNmFqp1xaIUa02q0++YNEFhei7PS6RIM=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("HN55kZLGFxwqVB+0ad3JZY6P3J2glP/VDt4lT4B38YNd854rBvK1ReBchEE7/eHX26efeGZYG7D7XKJ8rL2dQZbMlXy2AeKdbcDrAgNr6BlHrpPoqMLe6MPJ6TWI4a9/WmQhu6EN0IEzoUdZopwxQG4Fc+xcgmPhX0KaFc+TVZc=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("VhARDcmGwM7LhsyBhgBfYE06FUYNIhZCgQaTnLVibFzfqPrE/qiAq3oTaS9acT3WDTmnLshw33EpDdTSGdKZQlsCgOQRkXRVyuw4T4k0ZNnZj7FE3GsZLR0aTPJLoo+joez9n6crgYPFpeluSNmBjXGhXNtiiDgyAnWkwZocTi0=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("nzVbq8VEUXrMK9cF8rR7KgBjitzLFCDAyaDI1wviqJh8+NM2hF5EYx3/9AKl5DUUf0BjeJb4YgALc2tqRtIaxGq4ls7rCDsCB+nMuderckO/9DuZZXj+ZNXmHIBXdSmytRBRpscQNoe1jypurr/yrBgvpZqoJvlj6hEVNkx5TlY=", true), 0.05f);
+        heights.Add(CipherStrings.Decrypt("W/durGY/vWU9ILa4QicovbG/mZHMAjROeQQ8iT9Ip209QptpMNEC9w0QN93OpN4+LMeXw0w1kk4Va3TJuH2nWKun9dV9/VTQg6BiOORZw4noaBj0yzEjIFFB/egytwlBbf1ARQVED2V971Sx9OeECZzSJVeN7jAwSdJ9v3ijFnY=", true), 0.05f);
+        heights.Add(CipherStrings.Decrypt("mIVX1vVuObE5I1MK9JRYwS9vQjvB+vmf0Y5INpcFPoESiYMdo5Wy/wEnx6gyb2xLW+Ztk4gBq0Mi4PxBhSQ9cgq6tDnfw4kRvk4YGLtbrduJbyLkqF9i4PJ23fgeDFjX903BXDgOMi3koeYT0CK4dSgUpJqij35Ma5mRYC3LLnE=", true), 2f);
+        heights.Add(CipherStrings.Decrypt("lxuIUMKJSZGNVG5mUEhFtpmShLBz+BuFVD6z5Tb15foS0GPUn8bkKC2MNiVLXDANQ/zQ0HVZrbo+7LjhJLPJSWP54JUHWNt91mtLYJPm0eFypkJdn6jEPFijMh4NDfnlccPa4RwYyx4GDXWZBc2xCralzNDKpFWODr12Br6rX+c=", true), 1.5f);
+        heights.Add(CipherStrings.Decrypt("kiQC6dUhquvDLMG0ex/VuPuoWcCpzYoa8KR5ev2jtKXA4CQ+FexbWdeq0jKAqrRID6W8MNPNHWykZNdv+iflH4YPzjmDWrUJcH+W8YqasU6lko2fHhPS9gttHqW/qGPr+RQHRDC0A8aWMiaDHIXTzYNdu+Oo2XphayTOaKubsDM=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("MDXHeD1x2T+jfbXKRQKqg7KZ8zGzNU/qEU2Oewdx2ecvGqXKJP25YdQWTfzz1JBDNLedX09lChJoerOMwLLlkr1Sd/Y+S60TnD+EbO3ni8XHiOEC9LXITFPL0pW1sgsbqMeWed4xEA/8h9CRGF7EsWOnjqtU4AGZL54COCwkePA=", true), 2f);
+        heights.Add(CipherStrings.Decrypt("POUvZfMIMMlgaX41wo/pdG4NnmPMJQITrixuhmNPuRuiwNMpwnRG9nZKSGq5cC8B/droBJQJ3NQd9wooBkfPRQvODmED24hLjfte+HOf/ohjs2vN4u6iGoMBLILp9fy9z0AsH/7nh6+HL3DSOARnMyDBQsWsuMM0GTXOxsyB7mM=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("RJ2C7mD7Ib2lv8UQLwb5wMYLZ3QmmY2GPyK2K1pEyFpG6+1idCDgi7O605TsGN4kfss5h6FQ5mbz73FIoqZ3NMWAPe6XBhQ5JziqO06G7zxramZlu7LF1Uatj5/7ZrijNwXsL7QM+XzNvmq5P0vPSOwuc3/X4C29d5o/3Hb287c=", true), 0.05f);
+        heights.Add(CipherStrings.Decrypt("Ryzjvb+V5ajratRaiCN1jzD2TpYKUrWLTXUAfjil1PEuIorZVidziJOLnYJM+BOsyQCQZtNTZKUInPOZUqOCDXKYqhLqJahQ/f4cEoLqpwIpiVAuH5AvyXgUBhiZQFu23D5MZRhQ0p5/zeEdDok1evQNdZKK8CjHNZIQhQeeC3s=", true), 0.05f);
+        heights.Add(CipherStrings.Decrypt("jfrgcERk6ejFqq1TJBb19qr9FBpBFpDEuIBFbSJ+g/UVJkJR2oCdt3KTnxXkAc8lJO8DJ/xRaA/fG+ixy1dXeu+VjgFmTxeCJZvvSVLzBwdfo1P+yK1OIF0O32fq2X41ZHlfAZoH3TWQ1egYDnjDbRFXHghkqBLKJhpSINYC4mU=", true), 0.05f);
+        heights.Add(CipherStrings.Decrypt("bCdQtMLEqWTF8AOs+NCbO2Xz15VWmsGtJPSOZD5JFauDpHNht5xX7q6SMWwuF1YmGo19LOQTvzla72pqgdl2VXMUWWH4Ip8D92WesrOlqbn4brJVcZu1ZHwrZSaTSG6I/8L7K7lRj44mlwo7YHAKKhATpN7Vve6togAvy4UpM2s=", true), 2f);
+        heights.Add(CipherStrings.Decrypt("KTtnGxeBudX+5qQyMrU0zledQaOkLOfUknB58skmaqnsY0IL4fuVYplBF+bcC5NbmOdHK/UgaxN+P5O2f38sObLzp1vvPUrw6eDBYbh2NBJPRRnDRMyEYnKe6/pIMyYd6vTElaJjwz98QEZ1bsc1z3DoRnZTLdKLjnZo8mLP8Ao=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("CEuJFA4/40IEj4dykvd8I5p6oFjsRo5W9jqY26F9oWc530bYIj+rfUXpRH+NEpd0L+LgtN3hEKyyN371A0JsqDZa9lYa0lIRc3U4culrJT9VuW6feCNilXq0pmvJP8iRkwGfZ/mxs4LD//dcYhKxq79w3L99BjkfDiafrd4ufD4=", true), 1f);
+        heights.Add(CipherStrings.Decrypt("ebB2Xd00pxZn2xZ04JUkCefX9UwFScnqZDoVVLXqcuMjz7eEWql6q0dpS1Nr3erTRfOmGNeUWxY0B/0PSS2p98Ii1XWBFNoXpDxjlkj+Iqpez5q1dmwV3+I5vd5lqSfVewzPuWqIKBJYEhn12qzG3uH0hG6eUobmo1xhd4R3U6w=", true), 2.4f);
+        heights.Add(CipherStrings.Decrypt("IY3wUFTbxxJqnNE5OuNdTwKTm5iHkz5gx0F2IpD6obX9rnlzP78Xki+HedjCfzOIxzaK72j+/Jo8y7CibcUYwpPYuxhsGJoaXEPTpz46b4+FtFTeo6NRH9azEdW8QSmLv8muLSrI3OBLPGdFmWd8fyKBi8WYqu+2ErWahASDtJ4=", true), 0.05f);
+        this.effectHeights = heights;
         this.spawnDelayText = CipherStrings.Decrypt("kOf5YP09iFld5t/DEmKii1mMoV29QUKFYr5TL1jbuqxX4/44Z6Rk6nE/SUI8v1uJ8o4RFUrDhgqd3U2umSw7NvUg1292ztNSt1punSPX0LY1Ua0NZs03+yI9ePyXv4myXWY8jS5VJp3bdgoeiS52BMoCLckV5k4+b8DP2bhVldA=", true);
     }
 
@@ -173,16 +173,16 @@ public class CFX_Demo : MonoBehaviour
             this.NextEffect();
         }
         GUILayout.Label(CipherStrings.Decrypt("gKcJP6goKuweYIkEPqesgcDKLZ+nDIM5SN/SjH9FSiYai6TLie+iXI/1GyPAkQcu7C9yqZW7rF3TYyLg4IK8Tgay4X39mc5CzS2vJQbOwoO+X2sSTX/hBFRlBvzKpbcJWU4hRwVZF+AT72NgrRIhdR+cSbO/T5pc0kckDE0cOCA=", true), new GUILayoutOption[0]);
-        string text;
+        string orbitLabel;
         if (CFX_Demo_RotateCamera.OrbitEnabled)
         {
-            text = CipherStrings.Decrypt("S0hx2CQv3urWzvBCte0KCE00+CWlPz6eOnKXbrxdeEHywJ60LiCVArEFq/NqWKCdCYwSTJTX3qh3duuk2eLqsolDvxQ8LjrS7O65IpcbM2ouXJ/4tPWjDBV5DZLU3Lk02+Dfzje0tfeLYj5mxf06p+UYUbInRtvqZgBoUj71iGw=", true);
+            orbitLabel = CipherStrings.Decrypt("S0hx2CQv3urWzvBCte0KCE00+CWlPz6eOnKXbrxdeEHywJ60LiCVArEFq/NqWKCdCYwSTJTX3qh3duuk2eLqsolDvxQ8LjrS7O65IpcbM2ouXJ/4tPWjDBV5DZLU3Lk02+Dfzje0tfeLYj5mxf06p+UYUbInRtvqZgBoUj71iGw=", true);
         }
         else
         {
-            text = CipherStrings.Decrypt("hAO+lxvMKARyHsqCgqe9KqNyxEPTB9J75wjHwQGsVXxKM4AE6/ge1t6EPxsrnhkpVML6WGtRA3bmZ2a9zcAV5mUVoAHTMJcTN/ZkKM54hCW/x4cjPGvQqWEJH9vK61p0P2yVKqAGT57oNcKmmsDi4j1mFa2k1FRwuvVzJU4JHgA=", true);
+            orbitLabel = CipherStrings.Decrypt("hAO+lxvMKARyHsqCgqe9KqNyxEPTB9J75wjHwQGsVXxKM4AE6/ge1t6EPxsrnhkpVML6WGtRA3bmZ2a9zcAV5mUVoAHTMJcTN/ZkKM54hCW/x4cjPGvQqWEJH9vK61p0P2yVKqAGT57oNcKmmsDi4j1mFa2k1FRwuvVzJU4JHgA=", true);
         }
-        if (GUILayout.Button(text, new GUILayoutOption[]
+        if (GUILayout.Button(orbitLabel, new GUILayoutOption[]
         {
             GUILayout.Width(140f)
         }))
@@ -191,16 +191,16 @@ public class CFX_Demo : MonoBehaviour
             // once.
             CFX_Demo_RotateCamera.OrbitEnabled = !CFX_Demo_RotateCamera.OrbitEnabled;
         }
-        string text2;
+        string spawnLabel;
         if (this.randomSpawning)
         {
-            text2 = CipherStrings.Decrypt("GaoMww8F3qfPG495NzC4iUBHLxTJGMLz8fUHBPk0u8QDXYSDUGoAqMG127MNHzGh2IAVmsu1A4+S0gvP+UeiED1W4Ma3bbVQJdk68aLjJGJRyyMH3KvaKKJTH8cn9hbYLip4lRkSZ77gAt9QnOIm9/q3U9z1Zj264TLInGdnuzc=", true);
+            spawnLabel = CipherStrings.Decrypt("GaoMww8F3qfPG495NzC4iUBHLxTJGMLz8fUHBPk0u8QDXYSDUGoAqMG127MNHzGh2IAVmsu1A4+S0gvP+UeiED1W4Ma3bbVQJdk68aLjJGJRyyMH3KvaKKJTH8cn9hbYLip4lRkSZ77gAt9QnOIm9/q3U9z1Zj264TLInGdnuzc=", true);
         }
         else
         {
-            text2 = CipherStrings.Decrypt("NnIer3t2BlkiHEKPBllUmx15GSwNODMEd9lGLSpk9WHikPFELdWfkzFWTCPVVrh7rMTzLZBMNfTqlvLDxn30/gUynAbH+51YT3TnY79GCY8YE1/gr3241NRQPDN5Oh/IOU/iJUoMma3Qow49CIlmnpKsyAfbvQ49U+gIcYvMMrg=", true);
+            spawnLabel = CipherStrings.Decrypt("NnIer3t2BlkiHEKPBllUmx15GSwNODMEd9lGLSpk9WHikPFELdWfkzFWTCPVVrh7rMTzLZBMNfTqlvLDxn30/gUynAbH+51YT3TnY79GCY8YE1/gr3241NRQPDN5Oh/IOU/iJUoMma3Qow49CIlmnpKsyAfbvQ49U+gIcYvMMrg=", true);
         }
-        if (GUILayout.Button(text2, new GUILayoutOption[]
+        if (GUILayout.Button(spawnLabel, new GUILayoutOption[]
         {
             GUILayout.Width(140f)
         }))
@@ -226,16 +226,16 @@ public class CFX_Demo : MonoBehaviour
         // Edits are filtered through the pattern every GUI pass, so spawnDelayText keeps only what
         // the pattern lets through before the coroutine parses it.
         this.spawnDelayText = Regex.Replace(this.spawnDelayText, CipherStrings.Decrypt("JczBJv5uK29Pm0vQtODp7tdTIQaMIMxgSBxSD8ACzElWIs3T/fPLQavZQcx6nuLwXMyOcEOdSooK0bfUcyw2aAdEfAYVrn3MxpYsTPEX8ja6Oi+ebtoevQdPRmWwe1IZUklLe8EwM/FXknwSNQTu6F95xcAPQzXx8CIcyW/VOb8=", true), string.Empty);
-        string text3;
+        string groundLabel;
         if (base.GetComponent<Renderer>().enabled)
         {
-            text3 = CipherStrings.Decrypt("RjkUVharRqCmMOuF2f9+v/DoM1MFcjtLX2IfPvi/P3bKvfbvz4hHtOZtZ+ZI/C4K7hd23bMIMDx3+WewPxa4ByOfJGm9TPrl+4Nt3qWMz1ezRp/9P5V9hpHklwF0/V5lQzUcKZMLIFDnz2rpPlt3LhNdDxkTunUaa0t7tX5Uxbo=", true);
+            groundLabel = CipherStrings.Decrypt("RjkUVharRqCmMOuF2f9+v/DoM1MFcjtLX2IfPvi/P3bKvfbvz4hHtOZtZ+ZI/C4K7hd23bMIMDx3+WewPxa4ByOfJGm9TPrl+4Nt3qWMz1ezRp/9P5V9hpHklwF0/V5lQzUcKZMLIFDnz2rpPlt3LhNdDxkTunUaa0t7tX5Uxbo=", true);
         }
         else
         {
-            text3 = CipherStrings.Decrypt("Hssq5YzHLTmFqG9nHVcAVvv98freyjtidsWLKVcHMcVjiHeo3SSGlTaUHKvGlAktwJf5pau1nQEgVBY47J/oBP9yStP7ZZYnSb903MMGGowPO39jm48O8CI6yiR54uD/9rWFu64tDcbfARQ//oiw1bJwMCsdvv1keSVdg/cwPn4=", true);
+            groundLabel = CipherStrings.Decrypt("Hssq5YzHLTmFqG9nHVcAVvv98freyjtidsWLKVcHMcVjiHeo3SSGlTaUHKvGlAktwJf5pau1nQEgVBY47J/oBP9yStP7ZZYnSb903MMGGowPO39jm48O8CI6yiR54uD/9rWFu64tDcbfARQ//oiw1bJwMCsdvv1keSVdg/cwPn4=", true);
         }
-        if (GUILayout.Button(text3, new GUILayoutOption[]
+        if (GUILayout.Button(groundLabel, new GUILayoutOption[]
         {
             GUILayout.Width(90f)
         }))
@@ -244,16 +244,16 @@ public class CFX_Demo : MonoBehaviour
             // ground still spawn effects.
             base.GetComponent<Renderer>().enabled = !base.GetComponent<Renderer>().enabled;
         }
-        string text4;
+        string slowMotionLabel;
         if (this.slowMotion)
         {
-            text4 = CipherStrings.Decrypt("WtcPJrurMy7BYbTH4VZ59WFByDJCWQ4AO3T1iAp1pIxWwvgqTqNgplVVRWDbVbsy4CzMxOx/mpt71y8rjBdGOK9sTNf/CUCnVork+DfdsqZelivvkxRWwlXO2ndyUTonq8pfonnEJ+LJhHSJM05UMJZdSBwfy+gYJoD0HEpDMNs=", true);
+            slowMotionLabel = CipherStrings.Decrypt("WtcPJrurMy7BYbTH4VZ59WFByDJCWQ4AO3T1iAp1pIxWwvgqTqNgplVVRWDbVbsy4CzMxOx/mpt71y8rjBdGOK9sTNf/CUCnVork+DfdsqZelivvkxRWwlXO2ndyUTonq8pfonnEJ+LJhHSJM05UMJZdSBwfy+gYJoD0HEpDMNs=", true);
         }
         else
         {
-            text4 = CipherStrings.Decrypt("JMSlkVZ84O1NHybcJHC2uIug8uPMNFE2r95oBfm0egVLdnAOBRZ2/VfNwGgH1OgpSWY6IWvZ5sV2hZi7sCukAONOMb23b6gIktF8QHRsvojP97+vhDpbYkWBpvV6spczGYEBRAro5zCkxRPRrmlbYjz9CiAfVVbFnMiaWFypQcc=", true);
+            slowMotionLabel = CipherStrings.Decrypt("JMSlkVZ84O1NHybcJHC2uIug8uPMNFE2r95oBfm0egVLdnAOBRZ2/VfNwGgH1OgpSWY6IWvZ5sV2hZi7sCukAONOMb23b6gIktF8QHRsvojP97+vhDpbYkWBpvV6spczGYEBRAro5zCkxRPRrmlbYjz9CiAfVVbFnMiaWFypQcc=", true);
         }
-        if (GUILayout.Button(text4, new GUILayoutOption[]
+        if (GUILayout.Button(slowMotionLabel, new GUILayoutOption[]
         {
             GUILayout.Width(100f)
         }))
