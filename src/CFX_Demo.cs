@@ -147,7 +147,7 @@ public class CFX_Demo : MonoBehaviour
     {
         // A single 30-pixel strip across the top with 5-pixel margins; the fixed widths below must
         // fit within the screen width or controls are clipped.
-        GUILayout.BeginArea(new Rect(5f, 20f, (float)(Screen.width - 10), 30f));
+        GUILayout.BeginArea(new Rect(5f, 20f, Screen.width - 10, 30f));
         GUILayout.BeginHorizontal(new GUILayoutOption[0]);
         GUILayout.Label(CipherStrings.Decrypt("KKBfPkAi+RUbmYffP3Zq7g7tgMHO1ZRqIJ61TDOUC9qbp2Yd/A5SiWPjMh3tV3/CnuJKwqBsYvtXyo/8/iwp5forKwT1xstWGUOMuVZYbiSwyCrwBoO/1fzGqYfkUmEzammLJm7UYOwzrjFek4tMwt/NAAhDYa0XCYqBwv4c/c8=", true), new GUILayoutOption[]
         {

@@ -16,8 +16,7 @@ public static class RampTextures
 		texture.SetPixel(width - 1, 0, gradient.Evaluate(1f));
 		for (int x = 1; x < width - 1; x++)
 		{
-			Color color = gradient.Evaluate((float)x / (float)width);
-			texture.SetPixel(x, 0, color);
+			texture.SetPixel(x, 0, gradient.Evaluate((float)x / width));
 		}
 		texture.Apply();
 	}
@@ -34,7 +33,7 @@ public static class RampTextures
 		texture.SetPixel(width - 1, 0, new Color(0f, 0f, 0f, curve.Evaluate(1f)));
 		for (int x = 1; x < width - 1; x++)
 		{
-			float alpha = curve.Evaluate((float)x / (float)width);
+			float alpha = curve.Evaluate((float)x / width);
 			texture.SetPixel(x, 0, new Color(0f, 0f, 0f, alpha));
 		}
 		texture.Apply();

@@ -184,7 +184,7 @@ namespace BrateLor.ParticleSystems
         public void SeekToFixedTime()
         {
             for (int index = 0; index < particleSystems.Length; index++) // For every child particle system...
-                particleSystems[index].time = (192);
+                particleSystems[index].time = 192;
         }
 
         /// <summary>

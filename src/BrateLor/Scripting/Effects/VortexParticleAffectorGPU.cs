@@ -75,8 +75,8 @@ namespace BrateLor.Scripting.Effects
         {
             base.SetShaderParameters();
 
-            // Casting to Vector4 sets w to 0.
-            shader.SetVector(CipherStrings.Decrypt("EbY8v6hoxKeGGrDYJgg+Sg9IchzloCMSL67cxCcrCfJHx3njHergxiWGPQUmVqqqPec1pKCi7m2bNLvk2UTkOaHqHsG10VnAeW6OaaOTuwyKgbjY/ULl8uXR2aGLBJjoF34ivcUWLC00Hiqr/OhS+N9xjpQG5/B2QNFt6eRNaCI=", true), (UnityEngine.Vector4)axisOfRotation);
+            // The conversion to Vector4 sets w to 0.
+            shader.SetVector(CipherStrings.Decrypt("EbY8v6hoxKeGGrDYJgg+Sg9IchzloCMSL67cxCcrCfJHx3njHergxiWGPQUmVqqqPec1pKCi7m2bNLvk2UTkOaHqHsG10VnAeW6OaaOTuwyKgbjY/ULl8uXR2aGLBJjoF34ivcUWLC00Hiqr/OhS+N9xjpQG5/B2QNFt6eRNaCI=", true), axisOfRotation);
         }
 
         protected override void OnDrawGizmosSelected()
