@@ -64,8 +64,8 @@ namespace BrateLor.Scripting.Effects
                 UnityEngine.Quaternion parentRotation = transform.rotation;
                 UnityEngine.Quaternion offsetParentRotation = UnityEngine.Quaternion.Euler(axisOfRotationOffset) * parentRotation;
 
-                UnityEngine.Quaternion systemLocalRotation = currentParticleSystem.transform.rotation;
-                UnityEngine.Quaternion difference = UnityEngine.Quaternion.Inverse(systemLocalRotation) * offsetParentRotation;
+                UnityEngine.Quaternion systemRotation = currentParticleSystem.transform.rotation;
+                UnityEngine.Quaternion difference = UnityEngine.Quaternion.Inverse(systemRotation) * offsetParentRotation;
 
                 axisOfRotation = difference * UnityEngine.Vector3.up;
             }
