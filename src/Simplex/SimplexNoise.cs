@@ -17,15 +17,13 @@ namespace Simplex {
       /// weights.
       /// </summary>
       private static float Fade(float t) {
-         return
-            t * t * t * (t * (t * 6f - 15f) + 10f);
+         return t * t * t * (t * (t * 6f - 15f) + 10f);
       }
 
       /// <summary>
       /// The low four bits of hash choose one of sixteen signed combinations of the corner offsets.
       /// </summary>
-      private static float Grad(int hash, float x,
-         float y, float z) {
+      private static float Grad(int hash, float x, float y, float z) {
          switch (hash & 15) {
             case 0:
                return x + y;
@@ -73,8 +71,7 @@ namespace Simplex {
       public static float Evaluate3(float x, float y, float z,
          float frequency, int octaves, float lacunarity, float persistence) {
          if (octaves < 2) {
-            return Noise3D(x * frequency,
-               y * frequency, z * frequency);
+            return Noise3D(x * frequency, y * frequency, z * frequency);
          }
 
          return SumOctaves(Noise3D, x, y, z, frequency, octaves, lacunarity, persistence);
@@ -101,8 +98,7 @@ namespace Simplex {
       /// <summary>
       /// The blend is not clamped, so a t outside 0..1 extrapolates past the endpoints.
       /// </summary>
-      private static float Lerp(float from, float to,
-         float t) {
+      private static float Lerp(float from, float to, float t) {
          return from + t * (to - from);
       }
 
@@ -156,8 +152,7 @@ namespace Simplex {
       public static float EvaluateWithOffset(float x, float y, float z,
          float frequency, int octaves, float lacunarity, float persistence) {
          if (octaves < 2) {
-            return NoiseWithOffset(x * frequency,
-               y * frequency, z * frequency);
+            return NoiseWithOffset(x * frequency, y * frequency, z * frequency);
          }
 
          return SumOctaves(NoiseWithOffset, x, y, z, frequency, octaves, lacunarity, persistence);

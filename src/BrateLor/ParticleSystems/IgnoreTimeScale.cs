@@ -15,9 +15,8 @@ namespace BrateLor.ParticleSystems
         /// </summary>
         public void SimulateUnscaled()
         {
-            particleSystems.
-                SimulateParticles(Time.unscaledDeltaTime);
             // Simulate particles with unscaled time delta.
+            particleSystems.SimulateParticles(Time.unscaledDeltaTime);
         }
 
         public void CacheParticleSystems()

@@ -13,8 +13,7 @@ namespace BrateLor.ParticleSystems
         private ParticleSystem[] particleSystemsArray;
 
         public ParticleSystem[] particleSystems {
-            get =>
-        particleSystemsArray;
+            get => particleSystemsArray;
             set { particleSystemsArray = value; }
         }
 
