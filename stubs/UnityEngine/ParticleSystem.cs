@@ -84,7 +84,7 @@ namespace UnityEngine
             if (over)
             {
                 state = State.Stopped;
-                if (state == State.Stopped && !(emitted?.Count > 0)) Finished();
+                if (!(emitted?.Count > 0)) Finished();
             }
         }
 
