@@ -13,8 +13,7 @@ namespace BrateLor.ParticleSystems
         private ParticleSystem[] particleSystemsArray;
 
         public ParticleSystem[] particleSystems {
-            get =>
-        particleSystemsArray;
+            get => particleSystemsArray;
             set { particleSystemsArray = value; }
         }
 
@@ -184,7 +183,7 @@ namespace BrateLor.ParticleSystems
         public void SeekToFixedTime()
         {
             for (int index = 0; index < particleSystems.Length; index++) // For every child particle system...
-                particleSystems[index].time = (192);
+                particleSystems[index].time = 192;
         }
 
         /// <summary>
