@@ -28,8 +28,8 @@ public class MultiCameraTouch : MonoBehaviour {
 	/// </summary>
 	public void SubscribeTouchEvents ()
 	{
-		EasyTouch.On_TouchDown += new EasyTouch.TouchDownHandler(On_TouchDown);
-		EasyTouch.On_TouchUp += new EasyTouch.TouchUpHandler(On_TouchUp);
+		EasyTouch.On_TouchDown += On_TouchDown;
+		EasyTouch.On_TouchUp += On_TouchUp;
 	}
 	
 	void OnDestroy(){

@@ -16,9 +16,9 @@ public class Swipe : MonoBehaviour
 
 	public void SubscribeSwipeEvents()
 	{
-		EasyTouch.On_SwipeStart += new EasyTouch.SwipeStartHandler(OnSwipeStart);
-		EasyTouch.On_Swipe += new EasyTouch.SwipeHandler(OnSwipe);
-		EasyTouch.On_SwipeEnd += new EasyTouch.SwipeEndHandler(OnSwipeEnd);
+		EasyTouch.On_SwipeStart += OnSwipeStart;
+		EasyTouch.On_Swipe += OnSwipe;
+		EasyTouch.On_SwipeEnd += OnSwipeEnd;
 	}
 
 	public void DisableSwipe()
@@ -27,15 +27,15 @@ public class Swipe : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removing a new delegate works because C# delegate equality compares the target and method.
+	/// Removing a handler works because C# delegate equality compares the target and method.
 	/// Removing one that was never added does nothing, so calling this again from OnDestroy after
 	/// OnDisable is harmless.
 	/// </summary>
 	private void UnsubscribeSwipeEvents()
 	{
-		EasyTouch.On_SwipeStart -= new EasyTouch.SwipeStartHandler(OnSwipeStart);
-		EasyTouch.On_Swipe -= new EasyTouch.SwipeHandler(OnSwipe);
-		EasyTouch.On_SwipeEnd -= new EasyTouch.SwipeEndHandler(OnSwipeEnd);
+		EasyTouch.On_SwipeStart -= OnSwipeStart;
+		EasyTouch.On_Swipe -= OnSwipe;
+		EasyTouch.On_SwipeEnd -= OnSwipeEnd;
 	}
 
 	private void OnSwipeStart(TouchSnapshot gesture)

@@ -9,12 +9,12 @@ public class TapMe : MonoBehaviour
 {
 	private void UnsubscribeTap()
 	{
-		EasyTouch.On_SimpleTap -= new EasyTouch.SimpleTapHandler(OnSimpleTap);
+		EasyTouch.On_SimpleTap -= OnSimpleTap;
 	}
 
 	public void SubscribeTap()
 	{
-		EasyTouch.On_SimpleTap += new EasyTouch.SimpleTapHandler(OnSimpleTap);
+		EasyTouch.On_SimpleTap += OnSimpleTap;
 	}
 
 	public void DisableTap()

@@ -13,9 +13,9 @@ public class TouchMe : MonoBehaviour
 
 	public void SubscribeTouch()
 	{
-		EasyTouch.On_TouchStart += new EasyTouch.TouchStartHandler(OnTouchStart);
-		EasyTouch.On_TouchDown += new EasyTouch.TouchDownHandler(OnTouchDown);
-		EasyTouch.On_TouchUp += new EasyTouch.TouchUpHandler(OnTouchUp);
+		EasyTouch.On_TouchStart += OnTouchStart;
+		EasyTouch.On_TouchDown += OnTouchDown;
+		EasyTouch.On_TouchUp += OnTouchUp;
 	}
 
 	private void OnTouchStart(TouchSnapshot gesture)
@@ -63,9 +63,9 @@ public class TouchMe : MonoBehaviour
 
 	private void UnsubscribeTouch()
 	{
-		EasyTouch.On_TouchStart -= new EasyTouch.TouchStartHandler(OnTouchStart);
-		EasyTouch.On_TouchDown -= new EasyTouch.TouchDownHandler(OnTouchDown);
-		EasyTouch.On_TouchUp -= new EasyTouch.TouchUpHandler(OnTouchUp);
+		EasyTouch.On_TouchStart -= OnTouchStart;
+		EasyTouch.On_TouchDown -= OnTouchDown;
+		EasyTouch.On_TouchUp -= OnTouchUp;
 	}
 
 	private void OnDestroy()
