@@ -53,9 +53,9 @@ public class Swipe : MonoBehaviour
 
 	private void OnSwipeEnd(TouchSnapshot gesture)
 	{
-		float num = gesture.SwipeAngle();
+		float angle = gesture.SwipeAngle();
 		// The vector is normalized, so only its direction is shown and not the swipe's length.
-		StatusText.text = CipherStrings.Decrypt("Y39/w6kXOQFuZavzZfVJuKshoPSlqxfWBzVvo9Hv+F1NYPdRrYohx0b1BkMxj2JXJUX/0DgNI4pw8ug3L3bg/FSgZrl12Fs8cbNaaFzN5QT3srMdEkBe+TzgFF/W7E348Tus8XPLGIm8pyGyKj5u7snDYL4Qbfw+kly3HbetoMM=", true) + gesture.SwipeDirection + CipherStrings.Decrypt("BgFEOHzmSywQUDNWWX/xQA4qmKAkXumh71mPrkxPOfWNzD48bDR7Z8Q+Jyt2A6tRxt/6jzxq/G4xh2we5MbHL5+HlmcvuowWqkJiYaGBPY15Mp09ca7/AFx7mayKr5ZyCUXlBAckmkepSd3Y9QMPLvPwSj9AZAzkdw+MZ8MjESw=", true) + gesture.SwipeVector.normalized + CipherStrings.Decrypt("iV6kuy189JWugdbxbiVrMA4Ts7D6G5qQU4opiSgMlHs3G4v97ETWFI322ulEwMnFY5asXG6CflsgUDUeH8m28WWsW5XBBW8H14FrqmQ4zzzX1PFtPq68vclyYkZOUICmZ/VLHXuXqk9PxKKcKNeQhbIbYPzuqxUWYjk0VGmQT1g=", true) + num.ToString(CipherStrings.Decrypt("gyiMXcMx2LZbUVdnvAEomnx88ag4HpAFLsSLA50ELdwbjLBMRWknk9Qj28rMV4R7aVln9KoQjNMN5++eSaS+meo4umrcZnw/Ph3Ef6YTDun0pYLGhrFm35W4Z+s4nd6nmhwxHGm6KCs6LJAm8zP/ceIe4slQ2TyCWpoL7Y9sJKw=", true));
+		StatusText.text = CipherStrings.Decrypt("Y39/w6kXOQFuZavzZfVJuKshoPSlqxfWBzVvo9Hv+F1NYPdRrYohx0b1BkMxj2JXJUX/0DgNI4pw8ug3L3bg/FSgZrl12Fs8cbNaaFzN5QT3srMdEkBe+TzgFF/W7E348Tus8XPLGIm8pyGyKj5u7snDYL4Qbfw+kly3HbetoMM=", true) + gesture.SwipeDirection + CipherStrings.Decrypt("BgFEOHzmSywQUDNWWX/xQA4qmKAkXumh71mPrkxPOfWNzD48bDR7Z8Q+Jyt2A6tRxt/6jzxq/G4xh2we5MbHL5+HlmcvuowWqkJiYaGBPY15Mp09ca7/AFx7mayKr5ZyCUXlBAckmkepSd3Y9QMPLvPwSj9AZAzkdw+MZ8MjESw=", true) + gesture.SwipeVector.normalized + CipherStrings.Decrypt("iV6kuy189JWugdbxbiVrMA4Ts7D6G5qQU4opiSgMlHs3G4v97ETWFI322ulEwMnFY5asXG6CflsgUDUeH8m28WWsW5XBBW8H14FrqmQ4zzzX1PFtPq68vclyYkZOUICmZ/VLHXuXqk9PxKKcKNeQhbIbYPzuqxUWYjk0VGmQT1g=", true) + angle.ToString(CipherStrings.Decrypt("gyiMXcMx2LZbUVdnvAEomnx88ag4HpAFLsSLA50ELdwbjLBMRWknk9Qj28rMV4R7aVln9KoQjNMN5++eSaS+meo4umrcZnw/Ph3Ef6YTDun0pYLGhrFm35W4Z+s4nd6nmhwxHGm6KCs6LJAm8zP/ceIe4slQ2TyCWpoL7Y9sJKw=", true));
 	}
 
 	private void OnDestroy()

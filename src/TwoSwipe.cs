@@ -71,8 +71,7 @@ public class TwoSwipe : MonoBehaviour
 	void On_Swipe2Fingers (TouchSnapshot gesture){
 		// Projects the swipe's screen point to a world point 5 units from the camera, so the
 		// marker stays at a fixed depth while it follows the fingers.
-		Vector3 v3 = gesture.ScreenToWorldAtDepth (5);
-		targetObject.transform.position = v3;
+		targetObject.transform.position = gesture.ScreenToWorldAtDepth (5);
 	}
 	#endregion
 }
