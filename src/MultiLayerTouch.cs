@@ -3,7 +3,7 @@ using HedgehogTeam.EasyTouch;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows on screen which object a touch picked and how it moved, and clears both labels when the
+/// Shows on screen which object a touch picked and where the touch is, and clears both labels when the
 /// touch ends.
 /// </summary>
 public class MultiLayerTouch : MonoBehaviour {

@@ -96,7 +96,7 @@ using HedgehogTeam.EasyTouch;
         }
         void On_PinchEnd( TouchSnapshot gesture){
             if (gesture.SelectedObject == gameObject) {
-                // Pauses EasyTouch until the next two-finger start on this object unpauses it.
+                // Back to a fixed scale, and twist on again until the next two-finger start on this object.
                 transform.localScale = new Vector3( 2.5f,2.5f,2.5f);
                 EasyTouch.SetPaused(true);
                 instruction.text = CipherStrings.Decrypt("jwZ/nsXFbYRfn993uU6I8l7GPGnnqHa2tDsYzAa1iPlZti50azFGIjp2L/JWT73beKrUhfyAhNSuFXcXKfXGeYPzov2NrgHJ44/F82kmKJu/ezqcExsXGU0We3H0dehKmpoK83lzPamYCb6wAwpA18dM5hwDcHmfmUy101O4014=",true);

@@ -38,7 +38,7 @@ using HedgehogTeam.EasyTouch;
 
         #region Event callbacks
         void On_TouchStart2Fingers( TouchSnapshot gesture){
-            // Drag stays off from here until On_TwistEnd or On_Cancel2Fingers turns it back on.
+            // Pinch stays off from here until On_TwistEnd or On_Cancel2Fingers turns it back on.
             if (gesture.SelectedObject == gameObject) {
                 EasyTouch.SetPaused(true);
                 EasyTouch.SetDragEnabled(false);

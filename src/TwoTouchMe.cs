@@ -2,7 +2,7 @@ using UnityEngine;
 using HedgehogTeam.EasyTouch;
 
 /// <summary>
-/// Recolors this object while two fingers touch it, shows the pinch distance in a child TextMesh,
+/// Recolors this object while two fingers touch it, shows the time held in a child TextMesh,
 /// and restores the first color on release or cancel.
 /// </summary>
 public class TwoTouchMe : MonoBehaviour

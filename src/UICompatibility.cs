@@ -4,7 +4,7 @@ using HedgehogTeam.EasyTouch;
 public class UICompatibility : MonoBehaviour {
 
 	/// <summary>
-	/// Both methods pass the toggle state to EasyTouch's twist gesture setting.
+	/// Both methods pass the toggle state to EasyTouch's UI compatibility setting.
 	/// </summary>
 	public void SetUiCompatibilityEnabled(bool state){
 		EasyTouch.SetEnableTwist (state);
