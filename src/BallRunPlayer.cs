@@ -100,7 +100,7 @@ public class BallRunPlayer : MonoBehaviour
 		   run = true;
 	}
 	#endregion
-	#region MonoBehaviour Calbbacks
+	#region MonoBehaviour Callbacks
     public void SetRunning()
     {
         run = true;

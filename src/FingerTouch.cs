@@ -14,7 +14,7 @@ public class FingerTouch : MonoBehaviour {
     {
         EasyTouch.On_TouchStart += OnTouchStart;
         EasyTouch.On_TouchUp += OnTouchUp;
-        EasyTouch.On_Swipe += OnSwipe; ;
+        EasyTouch.On_Swipe += OnSwipe;
         EasyTouch.On_Drag += OnDrag;
         EasyTouch.On_DoubleTap += OnDoubleTap;
         // Runs from OnEnable, which fires inside Instantiate, so the label exists before the
