@@ -103,9 +103,9 @@ public class ControlUIEvent : MonoBehaviour
 		StatusText.text = CipherStrings.Decrypt("dQumlEtLBrQ7gkAS0PXKyhO0k3piAi8Hbg0EmIDZgDGZC1HM4MWyWKHaD0amaRNmzu6hwagcySli88HkogdTm2T3/bvTyUYYDrO5uIgB1m1kwaE8p5NBx6Bn0G2v/oupIgX1m3TexdrudzUk0hOtrgOzs5rNZnPd83/0w+JgN+I=", true);
 		// Also schedules clearing of MoveText and PositionText. Vector values written by Move,
 		// SetMove or the position setters stay until one of these status calls clears them.
-		StartCoroutine(TextSetEmptyleftCount(StatusText));
-		StartCoroutine(TextSetEmptyleftCount(MoveText));
-		StartCoroutine(TextSetEmptyleftCount(PositionText));
+		StartCoroutine(ClearText(StatusText));
+		StartCoroutine(ClearText(MoveText));
+		StartCoroutine(ClearText(PositionText));
 	}
 
 	/// <summary>
@@ -129,13 +129,13 @@ public class ControlUIEvent : MonoBehaviour
 	public void ShowTitle()
 	{
 		TitleText.text = CipherStrings.Decrypt("epoXl8vfnyXlt4tV80Uk6dsDlAI1RwudYsLCPbfRfuAYQVhz3A18fbg8eueXJXTEFSF3N475iLDFEJba3Krk8l4UICRfe1+42Gzg3yd12YKJXvLQ0+I2t3xqjTrXXBf65OzmRNbcOf3eQLmcPVUjYJe0MaVeXDJIl7cBvT/21lI=", true);
-		StartCoroutine(TextSetEmptyleftCount(TitleText));
+		StartCoroutine(ClearText(TitleText));
 	}
 
 	public void ShowAction()
 	{
 		ActionText.text = CipherStrings.Decrypt("LcXNjNSQ96UARDgzwvln/56iGZphxi+74k1MCvzF2MPzoLCYXK9bLYRJsQgV7dWH/dFpTBhntlvgeMdeBAAz2liYPipIGezCRmeA9Dhsxh7PvplfLC2TJ5JcWO1JOpkg/KWPytGH1k3Z042KcOCUZXKniSlGEiz7I5293USSNQI=", true);
-		StartCoroutine(TextSetEmptyleftCount(ActionText));
+		StartCoroutine(ClearText(ActionText));
 	}
 
 	public void SetHeaderDirty()
@@ -157,7 +157,7 @@ public class ControlUIEvent : MonoBehaviour
 	{
 		// Writes to ScoreText despite the method's name.
 		ScoreText.text = CipherStrings.Decrypt("e3hqyo9xPErx6kz70O3s2oawzSpAw+SxaO6pANXqb+xWe/dSMrPC+tpVFJCKvjGn/Lo43oc2clF8nx5AuoFq39XBtZqniHHo8ndQ6JQJd21gMXt2ntcyETL9PIUyOzQZWfMVDApyGwPez17Nzf7LnZcsLDSxKihMVCkLMnBBJU4=", true);
-		StartCoroutine(TextSetEmptyleftCount(ScoreText));
+		StartCoroutine(ClearText(ScoreText));
 	}
 
 	public void RequestResultRefresh()
@@ -176,13 +176,13 @@ public class ControlUIEvent : MonoBehaviour
 	public void ShowHint()
 	{
 		HintText.text = CipherStrings.Decrypt("LpucvWXI4vPcVPZgT6h8RM2ZVYMMKE40NzvWz3y8bOWGjDjgrt0JfDUlNwnk8wCuMF55K+/b7iVd8vBn7uVSWURPXN4yGK1S21ZM/zDM0SXdboqFKWkKbGs7G50nNKKITYMzRmFuGgazdxe4nanrdPwDO0XaGiiCgyWoXCUCwV5=", true);
-		StartCoroutine(TextSetEmptyleftCount(HintText));
+		StartCoroutine(ClearText(HintText));
 	}
 
 	public void ShowDetail()
 	{
 		DetailText.text = CipherStrings.Decrypt("i5odv5nCgVdYfLQcgs/goNucWEXVUuDIvaCuG59yaxitVDPqFLVDdJwghtSnr64qEQf9jPF+vZlPKhcW8UiBYGEUguEQU5D30elLWUfiu9zqvXNCyylzpJdAdkXPnGu/+YIIueDksTbRPRY6yovnGd600jSSRDngkHyD2/CBTT4=", true);
-		StartCoroutine(TextSetEmptyleftCount(DetailText));
+		StartCoroutine(ClearText(DetailText));
 	}
 
 	/// <summary>
@@ -192,13 +192,13 @@ public class ControlUIEvent : MonoBehaviour
 	public void MoveStart()
 	{
 		MoveStartText.text = CipherStrings.Decrypt("M+EL+Zi3QBqSG+bqOzei/ZivqJM1k+vjaqO58wQDSP1RMqlmzKsjEdBPRSgX6IhmWRodU+GE1nqfiqz+7QPyw25fU47c14ySsr5gv8aAZz5KgqLGh0E2+a53Arz5cyhM1shCr7WidPJ/fC30AGSTVpwHukfSL0rbYGqoknrjPbg=", true);
-		StartCoroutine(TextSetEmptyleftCount(MoveStartText));
+		StartCoroutine(ClearText(MoveStartText));
 	}
 
 	public void ShowMoveStart()
 	{
 		MoveStartText.text = CipherStrings.Decrypt("M+EL+Zi5QBqSG+bqOzei/ZivqJM0k+vjaqO72wQDSP5RMqlmzKsjEdBPRSgX8IhmWRodU+GE8nqfiqz+8QPyw12fU30c31ySsr1gv6aAZz4KgqLGh2E4+a04Arz6cyhM3shCr2WidPJ/fC17AGSTVpwHukfSL0rbYGqoknrjPbg=", true);
-		StartCoroutine(TextSetEmptyleftCount(MoveStartText));
+		StartCoroutine(ClearText(MoveStartText));
 	}
 
 	public void SetMove(Vector2 move)
@@ -209,7 +209,7 @@ public class ControlUIEvent : MonoBehaviour
 	public void RefreshTitle()
 	{
 		TitleText.text = CipherStrings.Decrypt("epoXl2vfnyXlt9tV02Uk4dsDlAI3RwudYsLCPbfRfuAYQVhz5A74fbg7eueXJXTEFSF0N784iLDFEJba1Krk0l0UICRfe9+23Gzg5yd89YKJXvLQ1+I3t3xqjTrXXBf58OzmRNbcOf3eQLmcPVUjYJe4MaVeXDJIl4cBvT/27lI=", true);
-		StartCoroutine(TextSetEmptyleftCount(TitleText));
+		StartCoroutine(ClearText(TitleText));
 	}
 
 	public void Up()
@@ -232,7 +232,7 @@ public class ControlUIEvent : MonoBehaviour
 	public void ShowHintFlash()
 	{
 		HintText.text = CipherStrings.Decrypt("LpucvWXI6vPcVPZgT0h6RM3ZVYMMKE12NzvWz9y0bOWGjDjgrt2JfDUlNwnk7wCuMF51K+/b8iVd3vBn9uVSWURPXN0yGK9S41ZM/zDM7SXdboqFKWkKbGs8G28nNKKITYMzRmFuGgazdxe6nanrdPwDO7XaGiiCgyWoXCUCwV8=", true);
-		StartCoroutine(TextSetEmptyleftCount(HintText));
+		StartCoroutine(ClearText(HintText));
 	}
 
 	public void ShowEnabledState()
@@ -243,10 +243,10 @@ public class ControlUIEvent : MonoBehaviour
 		if (EnabledText.enabled)
 		{
 			EnabledText.text = CipherStrings.Decrypt("kNkTNzIRrHHw/uraZQmBh52iDVGbWh1tnPwLYPHftNSn1AAn4xUMY2NqlbyNVJy8WMFH6t4wDm5oSsGNJab7KbUkvkggbW43xs2l6lZyyTN/6zTle2/33rQG+MJV3IBtl1bw6G1bJ31SA4h7nthKtvB+r6JyxmYeYh07Lrzd8FQ=", true);
-			StartCoroutine(TextSetEmptyleftCount(EnabledText));
-			StartCoroutine(TextSetEmptyleftCount(StatusText));
-			StartCoroutine(TextSetEmptyleftCount(MoveText));
-			StartCoroutine(TextSetEmptyleftCount(PositionText));
+			StartCoroutine(ClearText(EnabledText));
+			StartCoroutine(ClearText(StatusText));
+			StartCoroutine(ClearText(MoveText));
+			StartCoroutine(ClearText(PositionText));
 		}
 	}
 
@@ -258,7 +258,7 @@ public class ControlUIEvent : MonoBehaviour
 	public void ShowPositionValue()
 	{
 		ScoreText.text = CipherStrings.Decrypt("e6hqyo5xPErx8kz10O5s7oawzSpAw+SxaO5pANXqb+xWe/dSMrPC+tpVFJCKvjGn/Lo43oc7clF8nx6AuoFq14XBtZqniHHo3ndQ0JQJd01gMXt8ntcyETL2PIUyOzQZWfMVDApyGwPez15Nzf2LnZcsLDSxKihMVCkLMnBBJU2=", true);
-		StartCoroutine(TextSetEmptyleftCount(ScoreText));
+		StartCoroutine(ClearText(ScoreText));
 	}
 
 	public void RefreshEnabledState()
@@ -266,23 +266,23 @@ public class ControlUIEvent : MonoBehaviour
 		if (EnabledText.enabled)
 		{
 			EnabledText.text = CipherStrings.Decrypt("kNkTNzIRrHHw/uraZQmBh84iDVGbWh4tnPwLYPHftNSn3AAn9xUMY6NqlbyNVJy9WMFH8t0wDm9oSsGNJab8KbUkvkggbW08xs1l9lZyyTN/4zTle4/28rQG+MJV3IBtl8bw9G8bJ12SA3h5nthKtvB+r3JyxmYeYh43Lrzd8FQ=", true);
-			StartCoroutine(TextSetEmptyleftCount(EnabledText));
-			StartCoroutine(TextSetEmptyleftCount(StatusText));
-			StartCoroutine(TextSetEmptyleftCount(MoveText));
-			StartCoroutine(TextSetEmptyleftCount(PositionText));
+			StartCoroutine(ClearText(EnabledText));
+			StartCoroutine(ClearText(StatusText));
+			StartCoroutine(ClearText(MoveText));
+			StartCoroutine(ClearText(PositionText));
 		}
 	}
 
 	public void RefreshDetail()
 	{
 		DetailText.text = CipherStrings.Decrypt("i5odv8nCgVdYfLQcgs/goNucWEXVUuDIvaCuG70yaxitVDPqFLVDdJwghtSnr68qEQf0jPF+vZlPKhcW3UiBYGEUguEQU7D45elLWUfiu5zqvXNCyylzpJdAdkXPnGu/+YIIueDksTbRPRY4yovnGd672jSSRDngkHyD3/CBTT0=", true);
-		StartCoroutine(TextSetEmptyleftCount(DetailText));
+		StartCoroutine(ClearText(DetailText));
 	}
 
 	public void RefreshAction()
 	{
 		ActionText.text = CipherStrings.Decrypt("LcXNjNSQ51UARDgzwvln/21iGZphxi+47k0MCvzF5MPzoLCYXK2bLYRJsQgV0dWH/dFpTBhntlvgeMdeBAAz6liYPipIGezCRmeA6Dhsxh3PvplfLC2TJ4JcWO3JOpkg/KWPytGH5k2Z244KcOCUZXKniSlGEiz0I0180USSNQI=", true);
-		StartCoroutine(TextSetEmptyleftCount(ActionText));
+		StartCoroutine(ClearText(ActionText));
 	}
 
 	public void RequestNoteRefresh()
@@ -293,9 +293,9 @@ public class ControlUIEvent : MonoBehaviour
 	public void ShowStatusAgain()
 	{
 		StatusText.text = CipherStrings.Decrypt("dQumlEtLBrQ1gkAS8PXKyhO1k3piAi3Hbg6EmIDZgDGZC3HM7MWyWKHaD2amaRNmzu5hwagcySli99HkogdTm1T6/bvTyUYYDrO9uIgB6m4kwaE0p2NBx9Bn7G5v/oupIgX5m4TexdrudzUk0hOtrgOzs4rNZnPd98/7w+JgN+I=", true);
-		StartCoroutine(TextSetEmptyleftCount(StatusText));
-		StartCoroutine(TextSetEmptyleftCount(MoveText));
-		StartCoroutine(TextSetEmptyleftCount(PositionText));
+		StartCoroutine(ClearText(StatusText));
+		StartCoroutine(ClearText(MoveText));
+		StartCoroutine(ClearText(PositionText));
 	}
 
 	/// <summary>
@@ -304,9 +304,9 @@ public class ControlUIEvent : MonoBehaviour
 	/// clears it early. Stopping or disabling this component stops pending clears, leaving the text
 	/// on screen.
 	/// </summary>
-	private IEnumerator TextSetEmptyleftCount(Text textToCLead)
+	private IEnumerator ClearText(Text textToClear)
 	{
 		yield return new WaitForSeconds(0.3f);
-		textToCLead.text = string.Empty;
+		textToClear.text = string.Empty;
 	}
 }

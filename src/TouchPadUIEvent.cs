@@ -39,10 +39,10 @@ public class TouchPadUIEvent : MonoBehaviour
 	/// Waits 0.3 s of scaled time, then empties the given label. A zero time scale delays the
 	/// clear.
 	/// </summary>
-	IEnumerator Gone (Text textToCLead)
+	IEnumerator Gone (Text textToClear)
 	{
 		yield return new WaitForSeconds (0.3f);
-		textToCLead.text = string.Empty;
+		textToClear.text = string.Empty;
 	}
 
 
