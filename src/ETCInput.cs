@@ -876,8 +876,7 @@ public class ETCInput : MonoBehaviour
 	{
 		if(instance.controls.TryGetValue(ctrlName,out control) && control.GetType() == typeof(ETCJoystick))
 		{
-			ETCJoystick joystick = (ETCJoystick)control;
-			return joystick;
+			return (ETCJoystick)control;
 		}
 		return null;
 	}
@@ -885,8 +884,7 @@ public class ETCInput : MonoBehaviour
 	{
 		if(instance.controls.TryGetValue(ctrlName,out control) && control.GetType() == typeof(ETCDPad))
 		{
-			ETCDPad dpad = (ETCDPad)control;
-			return dpad;
+			return (ETCDPad)control;
 		}
 		return null;
 	}
@@ -894,8 +892,7 @@ public class ETCInput : MonoBehaviour
 	{
 		if(instance.controls.TryGetValue(ctrlName,out control) && control.GetType() == typeof(ETCTouchPad))
 		{
-			ETCTouchPad touchPad = (ETCTouchPad)control;
-			return touchPad;
+			return (ETCTouchPad)control;
 		}
 		return null;
 	}
@@ -903,8 +900,7 @@ public class ETCInput : MonoBehaviour
 	{
 		if(instance.controls.TryGetValue(ctrlName,out control) && control.GetType() == typeof(ETCButton))
 		{
-			ETCButton button = (ETCButton)control;
-			return button;
+			return (ETCButton)control;
 		}
 		return null;
 	}
