@@ -93,7 +93,7 @@ public class EnemyMovement : MonoBehaviour
     void ApplyKnockback()
     {
         hittedTime += Time.deltaTime;
-        if (hittedTime >= myInformation.InitialSpeed)
+        if (hittedTime >= myInformation.KnockbackDuration)
         {
             enemyState = PlayerState.Normal;
         }

@@ -5,9 +5,9 @@ public class Infomation : MonoBehaviour
     [Header("Body Component")]
     public float BodyGrowth;
     public int HitCount;
-    public float InitialSpeed;
+    public float KnockbackDuration;
     public float TargetSpeed;
-    private float currentMoveSpeedInrease;
+    private float savedSpeed;
     private float timerVaccine = (0);
     private Transform bodyTransform;
     public bool IsActive;
@@ -18,9 +18,9 @@ public class Infomation : MonoBehaviour
     public bool ScalePending;
     public GameObject VariantRoot;
     private UIManager uiManager;
-    private float deltaDuration = 0.4f;
-    public float GrowthTimer = 0.2f;
-    private float durationBoosted = 1.8f;
+    private float baseKnockbackDuration = 0.4f;
+    public float BoostTimer = 0.2f;
+    private float baseSpeed = 1.8f;
     public float AttackRange = 5f;
     public float Height = 3f;
 
@@ -34,9 +34,9 @@ public class Infomation : MonoBehaviour
         AttackRange = 5f;
         Height = 3f;
         HitCount = 0;
-        InitialSpeed = deltaDuration;
-        TargetSpeed = durationBoosted;
-        currentMoveSpeedInrease = TargetSpeed;
+        KnockbackDuration = baseKnockbackDuration;
+        TargetSpeed = baseSpeed;
+        savedSpeed = TargetSpeed;
         IsActive = false;
         SavedAttackRange = AttackRange;
         SavedHeight = Height;
@@ -98,13 +98,13 @@ public class Infomation : MonoBehaviour
         // 1.5/4*2 = 2.55, range 6.75 and height 3.75.
         if (IsTimerRunning)
         {
-            currentMoveSpeedInrease = durationBoosted + 1.5f / ParentManager.numOfEnemy * (indexPerson / 0.25f);
+            savedSpeed = baseSpeed + 1.5f / ParentManager.numOfEnemy * (indexPerson / 0.25f);
             SavedAttackRange = 5 + cal * 3.5f / ParentManager.numOfEnemy;
             SavedHeight = 3 + cal * 1.5f / ParentManager.numOfEnemy;
         }
         else
         {
-            TargetSpeed = durationBoosted + 1.5f / ParentManager.numOfEnemy * (indexPerson / 0.25f);
+            TargetSpeed = baseSpeed + 1.5f / ParentManager.numOfEnemy * (indexPerson / 0.25f);
             AttackRange = 5 + cal * 3.5f / ParentManager.numOfEnemy;
             Height = 3 + cal * 1.5f / ParentManager.numOfEnemy;
         }
@@ -121,12 +121,12 @@ public class Infomation : MonoBehaviour
     {
         if (IsTimerRunning)
         {
-            GrowthTimer -= Time.deltaTime;
+            BoostTimer -= Time.deltaTime;
             // On expiry the stats grown during the boost take effect, and the effect is played at
             // the local position.
-            if (GrowthTimer < 0f)
+            if (BoostTimer < 0f)
             {
-                TargetSpeed = currentMoveSpeedInrease;
+                TargetSpeed = savedSpeed;
                 AttackRange = SavedAttackRange;
                 Height = SavedHeight;
                 IsTimerRunning = false;
@@ -136,19 +136,19 @@ public class Infomation : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves the current stats first so they come back once GrowthTimer (0.5 s) runs out. Calling
+    /// Saves the current stats first so they come back once BoostTimer (0.5 s) runs out. Calling
     /// this again mid-boost restarts the timer and keeps the values saved by the first call.
     /// </summary>
     public void BeginTemporaryBoost()
     {
         if (!IsTimerRunning)
         {
-            currentMoveSpeedInrease = TargetSpeed;
+            savedSpeed = TargetSpeed;
             SavedAttackRange = AttackRange;
             SavedHeight = Height;
         }
         IsTimerRunning = true;
-        GrowthTimer = 0.5f;
+        BoostTimer = 0.5f;
         TargetSpeed = 8;
         AttackRange = 10;
         Height = 3;

@@ -127,12 +127,12 @@ public partial class PlayerMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the Hitted state once hittedTime reaches myInformation.InitialSpeed seconds.
+    /// Leaves the Hitted state once hittedTime reaches myInformation.KnockbackDuration seconds.
     /// Knockback is still applied on that final frame.
     /// </summary>
     private void ApplyKnockback(){
         hittedTime += Time.deltaTime;
-        if(hittedTime >= myInformation.InitialSpeed){
+        if(hittedTime >= myInformation.KnockbackDuration){
             playerState = PlayerState.Normal;
         }
         // Pushes away from the enemy, with strength equal to the enemy's AttackRange minus this
@@ -192,7 +192,7 @@ public partial class PlayerMovement : MonoBehaviour
             hittedTime = 0f;
             // Requires the rival to carry an Infomation component, or this line throws.
             enemyPower = lastEnemy.GetComponent<Infomation>().AttackRange;
-            myInformation.GrowthTimer = 0;
+            myInformation.BoostTimer = 0;
 
             var contactPoint = col.contacts[0].point;
 
