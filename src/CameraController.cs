@@ -106,8 +106,8 @@ public class CameraController : MonoBehaviour
             int index = Random.Range(0, enemyParent.transform.childCount);
             demoTarget = enemyParent.transform.GetChild(index).gameObject;
         }
-        // The camera stays put while the chosen enemy reports IsActive.
-        if (demoTarget.GetComponent<Infomation>().IsActive)
+        // The camera stays put while the chosen enemy reports IsDead.
+        if (demoTarget.GetComponent<Infomation>().IsDead)
         {
             return;
         }
@@ -139,7 +139,7 @@ public class CameraController : MonoBehaviour
             int index = Random.Range(0, enemyParent.transform.childCount);
             demoTarget = enemyParent.transform.GetChild(index).gameObject;
         }
-        if (demoTarget.GetComponent<Infomation>().IsActive)
+        if (demoTarget.GetComponent<Infomation>().IsDead)
         {
             return;
         }

@@ -118,11 +118,11 @@ public class EnemyMovement : MonoBehaviour
     /// </summary>
     void Die()
     {
-        myInformation.IsActive = true;
+        myInformation.IsDead = true;
         gameManager.ShowDeathEffect(transform.position);
         gameManager.enemyPool.ReturnEnemy(gameObject);
         uiManager.UpdateTextNumPeople(gameManager.enemyPool.listUsed.Count + 1);
-        if (lastEnemy != null && lastEnemy.gameObject.activeInHierarchy && !lastEnemy.IsActive)
+        if (lastEnemy != null && lastEnemy.gameObject.activeInHierarchy && !lastEnemy.IsDead)
         {
             lastEnemy.BodyGrowth += myInformation.BodyGrowth;
             lastEnemy.RegisterHit(lastEnemy.BodyGrowth);

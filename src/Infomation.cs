@@ -10,7 +10,7 @@ public class Infomation : MonoBehaviour
     private float savedSpeed;
     private float timerVaccine = (0);
     private Transform bodyTransform;
-    public bool IsActive;
+    public bool IsDead;
     public bool IsTimerRunning;
     public float SavedAttackRange;
     public float SavedHeight;
@@ -37,7 +37,7 @@ public class Infomation : MonoBehaviour
         KnockbackDuration = baseKnockbackDuration;
         TargetSpeed = baseSpeed;
         savedSpeed = TargetSpeed;
-        IsActive = false;
+        IsDead = false;
         SavedAttackRange = AttackRange;
         SavedHeight = Height;
     }

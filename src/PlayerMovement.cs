@@ -118,7 +118,7 @@ public partial class PlayerMovement : MonoBehaviour
 		{
             if (hit.collider.CompareTag(CipherStrings.Decrypt("PQdSsGLyeQEseW5oUQ+Xu7TP2WqC1fdFXJD8KTrI573STtKfZIMVKE/g5PRLfYD/MfpLlA/4+whoPXnLv2lzby4VQc5JiCRCCGInfTkSrO6mQhsYz32yIecZD1C1BvzbCw2i0EO46oKdys1H3jYI2+dbgY3V1IXa94NeuT8jCxw=", true))&&!sceneController.isWin && !sceneController.isGameOver)
             {
-				SetIsActive();
+				SetIsDead();
 
                 sceneController.GameOver();
             }
@@ -205,8 +205,8 @@ public partial class PlayerMovement : MonoBehaviour
             gameObject.SetActive(false);
         }
     }
-    private void SetIsActive(){
-		myInformation.IsActive = true;
+    private void SetIsDead(){
+		myInformation.IsDead = true;
 	}
 
 }
