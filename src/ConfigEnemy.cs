@@ -7,30 +7,30 @@ using UnityEngine;
 public class ConfigEnemy : MonoBehaviour
 {
     [HideInInspector]
-    public int SpawnCount = 13;
+    public int MaxEnemyCount = 13;
     [HideInInspector]
-    public int SpawnDelay = 12;
-    private void SetSpawnDelay(int delay)
+    public int MinEnemyCount = 12;
+    private void SetMinEnemyCount(int minCount)
     {
-        SpawnDelay = delay;
+        MinEnemyCount = minCount;
     }
 
     /// <summary>
-    /// Values are stored as given, with no check for zero or negative counts or delays.
+    /// Values are stored as given, with no check for zero or negative counts.
     /// </summary>
-    public void ApplyConfig(int count, int delay)
+    public void ApplyConfig(int maxCount, int minCount)
     {
-        SetSpawnCount(count);
-        SetSpawnDelay(delay);
+        SetMaxEnemyCount(maxCount);
+        SetMinEnemyCount(minCount);
     }
-    private void SetSpawnCount(int count)
+    private void SetMaxEnemyCount(int maxCount)
     {
-        SpawnCount = count;
+        MaxEnemyCount = maxCount;
     }
 
-    public void ApplyConfigValues(int count, int delay)
+    public void ApplyConfigValues(int maxCount, int minCount)
     {
-        SetSpawnCount(count);
-        SetSpawnDelay(delay);
+        SetMaxEnemyCount(maxCount);
+        SetMinEnemyCount(minCount);
     }
 }

@@ -214,7 +214,7 @@ public class SceneController : MonoBehaviour
     }
     int NumOfEnemy()
     {
-        num = Random.Range(configEnemy.SpawnDelay, configEnemy.SpawnCount);
+        num = Random.Range(configEnemy.MinEnemyCount, configEnemy.MaxEnemyCount);
 
         return num;
     }
