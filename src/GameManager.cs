@@ -73,35 +73,35 @@ public class GameManager : MonoBehaviour
         enemyPool.ReturnAllEnemies();
     }
 
-    public void PlaySpeedUpEffectAt(Vector3 transform)
+    public void PlaySpeedUpEffectAt(Vector3 position)
     {
         // Plays one child system picked at random; one that is still playing is moved and
         // restarted.
         int randomIndex = Random.Range(0, speedUpEffect.transform.childCount);
         GameObject effect = speedUpEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
-    public void PlaySpeedUpEffect(Vector3 transform)
+    public void PlaySpeedUpEffect(Vector3 position)
     {
         int randomIndex = Random.Range(0, speedUpEffect.transform.childCount);
         GameObject effect = speedUpEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
 
-    public void PlayHitEffect(Vector3 transform)
+    public void PlayHitEffect(Vector3 position)
     {
         int randomIndex = Random.Range(0, hitEffect.transform.childCount);
         GameObject effect = hitEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
-    public void PlayHitEffectAt(Vector3 transform)
+    public void PlayHitEffectAt(Vector3 position)
     {
         int randomIndex = Random.Range(0, hitEffect.transform.childCount);
         GameObject effect = hitEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
 
@@ -146,7 +146,7 @@ public class GameManager : MonoBehaviour
     /// Uses the first inactive effect under the group; when all are active the request is dropped
     /// without any effect.
     /// </summary>
-    public void ShowDeathEffectAt(Vector3 transform)
+    public void ShowDeathEffectAt(Vector3 position)
     {
         GameObject groupEffect = deadEffect.transform.GetChild(0).gameObject;
         for (int i = 0; i < groupEffect.transform.childCount; i++)
@@ -156,13 +156,13 @@ public class GameManager : MonoBehaviour
             {
                 // World position is used here, whereas hit and speed-up effects are placed with
                 // local position.
-                effect.transform.position = transform;
+                effect.transform.position = position;
                 effect.SetActive(true);
                 return;
             }
         }
     }
-    public void ShowDeathEffect(Vector3 transform)
+    public void ShowDeathEffect(Vector3 position)
     {
         GameObject groupEffect = deadEffect.transform.GetChild(0).gameObject;
         for (int i = 0; i < groupEffect.transform.childCount; i++)
@@ -170,7 +170,7 @@ public class GameManager : MonoBehaviour
             GameObject effect = groupEffect.transform.GetChild(i).gameObject;
             if (!effect.activeSelf)
             {
-                effect.transform.position = transform;
+                effect.transform.position = position;
                 effect.SetActive(true);
                 return;
             }
