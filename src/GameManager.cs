@@ -108,8 +108,7 @@ public class GameManager : MonoBehaviour
     public Material PickRandomMapMaterial()
     {
         int randomIndex = Random.Range(0, MatMap.Length);
-        Material matEnemy = MatMap[randomIndex];
-        return matEnemy;
+        return MatMap[randomIndex];
     }
 
     public Material GetPlayerSkinMaterial()
@@ -117,20 +116,17 @@ public class GameManager : MonoBehaviour
         // The index comes from saved prefs and defaults to 0; a saved value at or beyond
         // CatMat.Length throws.
         int matIndex = PlayerPrefs.GetInt(sceneController.key_skin_player);
-        Material playerMat = CatMat[matIndex];
-        return playerMat;
+        return CatMat[matIndex];
     }
     public Material GetSavedSkinMaterial()
     {
         int matIndex = PlayerPrefs.GetInt(sceneController.key_skin_player);
-        Material playerMat = CatMat[matIndex];
-        return playerMat;
+        return CatMat[matIndex];
     }
     public Material PickRandomCatMaterial()
     {
         int randomIndex = Random.Range(0, CatMat.Length);
-        Material matEnemy = CatMat[randomIndex];
-        return matEnemy;
+        return CatMat[randomIndex];
     }
     public Material GetRandomMatMapMaterial()
     {
@@ -139,8 +135,7 @@ public class GameManager : MonoBehaviour
     public Material GetRandomCatMaterial()
     {
         int randomIndex = Random.Range(0, CatMat.Length);
-        Material matEnemy = CatMat[randomIndex];
-        return matEnemy;
+        return CatMat[randomIndex];
     }
     /// <summary>
     /// Uses the first inactive effect under the group; when all are active the request is dropped

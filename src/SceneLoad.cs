@@ -37,8 +37,7 @@ public class SceneLoad : MonoBehaviour
             date = SessionTimer.UnixTimeMilliseconds();
         else
         {
-            long test = (SessionTimer.UnixTimeMilliseconds() - date) / 1000;
-            FacebookLogEvent.LogValueEvent(test);
+            FacebookLogEvent.LogValueEvent((SessionTimer.UnixTimeMilliseconds() - date) / 1000);
         }
     }
 }

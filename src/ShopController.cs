@@ -196,10 +196,8 @@ public class ShopController : MonoBehaviour
 
                 if (skin.listSkinComponent[i].listBought.Contains(j))
                 {
-                    var thing1 = listItemObj[i][j].transform.GetChild(4);
-                    var thing2 = listItemObj[i][j].transform.GetChild(3);
-                    thing1.gameObject.SetActive(false);
-                    thing2.gameObject.SetActive(false);
+                    listItemObj[i][j].transform.GetChild(4).gameObject.SetActive(false);
+                    listItemObj[i][j].transform.GetChild(3).gameObject.SetActive(false);
                 }
                 int indexSkinDefaultOfSkinObject = skin.listSkinComponent[i].indexDefault;
                 bool isUse = skin.listSkinComponent[i].isUse;
