@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>A root screen-space canvas covers the screen: its rect is the screen, in pixels.</summary>
         internal override void OnAddedInternal()
         {
-            RectTransform rt = gameObject.AddComponent<RectTransform>() as RectTransform;
+            RectTransform rt = gameObject.AddComponent<RectTransform>();
             if (!isRootCanvas || renderMode == RenderMode.WorldSpace) return;
             rt.sizeDelta = new Vector2(Screen.width, Screen.height);
             rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
