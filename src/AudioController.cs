@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Music and hit sounds are checked against SceneController's mute flags on every call, so changing
+/// Music and sounds are checked against SceneController's mute flags on every call, so changing
 /// the mute flags affects the next call.
 /// </summary>
 public class AudioController : MonoBehaviour
@@ -32,12 +32,12 @@ public class AudioController : MonoBehaviour
         }
     }
 
-    public void PlayHitSound(int index, bool exclusive)
+    public void PlaySound(int index, bool exclusive)
     {
         if (SceneController.isMuteSound)
             return;
         oneHitSource.clip = oneHit[index];
-        // In exclusive mode the hit is dropped entirely while the source is still playing, rather
+        // In exclusive mode the sound is dropped entirely while the source is still playing, rather
         // than cutting the earlier sound off.
         if (exclusive)
         {

@@ -198,7 +198,7 @@ public partial class PlayerMovement : MonoBehaviour
 
             gameManager.PlayHitEffectAt(contactPoint);
 
-            audioController.PlayHitSound(0, false);
+            audioController.PlaySound(0, false);
 
         }else if(col.gameObject.CompareTag(CipherStrings.Decrypt("GqhA4pDJiecb3CXf1hhYAcH0Q8Hjuqi8LGFD2R4Yes8im5cfjjWpIwbcn6rAC4plxzbVKq2llfZK59mrgIusORznVVir5buSLJBM9nOJEozOzGPVOon1XvdWg13X5FsQAEUu/z0NXx6NS9GEN3IerWTEHBY/HF2zhNn7ottq/LY=", true)))
         {

@@ -365,7 +365,7 @@ public class SceneController : MonoBehaviour
             Player.GetComponent<Rigidbody>().isKinematic = true;
             isWin = true;
             audioController.StopBackgroundMusic();
-            audioController.PlayHitSound(2,false);
+            audioController.PlaySound(2,false);
             Player.transform.GetChild(4).gameObject.SetActive(true);
             UiGameEnd.SetActive(true);
             CanvasMove.SetActive(false);
@@ -390,7 +390,7 @@ public class SceneController : MonoBehaviour
     {
         isGameOver = true;
         audioController.StopBackgroundMusic();
-        audioController.PlayHitSound(1,true);
+        audioController.PlaySound(1,true);
 
         Handheld.Vibrate();
 
@@ -447,7 +447,7 @@ public class SceneController : MonoBehaviour
         {
             playerInfor.BeginTemporaryBoost();
             waitTimeSkillActive = 0;
-            audioController.PlayHitSound(4,false);
+            audioController.PlaySound(4,false);
         }
     }
     
