@@ -73,43 +73,42 @@ public class GameManager : MonoBehaviour
         enemyPool.ReturnAllEnemies();
     }
 
-    public void PlaySpeedUpEffectAt(Vector3 transform)
+    public void PlaySpeedUpEffectAt(Vector3 position)
     {
         // Plays one child system picked at random; one that is still playing is moved and
         // restarted.
         int randomIndex = Random.Range(0, speedUpEffect.transform.childCount);
         GameObject effect = speedUpEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
-    public void PlaySpeedUpEffect(Vector3 transform)
+    public void PlaySpeedUpEffect(Vector3 position)
     {
         int randomIndex = Random.Range(0, speedUpEffect.transform.childCount);
         GameObject effect = speedUpEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
 
-    public void PlayHitEffect(Vector3 transform)
+    public void PlayHitEffect(Vector3 position)
     {
         int randomIndex = Random.Range(0, hitEffect.transform.childCount);
         GameObject effect = hitEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
-    public void PlayHitEffectAt(Vector3 transform)
+    public void PlayHitEffectAt(Vector3 position)
     {
         int randomIndex = Random.Range(0, hitEffect.transform.childCount);
         GameObject effect = hitEffect.transform.GetChild(randomIndex).gameObject;
-        effect.transform.localPosition = transform;
+        effect.transform.localPosition = position;
         effect.GetComponent<ParticleSystem>().Play();
     }
 
     public Material PickRandomMapMaterial()
     {
         int randomIndex = Random.Range(0, MatMap.Length);
-        Material matEnemy = MatMap[randomIndex];
-        return matEnemy;
+        return MatMap[randomIndex];
     }
 
     public Material GetPlayerSkinMaterial()
@@ -117,20 +116,17 @@ public class GameManager : MonoBehaviour
         // The index comes from saved prefs and defaults to 0; a saved value at or beyond
         // CatMat.Length throws.
         int matIndex = PlayerPrefs.GetInt(sceneController.key_skin_player);
-        Material playerMat = CatMat[matIndex];
-        return playerMat;
+        return CatMat[matIndex];
     }
     public Material GetSavedSkinMaterial()
     {
         int matIndex = PlayerPrefs.GetInt(sceneController.key_skin_player);
-        Material playerMat = CatMat[matIndex];
-        return playerMat;
+        return CatMat[matIndex];
     }
     public Material PickRandomCatMaterial()
     {
         int randomIndex = Random.Range(0, CatMat.Length);
-        Material matEnemy = CatMat[randomIndex];
-        return matEnemy;
+        return CatMat[randomIndex];
     }
     public Material GetRandomMatMapMaterial()
     {
@@ -139,14 +135,13 @@ public class GameManager : MonoBehaviour
     public Material GetRandomCatMaterial()
     {
         int randomIndex = Random.Range(0, CatMat.Length);
-        Material matEnemy = CatMat[randomIndex];
-        return matEnemy;
+        return CatMat[randomIndex];
     }
     /// <summary>
     /// Uses the first inactive effect under the group; when all are active the request is dropped
     /// without any effect.
     /// </summary>
-    public void ShowDeathEffectAt(Vector3 transform)
+    public void ShowDeathEffectAt(Vector3 position)
     {
         GameObject groupEffect = deadEffect.transform.GetChild(0).gameObject;
         for (int i = 0; i < groupEffect.transform.childCount; i++)
@@ -156,13 +151,13 @@ public class GameManager : MonoBehaviour
             {
                 // World position is used here, whereas hit and speed-up effects are placed with
                 // local position.
-                effect.transform.position = transform;
+                effect.transform.position = position;
                 effect.SetActive(true);
                 return;
             }
         }
     }
-    public void ShowDeathEffect(Vector3 transform)
+    public void ShowDeathEffect(Vector3 position)
     {
         GameObject groupEffect = deadEffect.transform.GetChild(0).gameObject;
         for (int i = 0; i < groupEffect.transform.childCount; i++)
@@ -170,7 +165,7 @@ public class GameManager : MonoBehaviour
             GameObject effect = groupEffect.transform.GetChild(i).gameObject;
             if (!effect.activeSelf)
             {
-                effect.transform.position = transform;
+                effect.transform.position = position;
                 effect.SetActive(true);
                 return;
             }

@@ -118,7 +118,7 @@ public partial class PlayerMovement : MonoBehaviour
 		{
             if (hit.collider.CompareTag(CipherStrings.Decrypt("PQdSsGLyeQEseW5oUQ+Xu7TP2WqC1fdFXJD8KTrI573STtKfZIMVKE/g5PRLfYD/MfpLlA/4+whoPXnLv2lzby4VQc5JiCRCCGInfTkSrO6mQhsYz32yIecZD1C1BvzbCw2i0EO46oKdys1H3jYI2+dbgY3V1IXa94NeuT8jCxw=", true))&&!sceneController.isWin && !sceneController.isGameOver)
             {
-				SetIsActive();
+				SetIsDead();
 
                 sceneController.GameOver();
             }
@@ -127,12 +127,12 @@ public partial class PlayerMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the Hitted state once hittedTime reaches myInformation.InitialSpeed seconds.
+    /// Leaves the Hitted state once hittedTime reaches myInformation.KnockbackDuration seconds.
     /// Knockback is still applied on that final frame.
     /// </summary>
     private void ApplyKnockback(){
         hittedTime += Time.deltaTime;
-        if(hittedTime >= myInformation.InitialSpeed){
+        if(hittedTime >= myInformation.KnockbackDuration){
             playerState = PlayerState.Normal;
         }
         // Pushes away from the enemy, with strength equal to the enemy's AttackRange minus this
@@ -192,21 +192,21 @@ public partial class PlayerMovement : MonoBehaviour
             hittedTime = 0f;
             // Requires the rival to carry an Infomation component, or this line throws.
             enemyPower = lastEnemy.GetComponent<Infomation>().AttackRange;
-            myInformation.GrowthTimer = 0;
+            myInformation.BoostTimer = 0;
 
             var contactPoint = col.contacts[0].point;
 
             gameManager.PlayHitEffectAt(contactPoint);
 
-            audioController.PlayHitSound(0, false);
+            audioController.PlaySound(0, false);
 
         }else if(col.gameObject.CompareTag(CipherStrings.Decrypt("GqhA4pDJiecb3CXf1hhYAcH0Q8Hjuqi8LGFD2R4Yes8im5cfjjWpIwbcn6rAC4plxzbVKq2llfZK59mrgIusORznVVir5buSLJBM9nOJEozOzGPVOon1XvdWg13X5FsQAEUu/z0NXx6NS9GEN3IerWTEHBY/HF2zhNn7ottq/LY=", true)))
         {
             gameObject.SetActive(false);
         }
     }
-    private void SetIsActive(){
-		myInformation.IsActive = true;
+    private void SetIsDead(){
+		myInformation.IsDead = true;
 	}
 
 }
