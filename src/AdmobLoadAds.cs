@@ -110,7 +110,7 @@ public class AdmobLoadAds : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On failure the index is bumped here and then AdvanceCatIndex is called, so the manager sees
+	/// On failure the index is bumped here and then NextBannerCategory is called, so the manager sees
 	/// the failure before deciding which network or category to try next.
 	/// </summary>
 	private void OnBannerFailedToLoad(object sender, AdFailedToLoadEventArgs args)
@@ -119,7 +119,7 @@ public class AdmobLoadAds : MonoBehaviour
 		this.bannerLoaded = false;
 		log.OnRewardedFailed();
         print(CipherStrings.Decrypt("R5srDpt2LJBRgNrsGvFVHmYhBFb9OAFoWR06Y6AzMlhE9u3N81Am+Z3yYvYnl1Qx0SUsal4JZ04WpM7XFCRhsLXLldGAmVtykmxqhc/AIHeRcQnOwuDLs9k3jK7zWFG3rXP0i0hcFeOt4UogVh58nVwtL9wlKJtf2kdmdAb2bsc=", true) + args.Message);
-		this.adsManager.AdvanceCatIndex();
+		this.adsManager.NextBannerCategory();
 	}
 
 	/// <summary>

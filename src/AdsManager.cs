@@ -89,7 +89,7 @@ public class AdsManager : MonoBehaviour
     {
         if (InterCatIndex < AdsCategories.Length)
         {
-            ShowInterByCategory();
+            RequestInterByCategory();
         }
         else
         {
@@ -130,7 +130,7 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    public void RunInterstitialCategory()
+    public void ShowBannerByCategory()
     {
         if (CheckPlayerAds())
         {
@@ -262,7 +262,7 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    public void ShowInterByCategory()
+    public void RequestInterByCategory()
     {
         // Returns early for players without ads and when the index has run past the categories,
         // which also guards the array access below.
@@ -279,12 +279,12 @@ public class AdsManager : MonoBehaviour
             if (AdsCategories[InterCatIndex].Equals(CipherStrings.Decrypt(
                     "cdbzZrvNuR1hQPds64IVjU5h/3MEzMGShywr0U17Ow18VetHFOiTp1Rfc8/FTmiA8m1/c1S/mt504o99QzD+N+08FXLZxFkcEZm+8fSHQuGYX2UOwMXiawqwR1pryILJ74TKefWZIWOTRnDCXa5S1b8roR1nE0x20A8TzJXE/vU=", true)))
             {
-                DestroyFacebookAds();
+                LoadFacebookInter();
             }
             else if (AdsCategories[InterCatIndex].Equals(CipherStrings.Decrypt(
                          "dcYr0jmGmViYZtSquDg5i9eLn9INXF0l23GPEkdLnzRh+xhj/HCbxSocNb9EaPeFssLrV6AjPncxhuBqQ5Q4aA/sNckfQYpmXjmdD8Nfbi0XKgwKfNHcuhEGsUlUnmjW2TmuyLlY89jZO82aUAsdcom3Ocx1Emu9B4BNLXyve9k=", true)))
             {
-                HideAdmobBanner();
+                LoadAdmobInter();
             }
             else if (AdsCategories[InterCatIndex].Equals(CipherStrings.Decrypt(
                          "DuNJ7AlYe3IDerZ+TXuOWrQ7BWP+rWxUtOpXVOZcA/DpU1pNu/OmkC2ys5O3gqiMJHP84/Gh1MCnKi2Dp/f94qqlJz7Toc91qJytZv7Gr88UNld0//aKjieKBwbgi1IXeB0V/hAcHa9s56+7PgP1XBHadgG7CsMi4f02PrlHJGQ=", true)))
@@ -299,7 +299,7 @@ public class AdsManager : MonoBehaviour
         AdmobLoader.LoadBanner(BannerAtBottom);
     }
 
-    public void ReleaseFacebookBanner()
+    public void LoadFacebookInterAlt()
     {
         facebookLoadAds.LoadInterstitial();
     }
@@ -320,7 +320,7 @@ public class AdsManager : MonoBehaviour
         return false;
     }
 
-    public void HideAdmobBanner()
+    public void LoadAdmobInter()
     {
         AdmobLoader.LoadInterstitialAd();
     }
@@ -418,7 +418,7 @@ public class AdsManager : MonoBehaviour
               + ir_app_key);
     }
 
-    public void GetTimeAdsFrom()
+    public void StartRewardFallback()
     {
         // A negative delay grants the reward on the next frame.
         StartCoroutine(RewardCoroutine(-986f));
@@ -461,7 +461,7 @@ public class AdsManager : MonoBehaviour
         facebookLoadAds.DestroyAds();
     }
 
-    public void DestroyFacebookAds()
+    public void LoadFacebookInter()
     {
         facebookLoadAds.LoadInterstitial();
     }
@@ -505,11 +505,11 @@ public class AdsManager : MonoBehaviour
     /// Resets CatIndex to 0 once it reaches the category count rather than running; the caller must
     /// advance it.
     /// </summary>
-    public void AdvanceCatIndex()
+    public void NextBannerCategory()
     {
         if (CatIndex < AdsCategories.Length)
         {
-            RunInterstitialCategory();
+            ShowBannerByCategory();
         }
         else
         {
@@ -592,13 +592,13 @@ public class AdsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Same rule as AdvanceCatIndex.
+    /// Same rule as NextBannerCategory.
     /// </summary>
-    public void ResetCatIndex()
+    public void AdvanceBannerCategory()
     {
         if (CatIndex < AdsCategories.Length)
         {
-            RunInterstitialCategory();
+            ShowBannerByCategory();
         }
         else
         {
@@ -613,19 +613,19 @@ public class AdsManager : MonoBehaviour
             return;
         }
 
-        // Same gate and selection as ShowInterByCategory.
+        // Same gate and selection as RequestInterByCategory.
         if (enable_inter.Equals(CipherStrings.Decrypt(
                 "PnS+FO0EsQwLRPKidoBYfBsVhoC3btASw7fFxMBBVzVo4gbC41nYFRdyAgZsX0Us+MG1PVvpd36aVJ/Hz+Ep8YHi0Yk8KY5vbgsp6LQC0ATERAD87PYUqWXwake6dRq+0LBd/1YulUyf8hi0j7sl0Isw3EIlgjHEA4iuTHr/Rvw=", true)))
         {
             if (AdsCategories[InterCatIndex].Equals(CipherStrings.Decrypt(
                     "cdbzZrvNuR5hQPds22IVjU5h/7MEzMGShywr5U88Ow27VetHFOiTp3Rfc3/FTmiA7m5/c4S/mt422o56QzD+N+30FXLZxFkcEZm+4fSHQuGYX0UOwMXiawqwR7pryILJ48TKefWZIWOTRnDCXa7S2b6roR7nE4x22A5TzJXE/vU=", true)))
             {
-                DestroyFacebookAds();
+                LoadFacebookInter();
             }
             else if (AdsCategories[InterCatIndex].Equals(CipherStrings.Decrypt(
                          "dcYr6jmGmViYZtSquDg5i0eLn3INXF5l53GPEkdLnzRh+xhj/HCbxSocNb0EaPeFssLrV3AjPncxhuBqQ5Q6aA/sNckfQYpmXjmdD1Nfbi8XKgwKfNHcuhEGsUlUnmjW3TmuyLlY31jZO07aUAsdcom5Ocx5Emu1B0BNLXyve8k=", true)))
             {
-                HideAdmobBanner();
+                LoadAdmobInter();
             }
             else if (AdsCategories[InterCatIndex].Equals(CipherStrings.Decrypt(
                          "DuNJ0AlYe0IDerZ+TXuOWrQ8BWP+rWxUtOpXVOZcA/DpU7pNu/OmkC5ys5O2gqiMJHP03/Gh3MCnKi0Dp/f72qqlJz3Toc81qJytZv5Gr22UNld7//aKjieKBwbgi3IXeB6V/hAcHa4s87+2PgP6XBHadgG8CsMi8f60PrlHJGQ=", true)))
@@ -656,11 +656,11 @@ public class AdsManager : MonoBehaviour
         // rewards.
         if (!nextLoadAds)
         {
-            RunInterstitialCategory();
+            ShowBannerByCategory();
             nextLoadAds = true;
         }
 
-        ShowInterByCategory();
+        RequestInterByCategory();
         RequestAdmobReward();
     }
 
@@ -730,7 +730,7 @@ public class AdsManager : MonoBehaviour
         fetchTask.ContinueWith(OnFetchCompleted);
     }
 
-    public void HideAdmobBannerAlt()
+    public void LoadAdmobInterAlt()
     {
         AdmobLoader.LoadInterstitialAd();
     }
@@ -747,7 +747,7 @@ public class AdsManager : MonoBehaviour
     {
         if (InterCatIndex < AdsCategories.Length)
         {
-            ShowInterByCategory();
+            RequestInterByCategory();
         }
         else
         {
@@ -766,11 +766,11 @@ public class AdsManager : MonoBehaviour
         // Same once-only banner rule as LoadALlADs.
         if (!nextLoadAds)
         {
-            RunInterstitialCategory();
+            ShowBannerByCategory();
             nextLoadAds = true;
         }
 
-        ShowInterByCategory();
+        RequestInterByCategory();
         RequestAdmobReward();
     }
 
@@ -820,7 +820,7 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    public void InitAdsNow()
+    public void TryShowInterstitial()
     {
         ShowInterstitialIfReady();
     }

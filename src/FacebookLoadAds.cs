@@ -286,7 +286,7 @@ public class FacebookLoadAds : MonoBehaviour
 			NumAdFailures++;
 			print("AdsLog: FB banner load error " + NumAdFailures);
 			adView.Dispose();
-			adsController.AdvanceCatIndex();
+			adsController.NextBannerCategory();
 
 			ShowInterstitial.OnRewardedLoaded();
 		};
@@ -347,7 +347,7 @@ public class FacebookLoadAds : MonoBehaviour
 			NumAdFailures++;
 			print("AdsLog: FB banner load error " + NumAdFailures);
 			adView.Dispose();
-			adsController.AdvanceCatIndex();
+			adsController.NextBannerCategory();
 
 			ShowInterstitial.OnRewardedLoaded();
 		};

@@ -58,10 +58,10 @@ public class IronSourceLoadAds : MonoBehaviour
 
     private void OnBannerLoadFailed(IronSourceError error)
     {
-        // The index is raised before AdvanceCatIndex runs, so that call sees the advanced value.
+        // The index is raised before NextBannerCategory runs, so that call sees the advanced value.
         this.adsManager.CatIndex++;
         print(CipherStrings.Decrypt("NJV37iC0DDiAvWooE1TfcOsXjiZ/QEfCPgX5CH3pqTV9cymKysBUrqw904XTSAZduTCGY9VWsLyN0pp13eQIGuF+1huqnGp3X9MBns+GvE0HAfdqh+bYfKaMcKwqjJQxmvnILrhMI5tD/y1nK1Z/qweIbKH+QP9+fdKkFtvCoIg=", true) + error.getCode() + CipherStrings.Decrypt("OmlcEz5x78367gPFoHUGTj8nBhQMQNN1AjCzEqvVBcbflB8LCT2lcyQqckxscve5NqN+fY/KZZ9S0a3kgscwzygIymLecR4cpZ8v0zUPhsGEeLSH3kxA/ocpEbnqq8eySIkQNw4SN8mjpsQhT3Sbb3GPz16aoW/ftySsBdLDwOE=", true) + error.getDescription());
-        this.adsManager.AdvanceCatIndex();
+        this.adsManager.NextBannerCategory();
     }
 
     private void OnBannerClicked()
@@ -178,10 +178,10 @@ public class IronSourceLoadAds : MonoBehaviour
 
     private void OnInterstitialClosed()
     {
-        // Cleared before ShowInterByCategory so a request made from there is not blocked by the ad
+        // Cleared before RequestInterByCategory so a request made from there is not blocked by the ad
         // that just closed.
         this.interLoaded = false;
-        this.adsManager.ShowInterByCategory();
+        this.adsManager.RequestInterByCategory();
         this.adsManager.LoadSceneAndReload();
     }
 

@@ -78,8 +78,8 @@ public class ServicesTests : EngineTest
     {
         Program.Start("game");
         Program.Execute("run 1");
-        Program.Execute("call AdsManager DestroyFacebookAds");
-        Program.Execute("call AdsManager HideAdmobBanner");
+        Program.Execute("call AdsManager LoadFacebookInter");
+        Program.Execute("call AdsManager LoadAdmobInter");
         Program.Execute("run 0.1");
         Assert.True(Ads.facebookLoadAds.interstitialLoaded);
 
@@ -101,7 +101,7 @@ public class ServicesTests : EngineTest
     {
         Program.Start("game");
         Program.Execute("run 1");
-        Program.Execute("call AdsManager DestroyFacebookAds");
+        Program.Execute("call AdsManager LoadFacebookInter");
         Program.Execute("run 0.1");
         FieldInfo interval = typeof(AdsManager).GetField("time_show_ads", BindingFlags.Instance | BindingFlags.NonPublic);
         interval.SetValue(Ads, SessionTimer.UnixTimeMilliseconds() + 60000);
@@ -257,8 +257,8 @@ public class ServicesTests : EngineTest
         Assert.Equal(1, Count("[Firebase] Player_kill_Lose"));
 
         FireBaseLogEvent log = GameObject.Find("AdsManager").GetComponent<FireBaseLogEvent>();
-        Program.Execute("call AdsManager DestroyFacebookAds");
-        Program.Execute("call AdsManager HideAdmobBanner");
+        Program.Execute("call AdsManager LoadFacebookInter");
+        Program.Execute("call AdsManager LoadAdmobInter");
         Program.Execute("run 0.1");
         Assert.Equal(1, Count("[Firebase] " + log.eventPrefix + log.admob + log.Interstitial + log.Stage));
         Assert.Equal(1, Count("[Firebase] " + log.eventPrefix + log.AdFormat + log.Interstitial + log.Stage));
@@ -299,11 +299,11 @@ public class ServicesTests : EngineTest
         Program.Execute("run 1");
         AdsManager ads = Ads;
         AdMobStandIn.LoadFails = true;
-        Program.Execute("call AdsManager HideAdmobBanner");
+        Program.Execute("call AdsManager LoadAdmobInter");
         Program.Execute("run 0.1");
         Assert.Equal(1, ads.InterCatIndex);
         ads.InterCatIndex = ads.AdsCategories.Length - 1;
-        Program.Execute("call AdsManager HideAdmobBanner");
+        Program.Execute("call AdsManager LoadAdmobInter");
         Program.Execute("run 0.1");
         Assert.Equal(0, ads.InterCatIndex);
 
@@ -313,7 +313,7 @@ public class ServicesTests : EngineTest
         AdMobStandIn.LoadFails = false;
         ads.InterCatIndex = 2;
         Program.Execute("call AdsManager ShowAdmobBanner");
-        Program.Execute("call AdsManager HideAdmobBanner");
+        Program.Execute("call AdsManager LoadAdmobInter");
         Program.Execute("run 0.1");
         Assert.Equal(0, ads.CatIndex);
         Assert.Equal(0, ads.InterCatIndex);
