@@ -36,12 +36,12 @@ public class FacebookLoadAds : MonoBehaviour
 	private static int NumAdFailures;
 
 	[HideInInspector]
-	private string[] facebookadsID;
+	private string[] testDevices;
 	/// <summary>
 	/// Filled from this same GameObject in Awake, so a FireBaseLogEvent must sit beside this
 	/// component or every callback that logs through it will throw.
 	/// </summary>
-	public FireBaseLogEvent ShowInterstitial;
+	public FireBaseLogEvent log;
 
 
 	/* --------------------------------------------------------
@@ -54,7 +54,7 @@ public class FacebookLoadAds : MonoBehaviour
 
 	public void CacheLogEvent()
 	{
-		ShowInterstitial = GetComponent<FireBaseLogEvent>();
+		log = GetComponent<FireBaseLogEvent>();
 	}
 
 	/// <summary>
@@ -111,7 +111,7 @@ public class FacebookLoadAds : MonoBehaviour
 			// A successful fill resets the category index back to the first one.
 			adsController.InterCatIndex = 0;
 			interstitialLoaded = true;
-			ShowInterstitial.LogFormatInterstitial();
+			log.LogFormatInterstitial();
 
 		};
 
@@ -123,14 +123,14 @@ public class FacebookLoadAds : MonoBehaviour
 			adsController.InterCatIndex++;
 			interstitialLoaded = false;
 			interstitialLoading = false;
-			ShowInterstitial.OnRewardedClosed();
+			log.OnRewardedClosed();
 			adsController.NextInterCategory();
 
 		};
 
 		interstitialAd.InterstitialAdWillLogImpression = () =>
 		{
-			ShowInterstitial.LogFormatInterstitialShown();
+			log.LogFormatInterstitialShown();
 			print(CipherStrings.Decrypt("L4EdDAqOaulAV0T585ubFIUA9viODiMygeI3zvMoo6B06AF8jUR9y7FwbkVmU9Vx24kx4bCtaDpvySC2zFmOC2JKZYsayfyDqFBPD8ujktabjCYGDSvJhocClG39vlJwp62xrMuFfymjXCfJ9nEBMZ8iDTm1gIKgjnHHQWPbEBE=", true));
 		};
 
@@ -147,7 +147,7 @@ public class FacebookLoadAds : MonoBehaviour
 		interstitialAd.InterstitialAdDidClick = () =>
 		{
 			print(CipherStrings.Decrypt("EMK1NO+t6fUfknGUpCzG2kX2cPh5D5/kwreQUrn+J+XFJf36E0DCwEhTi9xapvNelGUU/7BV0MZ0LTr5LIJ/vnf2//Y4B2cuZ79+mDghxub6ljlcPg+0XMRgtnIaHivaV1f4DRQoeAfGuBrGhFyYlE1VWPIHYTLFBCaEEscQ/mA=", true));
-			ShowInterstitial.LogFormatInterstitialUnit();
+			log.LogFormatInterstitialUnit();
 
 		};
 
@@ -233,17 +233,17 @@ public class FacebookLoadAds : MonoBehaviour
 	/* --------------------------------------------------------
 	 ---------     FACEBOOK BANNER MEDIATION CODE      ---
 	 --------------------------------------------------------*/
-	public void ConfigureAdIds(string AdsId, string InterstitialId, string RewardId, string[] TestDevice)
+	public void ConfigureAdIds(string BannerId, string InterstitialId, string RewardId, string[] TestDevices)
 	{
-		bannerPlacementId = AdsId;
+		bannerPlacementId = BannerId;
 		interstitialPlacementId = InterstitialId;
 		rewardedPlacementId = RewardId;
-		facebookadsID = TestDevice;
+		testDevices = TestDevices;
 
 	}
 
 	/// <summary>
-	/// Builds a new 50-point banner on every call, disposing the previous one; facebookadsID must be
+	/// Builds a new 50-point banner on every call, disposing the previous one; testDevices must be
 	/// non-null or the test device loop throws.
 	/// </summary>
 	public void ShowBanner(bool showBannerAtBottom)
@@ -255,7 +255,7 @@ public class FacebookLoadAds : MonoBehaviour
 		adView = new AdView(bannerPlacementId, AdSize.BANNER_HEIGHT_50);
 
 		//Add Test Device;
-		foreach (string id in facebookadsID)
+		foreach (string id in testDevices)
 			AdSettings.AddTestDevice(id);
 
 		adView.Register(gameObject);
@@ -263,7 +263,7 @@ public class FacebookLoadAds : MonoBehaviour
 		// Set delegates to get notified on changes or when the user interacts with the ad.
 		adView.AdViewDidLoad = () =>
 		{
-			ShowInterstitial.LogFormatBannerShown();
+			log.LogFormatBannerShown();
 			print("AdsLog: FB banner loaded");
 			// A loaded banner resets the banner category index to the first one.
 			adsController.CatIndex = 0;
@@ -288,24 +288,24 @@ public class FacebookLoadAds : MonoBehaviour
 			adView.Dispose();
 			adsController.NextBannerCategory();
 
-			ShowInterstitial.OnRewardedLoaded();
+			log.OnRewardedLoaded();
 		};
 		adView.AdViewDidClick = () =>
 		{
 
-			ShowInterstitial.LogFormatBanner();
+			log.LogFormatBanner();
 		};
 		// Initiate a request to load an ad.
 		adView.LoadAd();
 	}
 
 
-	public void ConfigureAdIdsAlt(string AdsId, string InterstitialId, string RewardId, string[] TestDevice)
+	public void ConfigureAdIdsAlt(string BannerId, string InterstitialId, string RewardId, string[] TestDevices)
 	{
-		bannerPlacementId = AdsId;
+		bannerPlacementId = BannerId;
 		interstitialPlacementId = InterstitialId;
 		rewardedPlacementId = RewardId;
-		facebookadsID = TestDevice;
+		testDevices = TestDevices;
 
 	}
 
@@ -319,7 +319,7 @@ public class FacebookLoadAds : MonoBehaviour
 		adView = new AdView(bannerPlacementId, AdSize.BANNER_HEIGHT_50);
 
 		//Add Test Device;
-		foreach (string id in facebookadsID)
+		foreach (string id in testDevices)
 			AdSettings.AddTestDevice(id);
 
 		adView.Register(gameObject);
@@ -327,7 +327,7 @@ public class FacebookLoadAds : MonoBehaviour
 		// Set delegates to get notified on changes or when the user interacts with the ad.
 		adView.AdViewDidLoad = () =>
 		{
-			ShowInterstitial.LogFormatBannerShown();
+			log.LogFormatBannerShown();
 			print("AdsLog: FB banner loaded");
 			adsController.CatIndex = 0;
 			{
@@ -349,11 +349,11 @@ public class FacebookLoadAds : MonoBehaviour
 			adView.Dispose();
 			adsController.NextBannerCategory();
 
-			ShowInterstitial.OnRewardedLoaded();
+			log.OnRewardedLoaded();
 		};
 		adView.AdViewDidClick = () =>
 		{
-			ShowInterstitial.LogFormatBanner();
+			log.LogFormatBanner();
 
 		};
 		// Initiate a request to load an ad.
