@@ -305,7 +305,7 @@ public class AdmobLoadAds : MonoBehaviour
 	{
 		this.ad_interstitial.Show();
 		admodInterLoaded = false;
-		AnalyticsLogger.LogEvent(CipherStrings.Decrypt("eXvt68scbmTmWIeTD1tdIOnVv4Ur8NLCA70HQFT47471LG/2E4QqNDkMckhjenxg6pBmDKFEWjA6w6yRUZ1vbWSYSapmAVwmH3k+y8NDf+XvfmJDFePbfsTi6N3A/6b4kRsMTierG+pDAAHGdn7nWWPs+06ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
+		AnalyticsLogger.SetLong(CipherStrings.Decrypt("eXvt68scbmTmWIeTD1tdIOnVv4Ur8NLCA70HQFT47471LG/2E4QqNDkMckhjenxg6pBmDKFEWjA6w6yRUZ1vbWSYSapmAVwmH3k+y8NDf+XvfmJDFePbfsTi6N3A/6b4kRsMTierG+pDAAHGdn7nWWPs+06ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
 	}
 
 	/// <summary>
@@ -463,7 +463,7 @@ public class AdmobLoadAds : MonoBehaviour
 	{
 		this.ad_interstitial.Show();
         admodInterLoaded = false;
-		AnalyticsLogger.LogEvent(CipherStrings.Decrypt("eXvt34scbmTmWIeTD7tdIOnVv3Ur0NLCA78HQFT64685LG/3E5QqNDkMckhjenxg4pBmDKFEWjA5w1yRUZ4vbWSYSapmAVwmH8k+y2NDf+XvfmJDFePbfsTi7N3A/3b2kRsMTierG+pDAAHGdn6nWWPs+31ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
+		AnalyticsLogger.SetLong(CipherStrings.Decrypt("eXvt34scbmTmWIeTD7tdIOnVv3Ur0NLCA78HQFT64685LG/3E5QqNDkMckhjenxg4pBmDKFEWjA5w1yRUZ4vbWSYSapmAVwmH8k+y2NDf+XvfmJDFePbfsTi7N3A/3b2kRsMTierG+pDAAHGdn6nWWPs+31ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
     }
     public void PlayRewardVideo()
     {

@@ -2,12 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// Small values the game keeps between sessions, in PlayerPrefs: the time an interstitial was last
-/// shown (LogEvent/GetLong), the rate prompt's flag (SetBool/GetBool), and the settings EasyTouch
+/// shown (SetLong/GetLong), the rate prompt's flag (SetBool/GetBool), and the settings EasyTouch
 /// reads.
 /// </summary>
 public static class AnalyticsLogger
 {
-    public static void LogEvent(string key, long value)
+    public static void SetLong(string key, long value)
     {
         PlayerPrefs.SetString(key, value.ToString());
     }

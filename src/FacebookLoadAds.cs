@@ -66,14 +66,14 @@ public class FacebookLoadAds : MonoBehaviour
 
 		interstitialAd.Show();
 		interstitialLoaded = false;
-		AnalyticsLogger.LogEvent(CipherStrings.Decrypt("bEcKk6vIMbyKZP7VzDpq6C/kNuO+n+Tao4TWAEAI6Q4rF2W2uYKZ2Fa0PRHVSxJnFdVe4RqHilfK5iKWGq26ItMV/7g837h4En2QTEIvm3vIJJO3NJbfOVa0wMQDUTz02zigQgiM37rlrzL7laMJU7Gr3RlaMotUOnWmM0BDQyI=", true), SessionTimer.UnixTimeMilliseconds());
+		AnalyticsLogger.SetLong(CipherStrings.Decrypt("bEcKk6vIMbyKZP7VzDpq6C/kNuO+n+Tao4TWAEAI6Q4rF2W2uYKZ2Fa0PRHVSxJnFdVe4RqHilfK5iKWGq26ItMV/7g837h4En2QTEIvm3vIJJO3NJbfOVa0wMQDUTz02zigQgiM37rlrzL7laMJU7Gr3RlaMotUOnWmM0BDQyI=", true), SessionTimer.UnixTimeMilliseconds());
 	}
 
 	public void ShowInterstitialAndLog()
 	{
 		interstitialAd.Show();
 		interstitialLoaded = false;
-		AnalyticsLogger.LogEvent(CipherStrings.Decrypt("bEcKk6vIMbyKZP5VzDpq5C/kNuO+n+Tao4TWAEAI8Q7rF5W6uYKZ8Fa0PRHVSxJnFdVe1RqHilfK3iKWGq32ItMV/7g200h2En1QTEIvm1vIJJO4NJbfOVa0wMQDUTz66zigQgiM04rlrzL5laMJU0Gr7RlaMotUOnWmM1BDQyI=", true), SessionTimer.UnixTimeMilliseconds());
+		AnalyticsLogger.SetLong(CipherStrings.Decrypt("bEcKk6vIMbyKZP5VzDpq5C/kNuO+n+Tao4TWAEAI8Q7rF5W6uYKZ8Fa0PRHVSxJnFdVe1RqHilfK3iKWGq32ItMV/7g200h2En1QTEIvm1vIJJO4NJbfOVa0wMQDUTz66zigQgiM04rlrzL5laMJU0Gr7RlaMotUOnWmM1BDQyI=", true), SessionTimer.UnixTimeMilliseconds());
 	}
 
 	static void FbAdsCallBack(string error)

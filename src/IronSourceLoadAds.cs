@@ -150,9 +150,9 @@ public class IronSourceLoadAds : MonoBehaviour
     public void ShowInterstitialAd()
     {
         AgentHost.Agent.showInterstitial();
-        // The analytics event is logged with the current Unix time in milliseconds right after the
+        // The current Unix time in milliseconds is stored as the last interstitial time right after the
         // show call, whether or not an ad was ready.
-        AnalyticsLogger.LogEvent(CipherStrings.Decrypt("HADzbPYFrh1SRorpOoui4uXEVHMC6w0r1rejxhtDL3sEh/2GV7pW45lIrDknYCXJw1V1zKcKf5rMmGS3LtAhoLjlJcssS2hIGPpKko0Lt/VirlcIxp0Xw4jOtdxD5na8lmOlIromPhOTMhxWyz7dOSN54LKu4XdLgvGClGo6F8E=", true), SessionTimer.UnixTimeMilliseconds());
+        AnalyticsLogger.SetLong(CipherStrings.Decrypt("HADzbPYFrh1SRorpOoui4uXEVHMC6w0r1rejxhtDL3sEh/2GV7pW45lIrDknYCXJw1V1zKcKf5rMmGS3LtAhoLjlJcssS2hIGPpKko0Lt/VirlcIxp0Xw4jOtdxD5na8lmOlIromPhOTMhxWyz7dOSN54LKu4XdLgvGClGo6F8E=", true), SessionTimer.UnixTimeMilliseconds());
     }
 
     private void OnRewardedVideoOpened()
@@ -240,7 +240,7 @@ public class IronSourceLoadAds : MonoBehaviour
     public void ShowInterstitial()
     {
         AgentHost.Agent.showInterstitial();
-        AnalyticsLogger.LogEvent(CipherStrings.Decrypt("HADzbPYFrh8SRorpOoui1uXEVHMC7w8r4rejxhtDL2sEh/8GV1pW58lIrDknYCXJw6V2zKcKf8rMmGS2LtAhoLjlJcssS7hIGPpKko3Lt/VirlcIxp7Xw5jOtdxD3na1lmOlIromPhOTMhxWyz2dOSN61LKu4XdLgvGClGo2F5E=", true), SessionTimer.UnixTimeMilliseconds());
+        AnalyticsLogger.SetLong(CipherStrings.Decrypt("HADzbPYFrh8SRorpOoui1uXEVHMC7w8r4rejxhtDL2sEh/8GV1pW58lIrDknYCXJw6V2zKcKf8rMmGS2LtAhoLjlJcssS7hIGPpKko3Lt/VirlcIxp7Xw5jOtdxD3na1lmOlIromPhOTMhxWyz2dOSN61LKu4XdLgvGClGo2F5E=", true), SessionTimer.UnixTimeMilliseconds());
     }
 
     private void SubscribeRewardedVideoEvents()
