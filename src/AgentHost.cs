@@ -28,7 +28,7 @@ public static class AgentHost
         {
             if (agent == null)
             {
-                agent = Application.platform == RuntimePlatform.Android ? (IAdsAgent)new AdsBridge() : new UnsupportedAgent();
+                agent = Application.platform == RuntimePlatform.Android ? new AdsBridge() : new UnsupportedAgent();
             }
             return agent;
         }

@@ -20,7 +20,6 @@ public static class AndroidHelper
     static AndroidJavaObject GetCurrentActivity()
     {
         AndroidJavaClass actClass = new AndroidJavaClass(CipherStrings.Decrypt("Ofr42EUaojk7wvPCtkfPIvKmWZyRkTA3Z4SSaPxVGO8iHFgPa3wtSDr4ZL/G7yYjaF3oz3PrfeBATaTTBXQqgy4hUWXbeJWOc5FW3R29vCwbbEWXc2c42FlgsOFT749MAr3JILBDGhmBWHjpwKQ+BsmmcDoWOhGjrH2eLOhUyrc=", true));
-        AndroidJavaObject act = actClass.GetStatic<AndroidJavaObject>(CipherStrings.Decrypt("Gb6DMTjZwokgatm66CUqNb/+cjKVirQX5/A9A/TrL0EyjzwPkvq/NBXTQeQ94BjvBZzSPklqYbh4fNrfPSoJEPjnCNyPQFOXX61GrY4UL6iONFZABMGKYVCrLa+RPH9ie7glzlZ9YEUIZNmmFuBYuZ6qV37KZX8gD23+Xj282M4=", true));
-        return act;
+        return actClass.GetStatic<AndroidJavaObject>(CipherStrings.Decrypt("Gb6DMTjZwokgatm66CUqNb/+cjKVirQX5/A9A/TrL0EyjzwPkvq/NBXTQeQ94BjvBZzSPklqYbh4fNrfPSoJEPjnCNyPQFOXX61GrY4UL6iONFZABMGKYVCrLa+RPH9ie7glzlZ9YEUIZNmmFuBYuZ6qV37KZX8gD23+Xj282M4=", true));
     }
 }

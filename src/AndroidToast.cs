@@ -22,7 +22,6 @@ public static class AndroidToast
     private static AndroidJavaObject GetCurrentActivity()
     {
         AndroidJavaClass up = new AndroidJavaClass(CipherStrings.Decrypt("Ofr47EUaojk6wvPCtkfPIvKmWZyRkTA0Z2SSaPxVGO0iHFgPa6wtSDr7ZL/G8yYjaF1oz7PrfeBATaTTBXQqgy2hUWXbeJWOc4FW7R68vCwbbEWXc4c00FlgsOFT503MAr5JILBDGhmBWHjpwKQ+BsmmcDoWOhGjrH2eLOhUyrc=", true));
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>(CipherStrings.Decrypt("Gb3DMTjZwokgatm54CUqNb/+cjKVirQX2/A4A/TrL1EyjzwPkvq/NBXTQeQ76BjvBZzSPklqYbh8fNrfPSoJEPjnCNyPQFOXX84GrY2UL3iONFZABMGKYVCrLa+RPH8ie8glzlZ3YEUIZNmmFuBYuZ1qV16KZX2gD40+Xj625M1=", true));
-        return ca;
+        return up.GetStatic<AndroidJavaObject>(CipherStrings.Decrypt("Gb3DMTjZwokgatm54CUqNb/+cjKVirQX2/A4A/TrL1EyjzwPkvq/NBXTQeQ76BjvBZzSPklqYbh8fNrfPSoJEPjnCNyPQFOXX84GrY2UL3iONFZABMGKYVCrLa+RPH8ie8glzlZ3YEUIZNmmFuBYuZ1qV16KZX2gD40+Xj625M1=", true));
     }
 }

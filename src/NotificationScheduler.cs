@@ -99,7 +99,6 @@ public static class NotificationScheduler
         Color32 color32 = unityColor;
         // Packs the 8-bit channels as 0xRRGGBB and drops alpha. Pure red (1,0,0) becomes 255<<16 =
         // 16711680, and the maximum 16777215 always fits in an int.
-        int rgbInt = (color32.r << 16) + (color32.g << 8) + (color32.b);
-        return rgbInt;
+        return (color32.r << 16) + (color32.g << 8) + (color32.b);
     }
 }

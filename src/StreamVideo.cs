@@ -424,7 +424,6 @@ public class StreamVideo : MonoBehaviour
             return;
         }
 
-        Vector2 centerScreen = new Vector2(Screen.width / 2, Screen.height / 2);
         // Places the panel at x = 960 - 260 = 700 local units.
         transform.localPosition = new Vector3(screenRefResolution - 260f, 0f, 0f);
         image.texture = videoPlayer.texture;
