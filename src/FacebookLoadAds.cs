@@ -200,7 +200,7 @@ public class FacebookLoadAds : MonoBehaviour
 		FBvideoAd.LoadAd();
 
 	}
-	public void LoadRewardedVideoIfIdle()
+	public void LoadRewardedVideoAlt()
 	{
 
 		FBvideoAd = new RewardedVideoAd(rewardedPlacementId);
