@@ -110,7 +110,7 @@ public class AdmobLoadAds : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On failure the index is bumped here and then AdvanceCatIndex is called, so the manager sees
+	/// On failure the index is bumped here and then NextBannerCategory is called, so the manager sees
 	/// the failure before deciding which network or category to try next.
 	/// </summary>
 	private void OnBannerFailedToLoad(object sender, AdFailedToLoadEventArgs args)
@@ -119,7 +119,7 @@ public class AdmobLoadAds : MonoBehaviour
 		this.bannerLoaded = false;
 		log.OnRewardedFailed();
         print(CipherStrings.Decrypt("R5srDpt2LJBRgNrsGvFVHmYhBFb9OAFoWR06Y6AzMlhE9u3N81Am+Z3yYvYnl1Qx0SUsal4JZ04WpM7XFCRhsLXLldGAmVtykmxqhc/AIHeRcQnOwuDLs9k3jK7zWFG3rXP0i0hcFeOt4UogVh58nVwtL9wlKJtf2kdmdAb2bsc=", true) + args.Message);
-		this.adsManager.AdvanceCatIndex();
+		this.adsManager.NextBannerCategory();
 	}
 
 	/// <summary>
@@ -305,7 +305,7 @@ public class AdmobLoadAds : MonoBehaviour
 	{
 		this.ad_interstitial.Show();
 		admodInterLoaded = false;
-		AnalyticsLogger.LogEvent(CipherStrings.Decrypt("eXvt68scbmTmWIeTD1tdIOnVv4Ur8NLCA70HQFT47471LG/2E4QqNDkMckhjenxg6pBmDKFEWjA6w6yRUZ1vbWSYSapmAVwmH3k+y8NDf+XvfmJDFePbfsTi6N3A/6b4kRsMTierG+pDAAHGdn7nWWPs+06ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
+		AnalyticsLogger.SetLong(CipherStrings.Decrypt("eXvt68scbmTmWIeTD1tdIOnVv4Ur8NLCA70HQFT47471LG/2E4QqNDkMckhjenxg6pBmDKFEWjA6w6yRUZ1vbWSYSapmAVwmH3k+y8NDf+XvfmJDFePbfsTi6N3A/6b4kRsMTierG+pDAAHGdn7nWWPs+06ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
 	}
 
 	/// <summary>
@@ -463,7 +463,7 @@ public class AdmobLoadAds : MonoBehaviour
 	{
 		this.ad_interstitial.Show();
         admodInterLoaded = false;
-		AnalyticsLogger.LogEvent(CipherStrings.Decrypt("eXvt34scbmTmWIeTD7tdIOnVv3Ur0NLCA78HQFT64685LG/3E5QqNDkMckhjenxg4pBmDKFEWjA5w1yRUZ4vbWSYSapmAVwmH8k+y2NDf+XvfmJDFePbfsTi7N3A/3b2kRsMTierG+pDAAHGdn6nWWPs+31ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
+		AnalyticsLogger.SetLong(CipherStrings.Decrypt("eXvt34scbmTmWIeTD7tdIOnVv3Ur0NLCA78HQFT64685LG/3E5QqNDkMckhjenxg4pBmDKFEWjA5w1yRUZ4vbWSYSapmAVwmH8k+y2NDf+XvfmJDFePbfsTi7N3A/3b2kRsMTierG+pDAAHGdn6nWWPs+31ATDwfENRYJiOLZaA=", true), SessionTimer.UnixTimeMilliseconds());
     }
     public void PlayRewardVideo()
     {

@@ -58,10 +58,10 @@ public class IronSourceLoadAds : MonoBehaviour
 
     private void OnBannerLoadFailed(IronSourceError error)
     {
-        // The index is raised before AdvanceCatIndex runs, so that call sees the advanced value.
+        // The index is raised before NextBannerCategory runs, so that call sees the advanced value.
         this.adsManager.CatIndex++;
         print(CipherStrings.Decrypt("NJV37iC0DDiAvWooE1TfcOsXjiZ/QEfCPgX5CH3pqTV9cymKysBUrqw904XTSAZduTCGY9VWsLyN0pp13eQIGuF+1huqnGp3X9MBns+GvE0HAfdqh+bYfKaMcKwqjJQxmvnILrhMI5tD/y1nK1Z/qweIbKH+QP9+fdKkFtvCoIg=", true) + error.getCode() + CipherStrings.Decrypt("OmlcEz5x78367gPFoHUGTj8nBhQMQNN1AjCzEqvVBcbflB8LCT2lcyQqckxscve5NqN+fY/KZZ9S0a3kgscwzygIymLecR4cpZ8v0zUPhsGEeLSH3kxA/ocpEbnqq8eySIkQNw4SN8mjpsQhT3Sbb3GPz16aoW/ftySsBdLDwOE=", true) + error.getDescription());
-        this.adsManager.AdvanceCatIndex();
+        this.adsManager.NextBannerCategory();
     }
 
     private void OnBannerClicked()
@@ -150,9 +150,9 @@ public class IronSourceLoadAds : MonoBehaviour
     public void ShowInterstitialAd()
     {
         AgentHost.Agent.showInterstitial();
-        // The analytics event is logged with the current Unix time in milliseconds right after the
+        // The current Unix time in milliseconds is stored as the last interstitial time right after the
         // show call, whether or not an ad was ready.
-        AnalyticsLogger.LogEvent(CipherStrings.Decrypt("HADzbPYFrh1SRorpOoui4uXEVHMC6w0r1rejxhtDL3sEh/2GV7pW45lIrDknYCXJw1V1zKcKf5rMmGS3LtAhoLjlJcssS2hIGPpKko0Lt/VirlcIxp0Xw4jOtdxD5na8lmOlIromPhOTMhxWyz7dOSN54LKu4XdLgvGClGo6F8E=", true), SessionTimer.UnixTimeMilliseconds());
+        AnalyticsLogger.SetLong(CipherStrings.Decrypt("HADzbPYFrh1SRorpOoui4uXEVHMC6w0r1rejxhtDL3sEh/2GV7pW45lIrDknYCXJw1V1zKcKf5rMmGS3LtAhoLjlJcssS2hIGPpKko0Lt/VirlcIxp0Xw4jOtdxD5na8lmOlIromPhOTMhxWyz7dOSN54LKu4XdLgvGClGo6F8E=", true), SessionTimer.UnixTimeMilliseconds());
     }
 
     private void OnRewardedVideoOpened()
@@ -178,10 +178,10 @@ public class IronSourceLoadAds : MonoBehaviour
 
     private void OnInterstitialClosed()
     {
-        // Cleared before ShowInterByCategory so a request made from there is not blocked by the ad
+        // Cleared before RequestInterByCategory so a request made from there is not blocked by the ad
         // that just closed.
         this.interLoaded = false;
-        this.adsManager.ShowInterByCategory();
+        this.adsManager.RequestInterByCategory();
         this.adsManager.LoadSceneAndReload();
     }
 
@@ -240,7 +240,7 @@ public class IronSourceLoadAds : MonoBehaviour
     public void ShowInterstitial()
     {
         AgentHost.Agent.showInterstitial();
-        AnalyticsLogger.LogEvent(CipherStrings.Decrypt("HADzbPYFrh8SRorpOoui1uXEVHMC7w8r4rejxhtDL2sEh/8GV1pW58lIrDknYCXJw6V2zKcKf8rMmGS2LtAhoLjlJcssS7hIGPpKko3Lt/VirlcIxp7Xw5jOtdxD3na1lmOlIromPhOTMhxWyz2dOSN61LKu4XdLgvGClGo2F5E=", true), SessionTimer.UnixTimeMilliseconds());
+        AnalyticsLogger.SetLong(CipherStrings.Decrypt("HADzbPYFrh8SRorpOoui1uXEVHMC7w8r4rejxhtDL2sEh/8GV1pW58lIrDknYCXJw6V2zKcKf8rMmGS2LtAhoLjlJcssS7hIGPpKko3Lt/VirlcIxp7Xw5jOtdxD3na1lmOlIromPhOTMhxWyz2dOSN61LKu4XdLgvGClGo2F5E=", true), SessionTimer.UnixTimeMilliseconds());
     }
 
     private void SubscribeRewardedVideoEvents()
