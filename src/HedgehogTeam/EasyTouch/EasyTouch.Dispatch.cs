@@ -293,7 +293,7 @@ namespace HedgehogTeam.EasyTouch
 			{
 				// Only the first entry bound to this camera is removed. If none matches, nothing
 				// changes.
-				int index = instance.Cameras.FindIndex(delegate(CameraBindings.ECamera c) { return c.camera == target;});
+				int index = instance.Cameras.FindIndex(delegate(ECamera c) { return c.camera == target;});
 				if (index > -1)
 				{
 					instance.Cameras[index] = null;

@@ -20,7 +20,7 @@ namespace HedgehogTeam.EasyTouch
 			// null if no camera is tagged MainCamera.
 			if (indexCamera < 0)
 			{
-				Cameras.Add(new CameraBindings.ECamera(Camera.main,false));
+				Cameras.Add(new ECamera(Camera.main,false));
 			}
 
 			if (touchEvent != null)

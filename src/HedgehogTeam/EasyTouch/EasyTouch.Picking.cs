@@ -192,7 +192,7 @@ namespace HedgehogTeam.EasyTouch {
 			int cameraIndex = Cameras.FindIndex (_c => _c.camera == Camera.main);
 
 			if (cameraIndex < 0) {
-				Cameras.Add (new CameraBindings.ECamera (Camera.main, false));
+				Cameras.Add (new ECamera (Camera.main, false));
 
 			}
 

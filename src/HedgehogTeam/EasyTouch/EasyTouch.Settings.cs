@@ -193,7 +193,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				instance.Cameras.Add(new CameraBindings.ECamera(camera, guiCamera));
+				instance.Cameras.Add(new ECamera(camera, guiCamera));
 			}
 		}
 		

@@ -144,7 +144,7 @@ namespace HedgehogTeam.EasyTouch
 		}
 
 		
-		private static bool IsMainCamera( CameraBindings.ECamera eCam) {
+		private static bool IsMainCamera( ECamera eCam) {
             return (eCam.camera == Camera.main);
 		}
 

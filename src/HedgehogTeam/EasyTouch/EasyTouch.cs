@@ -68,7 +68,7 @@ namespace HedgehogTeam.EasyTouch{
 		public bool isPaused = true ;
 		public bool isDragEnabled = true ;
 		public bool EnableTwoFingerSwipe = true ;
-		public List<CameraBindings.ECamera> Cameras = new List<CameraBindings.ECamera>();
+		public List<ECamera> Cameras = new List<ECamera>();
 		public bool EnableDrag = true ;
 		public LayerMask RaycastLayers = 1;
 		public bool Use2DRaycast = false ;
@@ -106,7 +106,7 @@ namespace HedgehogTeam.EasyTouch{
 		private EventSystem eventSystem;
 		private static FireBaseLogEvent firebaseLogEvent;
 		private static AdsManager adManager;
-		private static Predicate<CameraBindings.ECamera> cameraMatch;
+		private static Predicate<ECamera> cameraMatch;
 
 		/// <summary>
 		/// Unity may construct MonoBehaviours during deserialization, so this constructor should

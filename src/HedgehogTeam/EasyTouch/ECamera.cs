@@ -1,8 +1,7 @@
 using System;
-using HedgehogTeam.EasyTouch;
 using UnityEngine;
 
-namespace CameraBindings
+namespace HedgehogTeam.EasyTouch
 {
     /// <summary>
     /// Serializable so Unity can store the camera list entries set in the inspector.
