@@ -117,7 +117,7 @@ namespace HedgehogTeam.EasyTouch
 		private List<RaycastResult> uiRaycastResults { get { return raycastHits; } }
 		#endregion
 
-		#region Joins: members called under another name
+		#region Members under their other names
 		private DetectionTarget GetSwipe(Vector2 start, Vector2 end) { return GetSwipeDirection(start, end); }
 		private DetectionTarget GetDetectionTarget(Vector2 start, Vector2 end) { return GetSwipeDirection(start, end); }
 		private GameObject GetFirstUIElement() { return GetCurrentPickedObject(); }
@@ -213,7 +213,7 @@ namespace HedgehogTeam.EasyTouch
 		}
 		#endregion
 
-		#region Static settings without a body
+		#region Settings under the demos' names
 		/// <summary>The 3D pick mask (RaycastLayers) that the demos' layer toggles change.</summary>
 		public static int GetLayerPickableByUI()
 		{
