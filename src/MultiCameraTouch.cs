@@ -12,9 +12,9 @@ public class MultiCameraTouch : MonoBehaviour {
 	void On_TouchDown (TouchSnapshot gesture)
     {
         // Touches that hit nothing leave the previous text in place.
-        if (gesture.SelectedObject != null)
+        if (gesture.pickedObject != null)
         {
-            StatusText.text = CipherStrings.Decrypt("bE7Uplm/NEAh0apxP7ngClaWWPp18pl5BNy2MN4jiOe48lVlOgVhGJYTnXggNc/sWRJnDgu1e+gZ2kng0ESiRVx4WkbTbJvRhxbbbHljp3Jfmlv/R2FhfTq9C8+icNUn7xfFniGhqBaJ23WpAo+K7vXxYzq9OdNmpayJ0YZk0TQ=", true) + gesture.SelectedObject.name + CipherStrings.Decrypt("E1Kg22QZpRNheiQgAb7rPprpNgaWEo6UI4jBuT6OA8l6q3VBToTDL0AoyQQYbZcxU4rIT7+KkomUEJ1uFqS+ArRZ3FtjizurQbT3zDcNhS/hsc9NhEOsMRC0Y6fK/N3W/zyX1jhayBsBFJhSaoDpCb72RWaV6kyCKt49Np5aoZ0=", true) + gesture.TargetCamera.name;
+            StatusText.text = CipherStrings.Decrypt("bE7Uplm/NEAh0apxP7ngClaWWPp18pl5BNy2MN4jiOe48lVlOgVhGJYTnXggNc/sWRJnDgu1e+gZ2kng0ESiRVx4WkbTbJvRhxbbbHljp3Jfmlv/R2FhfTq9C8+icNUn7xfFniGhqBaJ23WpAo+K7vXxYzq9OdNmpayJ0YZk0TQ=", true) + gesture.pickedObject.name + CipherStrings.Decrypt("E1Kg22QZpRNheiQgAb7rPprpNgaWEo6UI4jBuT6OA8l6q3VBToTDL0AoyQQYbZcxU4rIT7+KkomUEJ1uFqS+ArRZ3FtjizurQbT3zDcNhS/hsc9NhEOsMRC0Y6fK/N3W/zyX1jhayBsBFJhSaoDpCb72RWaV6kyCKt49Np5aoZ0=", true) + gesture.pickedCamera.name;
         }
     }
 

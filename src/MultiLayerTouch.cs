@@ -43,13 +43,13 @@ public class MultiLayerTouch : MonoBehaviour {
     {
         // SelectedObject comes from EasyTouch's own pick, while the secondary pick below can use a
         // different layer mask.
-        if (gesture.SelectedObject != null)
+        if (gesture.pickedObject != null)
         {
             // A flick picks a different label, with the same object name and delta appended.
             if (!EasyTouch.IsFlickDetected())
-                PrimaryLabel.text = CipherStrings.Decrypt("PZDqW5sredvv3l9u3Cpr7BhH8MUN/mEsxGx+urxkz9cA23C7YEDPPoir2LPnBidd2tGvR5Tf0SPEJkU1bVjOuv8KxMZSTzv45oHa4lku5gQTd5HnXNjp9Wpn/9qa07CYaatdMaS8eWH/tgF7busZRZAGR7FhzZVJANWLEhfy4rE=", true) + gesture.SelectedObject.name + CipherStrings.Decrypt("bD/PfQKVS1DaS0lv8n4nSodQZSHUFL+O6mpvtz6opbmr13V9yhRTD2hMPP1b3EyGNtB+ueBzg/ez0aOfZYyDZz/GiIR7RsSIoJvvEULpyP7nA2BzZyXIUdSAiBHrYaUDth7gkRGXNAN31Ba2PsewJBqVbpyN3LYpwiNCeH21/yQ=", true) + gesture.DeltaPosition;
+                PrimaryLabel.text = CipherStrings.Decrypt("PZDqW5sredvv3l9u3Cpr7BhH8MUN/mEsxGx+urxkz9cA23C7YEDPPoir2LPnBidd2tGvR5Tf0SPEJkU1bVjOuv8KxMZSTzv45oHa4lku5gQTd5HnXNjp9Wpn/9qa07CYaatdMaS8eWH/tgF7busZRZAGR7FhzZVJANWLEhfy4rE=", true) + gesture.pickedObject.name + CipherStrings.Decrypt("bD/PfQKVS1DaS0lv8n4nSodQZSHUFL+O6mpvtz6opbmr13V9yhRTD2hMPP1b3EyGNtB+ueBzg/ez0aOfZYyDZz/GiIR7RsSIoJvvEULpyP7nA2BzZyXIUdSAiBHrYaUDth7gkRGXNAN31Ba2PsewJBqVbpyN3LYpwiNCeH21/yQ=", true) + gesture.screenPosition;
             else
-                PrimaryLabel.text = CipherStrings.Decrypt("HA8Wh/BhthX2GdyRZcI8eCtJOzBKKc5NKXMaXbKhA5obTLxxLQpB/bjZZzBb/04YpEusaiE4hxgNp9TYJ9JeRvXj2/Ghk+6ZYWGnMI4SXpQkaKstgqq1515K7xqRLVf8/3Tj1HTpp8jNUpsIEMtKZ54pexlhqdylBvTMahUuPIY=", true) + gesture.SelectedObject.name + CipherStrings.Decrypt("NogqZghri1DgvGvmwwWSZ8Jh62oxdi4KLfR7CN0anbCc81a3S5BWnDnZiwLr7lr1toDtiCOzhgu5nr1HDGsp3G2kX2d6CWx/xHxG3BTDtwY24IcRneC054bTzgnU/Wy8StsZw88lb78FjM36vvjsEQY6n09JlzK024CUZ7JXup4=", true) + gesture.DeltaPosition;
+                PrimaryLabel.text = CipherStrings.Decrypt("HA8Wh/BhthX2GdyRZcI8eCtJOzBKKc5NKXMaXbKhA5obTLxxLQpB/bjZZzBb/04YpEusaiE4hxgNp9TYJ9JeRvXj2/Ghk+6ZYWGnMI4SXpQkaKstgqq1515K7xqRLVf8/3Tj1HTpp8jNUpsIEMtKZ54pexlhqdylBvTMahUuPIY=", true) + gesture.pickedObject.name + CipherStrings.Decrypt("NogqZghri1DgvGvmwwWSZ8Jh62oxdi4KLfR7CN0anbCc81a3S5BWnDnZiwLr7lr1toDtiCOzhgu5nr1HDGsp3G2kX2d6CWx/xHxG3BTDtwY24IcRneC054bTzgnU/Wy8StsZw88lb78FjM36vvjsEQY6n09JlzK024CUZ7JXup4=", true) + gesture.screenPosition;
         }
         else if (!EasyTouch.IsFlickDetected())
             PrimaryLabel.text = CipherStrings.Decrypt("YrShQYNx6NKPyqalQVOyTtYhRKprOfgYHiDoiT2vE5YFOyZUFKAQkbln4qMaq738pLIjFWgATR3MrokUK+MdRiOjX6qCFIVi7iSePNPQGAJ24jTLR8+CbxzDuwHgzu5FJXmB8PNie+qCDLPZYK9s3t/nuJQgyCq053PaJjWtlfQ=", true);

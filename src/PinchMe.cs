@@ -69,7 +69,7 @@ using HedgehogTeam.EasyTouch;
         /// picked.
         /// </summary>
         void On_TouchStart2Fingers( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Undoes the pause set by On_PinchEnd so the next pinch is processed.
                 EasyTouch.SetPaused(false);
                 EasyTouch.SetDragEnabled(true);
@@ -78,7 +78,7 @@ using HedgehogTeam.EasyTouch;
         }
 
         void On_PinchIn( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Multiplying by frame time makes the change per second rather than per frame.
                 float deltaPinch = Time.deltaTime * gesture.TwistAmount;
                 Vector3 newScale = transform.localScale;
@@ -87,7 +87,7 @@ using HedgehogTeam.EasyTouch;
             }
         }
         void On_PinchOut( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 float deltaPinch = Time.deltaTime * gesture.TwistAmount;
                 Vector3 newScale = transform.localScale;
                 transform.localScale = new Vector3(newScale.x + deltaPinch,newScale.y + deltaPinch,newScale.z + deltaPinch);
@@ -95,7 +95,7 @@ using HedgehogTeam.EasyTouch;
             }
         }
         void On_PinchEnd( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Pauses EasyTouch until the next two-finger start on this object unpauses it.
                 transform.localScale = new Vector3( 2.5f,2.5f,2.5f);
                 EasyTouch.SetPaused(true);

@@ -71,12 +71,12 @@ public class SimpleActionExample : MonoBehaviour
     //Method to Update the Time Pressed Count on our Text
     public void TimePressed(TouchSnapshot gesture)
     {
-        textMesh.text = CipherStrings.Decrypt("Nv8C7MZy3e4SyU3NceA2FyNoinf1U22avdr+gHqvDRJdMQpa173dbJtKu5f2Wsc3wFPMSXCrmu+qkRgXm4MT3776D6T//KfY+iHSOLLBWBOXaq4WSkSyxZ5nLlyV11DsBQsmUwWeIU6u8HfrK7RI0zac7eSVv6/knJldK7Wp3Ik=", true) + gesture.PinchDistance.ToString(CipherStrings.Decrypt("N/9W0ELMM4htCUbzrJHyq6pb/cW5vwv+uLXy7ut/EXEhAqlyZ+4l+AVQN2pyLktd9ezWnU5K+NPVFhe4YYdfdCio5LZVwVbowX/I6ZjwjuWbWxhhNQAgfvn6TsuZ7Ns0xTrxmtZnza7/R5RKoG3JDWtoiLpPAIlMi+WMUe2SVIQ=", true));
+        textMesh.text = CipherStrings.Decrypt("Nv8C7MZy3e4SyU3NceA2FyNoinf1U22avdr+gHqvDRJdMQpa173dbJtKu5f2Wsc3wFPMSXCrmu+qkRgXm4MT3776D6T//KfY+iHSOLLBWBOXaq4WSkSyxZ5nLlyV11DsBQsmUwWeIU6u8HfrK7RI0zac7eSVv6/knJldK7Wp3Ik=", true) + gesture.elapsedTime.ToString(CipherStrings.Decrypt("N/9W0ELMM4htCUbzrJHyq6pb/cW5vwv+uLXy7ut/EXEhAqlyZ+4l+AVQN2pyLktd9ezWnU5K+NPVFhe4YYdfdCio5LZVwVbowX/I6ZjwjuWbWxhhNQAgfvn6TsuZ7Ns0xTrxmtZnza7/R5RKoG3JDWtoiLpPAIlMi+WMUe2SVIQ=", true));
     }
 
     public void ShowGestureStatus(TouchSnapshot gesture)
     {
-        textMesh.text = CipherStrings.Decrypt("Nv3C7MZy2e0SyU7NceA5FyNoinf2U00avdr+gHqvDRJdMQpa335dbJtKu2f4Wsc4wFPMSXCrmu+qkRgXm2MT2121D4T//KfY+iHSOLLBWBOXaq0WSkSyxZ8nLlyV28DsBQsmUwWeIU4u4HfrK5RI2zac2eSVv8/knJldK6Wp8Ik=", true) + gesture.PinchDistance.ToString(CipherStrings.Decrypt("N/3W4ELMM5htCUbzrJHyq0pb/cW8vwv+uLXy0ut/EXEhAqlyZ+8l+AVQN2pyLktd1ezWnU8K+NPVFhe7YYdfdCio0LZVwVbowX/I7ZjwjuWbWxhhNQAgfvn1TsuZ1Ns1xTrxmtZnza1/R1RKoG2JDWtoiLpPAIlMi+WMUe0SVIQ=", true));
+        textMesh.text = CipherStrings.Decrypt("Nv3C7MZy2e0SyU7NceA5FyNoinf2U00avdr+gHqvDRJdMQpa335dbJtKu2f4Wsc4wFPMSXCrmu+qkRgXm2MT2121D4T//KfY+iHSOLLBWBOXaq0WSkSyxZ8nLlyV28DsBQsmUwWeIU4u4HfrK5RI2zac2eSVv8/knJldK6Wp8Ik=", true) + gesture.elapsedTime.ToString(CipherStrings.Decrypt("N/3W4ELMM5htCUbzrJHyq0pb/cW8vwv+uLXy0ut/EXEhAqlyZ+8l+AVQN2pyLktd1ezWnU8K+NPVFhe7YYdfdCio0LZVwVbowX/I7ZjwjuWbWxhhNQAgfvn1TsuZ1Ns1xTrxmtZnza1/R1RKoG2JDWtoiLpPAIlMi+WMUe0SVIQ=", true));
     }
 
     public void DisplayGestureDelta(TouchSnapshot gesture)

@@ -25,7 +25,7 @@ public class TapMe : MonoBehaviour
 	private void OnSimpleTap(TouchSnapshot gesture)
 	{
 		// Every TapMe receives every tap, so only the tapped object reacts.
-		if (gesture.SelectedObject == base.gameObject)
+		if (gesture.pickedObject == base.gameObject)
 		{
 			base.gameObject.GetComponent<Renderer>().material.color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
 		}

@@ -69,10 +69,10 @@ public class TouchInputReader
 				    Input.GetKeyUp(KeyCode.LeftControl) || Input.GetKeyUp(EasyTouch.instance.translateKey)
 				    ){
 					
-					pointer.TouchCount = fingerIndex;
-					pointer.DeltaPosition = 	secondFingerPosition;
-					// Always zero, since DeltaPosition was just set to secondFingerPosition.
-					pointer.CursorPosition = pointer.DeltaPosition -  secondFingerPosition;
+					pointer.fingerIndex = fingerIndex;
+					pointer.screenPosition = 	secondFingerPosition;
+					// Always zero, since screenPosition was just set to secondFingerPosition.
+					pointer.deltaPosition = pointer.screenPosition -  secondFingerPosition;
 					pointer.tapCount = tapCounts[fingerIndex];
 					pointer.deltaTime = Time.realtimeSinceStartup - deltaTime[fingerIndex];
 					pointer.touchPhase = TouchPhase.Ended;
@@ -83,8 +83,8 @@ public class TouchInputReader
 			
 			
 			if (Input.GetMouseButton(0)){
-				pointer.TouchCount = fingerIndex;
-				pointer.DeltaPosition = GetFingerPosition(fingerIndex);
+				pointer.fingerIndex = fingerIndex;
+				pointer.screenPosition = GetFingerPosition(fingerIndex);
 				
 				// Taps more than 0.5 seconds after the first tap of a run start a new count.
 				if ( Time.realtimeSinceStartup - tapStartTimes[fingerIndex] > 0.5f){
@@ -97,8 +97,8 @@ public class TouchInputReader
 				   	Input.GetKeyDown(KeyCode.LeftControl) || Input.GetKeyDown(EasyTouch.instance.translateKey)))
 				   	){
 					
-					pointer.DeltaPosition = GetFingerPosition(fingerIndex);
-					pointer.CursorPosition = Vector2.zero;
+					pointer.screenPosition = GetFingerPosition(fingerIndex);
+					pointer.deltaPosition = Vector2.zero;
 					tapCounts[fingerIndex]++;
 					pointer.tapCount = tapCounts[fingerIndex];
 					startTimes[fingerIndex] = Time.realtimeSinceStartup;
@@ -109,11 +109,11 @@ public class TouchInputReader
 					pointer.touchPhase = TouchPhase.Began;
 					
 					if (fingerIndex == 1){
-						secondFingerPosition = pointer.DeltaPosition;
-						lastPositions[fingerIndex] = pointer.DeltaPosition;
+						secondFingerPosition = pointer.screenPosition;
+						lastPositions[fingerIndex] = pointer.screenPosition;
 					}
 					else{
-						lastPositions[fingerIndex] = pointer.DeltaPosition;
+						lastPositions[fingerIndex] = pointer.screenPosition;
 					}
 					
 					// Only the first tap of a run sets the window start, so 3 taps within 0.5
@@ -124,33 +124,33 @@ public class TouchInputReader
 					return pointer;
 				}
 				else{
-					pointer.CursorPosition = pointer.DeltaPosition - lastPositions[fingerIndex];
+					pointer.deltaPosition = pointer.screenPosition - lastPositions[fingerIndex];
 					pointer.tapCount = tapCounts[fingerIndex];
 					pointer.deltaTime = Time.realtimeSinceStartup - deltaTime[fingerIndex];
 					// Movement below one pixel, as squared length under 1, is reported as
 					// Stationary.
-					if (pointer.CursorPosition.sqrMagnitude < 1){
+					if (pointer.deltaPosition.sqrMagnitude < 1){
 						pointer.touchPhase = TouchPhase.Stationary;
 					}
 					else{
 						pointer.touchPhase = TouchPhase.Moved;
 					}
 					
-					lastPositions[fingerIndex] =  pointer.DeltaPosition;
+					lastPositions[fingerIndex] =  pointer.screenPosition;
 					deltaTime[fingerIndex] = Time.realtimeSinceStartup;
 					return pointer;
 				}
 			}
 			else{
 				if (Input.GetMouseButtonUp(0)){
-					pointer.TouchCount = fingerIndex;
-					pointer.DeltaPosition = GetFingerPosition(fingerIndex);
-					pointer.CursorPosition = pointer.DeltaPosition - lastPositions[fingerIndex];
+					pointer.fingerIndex = fingerIndex;
+					pointer.screenPosition = GetFingerPosition(fingerIndex);
+					pointer.deltaPosition = pointer.screenPosition - lastPositions[fingerIndex];
 					pointer.tapCount = tapCounts[fingerIndex];
 					pointer.deltaTime = Time.realtimeSinceStartup - deltaTime[fingerIndex];
 					pointer.touchPhase = TouchPhase.Ended;
 					
-					lastPositions[fingerIndex] = pointer.DeltaPosition;
+					lastPositions[fingerIndex] = pointer.screenPosition;
 					
 					return pointer;
 				}

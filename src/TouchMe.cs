@@ -20,7 +20,7 @@ public class TouchMe : MonoBehaviour
 
 	private void OnTouchStart(TouchSnapshot gesture)
 	{
-		if (gesture.SelectedObject == base.gameObject)
+		if (gesture.pickedObject == base.gameObject)
 		{
 			RandomizeColor();
 		}
@@ -54,7 +54,7 @@ public class TouchMe : MonoBehaviour
 	/// </summary>
 	private void OnTouchUp(TouchSnapshot gesture)
 	{
-		if (gesture.SelectedObject == base.gameObject)
+		if (gesture.pickedObject == base.gameObject)
 		{
 			base.gameObject.GetComponent<Renderer>().material.color = startColor;
 			textMesh.text = CipherStrings.Decrypt("CtZGwaANMazVeSsbzku6QdVM0xK94kGhFmCaxF/gxLT4PHZ9xSvm4RohKeuijbnGDzYtwO5oC1gKv08veRu3upF73p9y5J+RpIIZtjcsVtBrRO78uPdSn8ou5n7QxpUBeZhNDjXyIZi4O+190FdN5w1vPN9JUzqO0Jfqp2Qpmaw=", true);
@@ -79,9 +79,9 @@ public class TouchMe : MonoBehaviour
 	/// </summary>
 	private void OnTouchDown(TouchSnapshot gesture)
 	{
-		if (gesture.SelectedObject == base.gameObject)
+		if (gesture.pickedObject == base.gameObject)
 		{
-			textMesh.text = CipherStrings.Decrypt("N6Mj7T8x5vchnIFcXmvP6uDqo/04rA7r7mYQCKLehtTSVrVrnpPGWhU/uw3FThbLREjHWmUK6OQnRS18LdCYp6VGd/OdC/Azv39MHURvEA0jLUUuqmA6TveoYujMFUhEXGWM2ww8BszXz0qX9pOFn2R631c7Kv1iiNkc5CAAbRk=", true) + gesture.PinchDistance.ToString(CipherStrings.Decrypt("Q5SNcDjYwZfb13HCMJqbaeNS1289pPvMw1G1LYBcjtNr5SlveehJ0w3WHP7Yf7Nk2fDtBzmrdxJDQgUfZ3UIW7Hde12ZLJ28gczrLL+S3hyAhy+iKrBpcgEY0N0rNirNCErychMj2gQU4QiOAiRxkzPpaWMbmDS3Mlmdop4xJZI=", true));
+			textMesh.text = CipherStrings.Decrypt("N6Mj7T8x5vchnIFcXmvP6uDqo/04rA7r7mYQCKLehtTSVrVrnpPGWhU/uw3FThbLREjHWmUK6OQnRS18LdCYp6VGd/OdC/Azv39MHURvEA0jLUUuqmA6TveoYujMFUhEXGWM2ww8BszXz0qX9pOFn2R631c7Kv1iiNkc5CAAbRk=", true) + gesture.elapsedTime.ToString(CipherStrings.Decrypt("Q5SNcDjYwZfb13HCMJqbaeNS1289pPvMw1G1LYBcjtNr5SlveehJ0w3WHP7Yf7Nk2fDtBzmrdxJDQgUfZ3UIW7Hde12ZLJ28gczrLL+S3hyAhy+iKrBpcgEY0N0rNirNCErychMj2gQU4QiOAiRxkzPpaWMbmDS3Mlmdop4xJZI=", true));
 		}
 	}
 

@@ -11,13 +11,13 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	{
 		// Uses the main camera, so this throws if no camera is tagged MainCamera. Depth is the
 		// distance along the camera's forward axis, not a world z.
-		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, depth));
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.screenPosition.x, this.screenPosition.y, depth));
 	}
 	public Vector3 ScreenToWorldAtLocalPoint(Vector3 worldPoint)
 	{
 		// Projects the touch onto the plane through worldPoint that faces the camera, so the
 		// result has worldPoint's depth from the camera.
-		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, Camera.main.transform.InverseTransformPoint(worldPoint).z));
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.screenPosition.x, this.screenPosition.y, Camera.main.transform.InverseTransformPoint(worldPoint).z));
 	}
 	public object Clone()
 	{
@@ -35,13 +35,12 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	{
 		// This gives a 0..1 fraction of the screen, not a percent. For example, x=540 on a
 		// 1080-wide screen gives 0.5.
-		return new Vector2(100f / (float)Screen.width * this.DeltaPosition.x / 100f, 100f / (float)Screen.height * this.DeltaPosition.y / 100f);
+		return new Vector2(100f / (float)Screen.width * this.screenPosition.x / 100f, 100f / (float)Screen.height * this.screenPosition.y / 100f);
 	}
 	public bool HasTouch()
 	{
-		// This reports whether the finger is over UI, not whether a touch exists. TouchCount is
-		// passed as the finger index.
-		return HedgehogTeam.EasyTouch.EasyTouch.IsFingerOverUi(this.TouchCount);
+		// This reports whether the finger is over UI, not whether a touch exists.
+		return HedgehogTeam.EasyTouch.EasyTouch.IsFingerOverUi(this.fingerIndex);
 	}
 	public bool IsInsideRect(RectTransform rectTransform, Camera uiCamera = null)
 	{
@@ -49,30 +48,29 @@ public class TouchSnapshot : TouchInputController, ICloneable
 		// camera.
 		if (uiCamera == null)
 		{
-			return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, null);
+			return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.screenPosition, null);
 		}
-		return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, uiCamera);
+		return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.screenPosition, uiCamera);
 	}
 	public GameObject GetPickedObject(bool isTwoFinger = false)
 	{
-		// TouchCount is passed where EasyTouch expects a finger index.
-		return HedgehogTeam.EasyTouch.EasyTouch.GetPickedObject(this.TouchCount, isTwoFinger);
+		return HedgehogTeam.EasyTouch.EasyTouch.GetPickedObject(this.fingerIndex, isTwoFinger);
 	}
 	public GameObject GetCurrentObject(bool isTwoFinger = false)
 	{
-		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.TouchCount, isTwoFinger);
+		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.fingerIndex, isTwoFinger);
 	}
 
 
 	public Vector3 ScreenToWorldPlane(float depth)
 	{
-		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, depth));
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.screenPosition.x, this.screenPosition.y, depth));
 	}
 
 
 	public Vector3 ScreenToWorldFromLocal(Vector3 worldPoint)
 	{
-		return Camera.main.ScreenToWorldPoint(new Vector3(this.DeltaPosition.x, this.DeltaPosition.y, Camera.main.transform.InverseTransformPoint(worldPoint).z));
+		return Camera.main.ScreenToWorldPoint(new Vector3(this.screenPosition.x, this.screenPosition.y, Camera.main.transform.InverseTransformPoint(worldPoint).z));
 	}
 
 	public float ScaledSwipeAngle()
@@ -84,13 +82,13 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	{
 		// The factors do not cancel out as they do in ScreenPercentPosition, and the y result is
 		// negative.
-		return new Vector2(381f / (float)Screen.width * this.DeltaPosition.x / 603f, 137f / (float)Screen.height * this.DeltaPosition.y / -1423f);
+		return new Vector2(381f / (float)Screen.width * this.screenPosition.x / 603f, 137f / (float)Screen.height * this.screenPosition.y / -1423f);
 	}
 
 
 	public bool IsTouchHeld()
 	{
-		return HedgehogTeam.EasyTouch.EasyTouch.IsFingerOverUi(this.TouchCount);
+		return HedgehogTeam.EasyTouch.EasyTouch.IsFingerOverUi(this.fingerIndex);
 	}
 
 
@@ -98,20 +96,20 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	{
 		if (uiCamera == null)
 		{
-			return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, null);
+			return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.screenPosition, null);
 		}
-		return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.DeltaPosition, uiCamera);
+		return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, this.screenPosition, uiCamera);
 	}
 
 
 	public GameObject GetPickedObjectAlt([Optional] bool isTwoFinger)
 	{
-		return HedgehogTeam.EasyTouch.EasyTouch.GetPickedObject(this.TouchCount, isTwoFinger);
+		return HedgehogTeam.EasyTouch.EasyTouch.GetPickedObject(this.fingerIndex, isTwoFinger);
 	}
 
 	public GameObject GetCurrentObjectAlt([Optional] bool isTwoFinger)
 	{
-		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.TouchCount, isTwoFinger);
+		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.fingerIndex, isTwoFinger);
 	}
 
 	public float ScaleFactor;
@@ -134,8 +132,8 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget Direction { get { return swipe; } set { swipe = value; } }
 	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget Target { get { return swipe; } set { swipe = value; } }
 	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget SwipeDirection { get { return swipe; } set { swipe = value; } }
-	public int FingerIndex { get { return TouchCount; } set { TouchCount = value; } }
-	public Vector2 position { get { return DeltaPosition; } set { DeltaPosition = value; } }
+	public int FingerIndex { get { return fingerIndex; } set { fingerIndex = value; } }
+	public Vector2 position { get { return screenPosition; } set { screenPosition = value; } }
 	public float swipeLength { get { return ScaleFactor; } set { ScaleFactor = value; } }
 	public Vector2 swipeVector { get { return Delta; } set { Delta = value; } }
 	public Vector2 SwipeVector { get { return Delta; } set { Delta = value; } }

@@ -39,21 +39,21 @@ using HedgehogTeam.EasyTouch;
         #region Event callbacks
         void On_TouchStart2Fingers( TouchSnapshot gesture){
             // Drag stays off from here until On_TwistEnd or On_Cancel2Fingers turns it back on.
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 EasyTouch.SetPaused(true);
                 EasyTouch.SetDragEnabled(false);
             }
         }
 
         void On_Twist( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Rotates around Z only, by the gesture value received each event.
                 transform.Rotate( new Vector3(0,0,gesture.ZoomAmount));
                 instruction.text = CipherStrings.Decrypt("oKudLH9Uasl+5Ye3LFKiMdXocEkGb9NXcc9TjknO6qIf+47hEMrlsPtwBKOflLmKIFlQnjI5C0XrUPh4jWphHBvHbXvEu7CBx+PR9mxPNoz2nVvr+4n2ykiiU8PdPzLHXkdMO1ijeIR0kU0JOMKzD19kISaq2uQelnuIFYBDL3E=" ,true) + gesture.ZoomAmount.ToString();
             }
         }
         void On_TwistEnd( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                EasyTouch.SetDragEnabled(true);
                 // Returns to the identity rotation, dropping every rotation applied during the
                 // twist.

@@ -42,7 +42,7 @@ using HedgehogTeam.EasyTouch;
 
         #region Event callbacks
         void On_DoubleTap2Fingers( TouchSnapshot gesture){
-			if (gesture.SelectedObject == gameObject){
+			if (gesture.pickedObject == gameObject){
 				// Each channel is drawn from 0 to 1 inclusive. Accessing material gives this
 				// renderer its own instance, so other objects sharing the material keep their
 				// colour.

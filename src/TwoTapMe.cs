@@ -45,7 +45,7 @@ public class TwoTapMe : MonoBehaviour
 	
 	void On_SimpleTap2Fingers (TouchSnapshot gesture){
 		// The tap event fires for every subscriber, so only the object that was hit reacts.
-		if( gesture.SelectedObject == gameObject){
+		if( gesture.pickedObject == gameObject){
 			RandomColor();
 		}
 	}

@@ -67,23 +67,23 @@ public class TwoTouchMe : MonoBehaviour
 	
 	// Event start
 	void On_TouchStart2Fingers (TouchSnapshot gesture){
-		if( gesture.SelectedObject == gameObject){
+		if( gesture.pickedObject == gameObject){
 			SetColor();
 		}
 	}
 	
 	// Event on gameObject with touch down
 	void On_TouchDown2Fingers (TouchSnapshot gesture){
-		if( gesture.SelectedObject == gameObject){
+		if( gesture.pickedObject == gameObject){
 			// Refreshed on every touch-down frame while the object stays selected.
 			text.text = CipherStrings.Decrypt("HxjUJLewl3U3DNXdqrAa2nvUOuVZe7VQxBnDeYCFfK8qbCiJS99aWABah/VhZXmnyw/KbhBQSltVmaX+I8WL+0Cl/YmPoPDzsUfgKwkb8oMMiB71uxImkrFw9gWS0FZM5yKLVoR+eKw87WBC2fsStdLHRYXGTGeQsWEziI43Kmo=", true) + 
-				gesture.PinchDistance.ToString(CipherStrings.Decrypt("SjqcKfMJttYgVUpqaoO1VbxmiFnCsqHsfoBXy2M86xJqM7EgEky49NgH1H9TXQtBAxHGI+1BbV4bk9neP9PJcXDQPGL4MZ7dVE1uFYL+E+cnS6AXtOqnmm3l3ASQF5h26lukh+dlJHQjo9Cw1X27aKZCRi+6/cSD169/KRVNNxs=", true));
+				gesture.elapsedTime.ToString(CipherStrings.Decrypt("SjqcKfMJttYgVUpqaoO1VbxmiFnCsqHsfoBXy2M86xJqM7EgEky49NgH1H9TXQtBAxHGI+1BbV4bk9neP9PJcXDQPGL4MZ7dVE1uFYL+E+cnS6AXtOqnmm3l3ASQF5h26lukh+dlJHQjo9Cw1X27aKZCRi+6/cSD169/KRVNNxs=", true));
 		}
 	}
 	
 	// Event on gameObject with touch up
 	void On_TouchUp2Fingers (TouchSnapshot gesture){
-		if( gesture.SelectedObject == gameObject){
+		if( gesture.pickedObject == gameObject){
 			gameObject.GetComponent<Renderer>().material.color = startColor;
 			text.text = CipherStrings.Decrypt("E2GS5YGJPFkBN9KGQmQk/fCLcwVpwEezJEntJuLvNJn8+QbEzFRxJB2mylFB06dXsR4aThWML7b9K59/29+T2Gms7WXradRlADRPW19dG21Az2+BwfjCy3xeYIJhbw4K2G9yq8Y+vbMJrb9nMiIOVDGsHv+JXsFDTfV33hf5qZE=", true);
 		}

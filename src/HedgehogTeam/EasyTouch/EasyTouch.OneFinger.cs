@@ -20,22 +20,22 @@ namespace HedgehogTeam.EasyTouch {
                     DoubleTaps[fingerIndex].count = 1;
                 }
 
-                // duration holds the contact's start time here; PinchDistance below turns it into
+                // duration holds the contact's start time here; elapsedTime below turns it into
                 // elapsed seconds each frame.
                 fingers[fingerIndex].duration = Time.realtimeSinceStartup;
 				fingers[fingerIndex].phase = FingerState.Acquisition;
 				// The starting position is kept so drag and swipe ends can measure travel from it.
-				fingers[fingerIndex].LastTouchPosition = fingers[fingerIndex].DeltaPosition;
+				fingers[fingerIndex].startPosition = fingers[fingerIndex].screenPosition;
 
 				if (EnableDrag && GetPickedGameObject(fingers[fingerIndex], false))	{
-					fingers[fingerIndex].SelectedObject		= PickState.PickedObject;
-					fingers[fingerIndex].IsDragging			= PickState.IsPicked;
-					fingers[fingerIndex].TargetCamera 		= PickState.PickedCamera;
+					fingers[fingerIndex].pickedObject		= PickState.PickedObject;
+					fingers[fingerIndex].isGuiCamera			= PickState.IsPicked;
+					fingers[fingerIndex].pickedCamera 		= PickState.PickedCamera;
 				}
 
 				if (EnableCameraPicks)	{
-					fingers[fingerIndex].IsPinching 		= IsScreenPositionOverUI(fingers[fingerIndex].DeltaPosition);
-					fingers[fingerIndex].HoveredObject 	= GetFirstUIElement();
+					fingers[fingerIndex].isOverGui 		= IsScreenPositionOverUI(fingers[fingerIndex].screenPosition);
+					fingers[fingerIndex].pickedUIElement 	= GetFirstUIElement();
 				}
 
 				RaiseEvent(
@@ -55,7 +55,7 @@ namespace HedgehogTeam.EasyTouch {
             }
 
 			// Elapsed hold time, e.g. a start at 10.0 s read at 10.6 s gives 0.6.
-			fingers[fingerIndex].PinchDistance	= Time.realtimeSinceStartup - fingers[fingerIndex].duration;
+			fingers[fingerIndex].elapsedTime	= Time.realtimeSinceStartup - fingers[fingerIndex].duration;
 
 			if (fingers[fingerIndex].touchPhase == TouchPhase.Canceled){
 				fingers[fingerIndex].phase 		= FingerState.Cancel;
@@ -69,7 +69,7 @@ namespace HedgehogTeam.EasyTouch {
 				// A long tap starts only from Acquisition, so it is raised at most once per
 				// contact, and only while the finger holds still past DoubleTapMaxDelay.
 				if (fingers[fingerIndex].touchPhase == TouchPhase.Stationary &&
-                    fingers[fingerIndex].PinchDistance >= DoubleTapMaxDelay &&
+                    fingers[fingerIndex].elapsedTime >= DoubleTapMaxDelay &&
                     fingers[fingerIndex].phase == FingerState.Acquisition)
                 {
 					fingers[fingerIndex].phase = FingerState.LongTap;
@@ -97,7 +97,7 @@ namespace HedgehogTeam.EasyTouch {
 
 							// A finger that started on a picked object drags it; any other finger
 							// swipes.
-							if (fingers[fingerIndex].SelectedObject)
+							if (fingers[fingerIndex].pickedObject)
 							{
 								fingers[fingerIndex].phase = FingerState.Drag;
 								RaiseEvent(fingerIndex, GestureType.DragStart, fingers[fingerIndex], DetectionTarget.None, 0, Vector2.zero);
@@ -129,8 +129,8 @@ namespace HedgehogTeam.EasyTouch {
 					}
 
                     DetectionTarget swipe = DetectionTarget.None;
-					// The direction is taken from the origin to CursorPosition.
-					swipe = GetSwipe(new Vector2(0,0), fingers[fingerIndex].CursorPosition);
+					// The direction is taken from the origin to deltaPosition.
+					swipe = GetSwipe(new Vector2(0,0), fingers[fingerIndex].deltaPosition);
 					if (gesture != GestureType.None){
 						fingers[fingerIndex].direction 	= swipe;
 
@@ -140,7 +140,7 @@ namespace HedgehogTeam.EasyTouch {
                             fingers[fingerIndex],
                             swipe,
                             0,
-                            fingers[fingerIndex].CursorPosition
+                            fingers[fingerIndex].deltaPosition
                         );
 
 						if (gesture == GestureType.Drag && IsGuiBlocked){
@@ -150,7 +150,7 @@ namespace HedgehogTeam.EasyTouch {
                                 fingers[fingerIndex],
                                 swipe,
                                 0,
-                                fingers[fingerIndex].CursorPosition
+                                fingers[fingerIndex].deltaPosition
                             );
 			            }
 	                }
@@ -163,7 +163,7 @@ namespace HedgehogTeam.EasyTouch {
                         fingers[fingerIndex],
                         swipe,
                         0,
-                        fingers[fingerIndex].CursorPosition
+                        fingers[fingerIndex].deltaPosition
                     );
 
 				}else{
@@ -216,20 +216,20 @@ namespace HedgehogTeam.EasyTouch {
                                 GestureType.DragEnd,
                                 fingers[fingerIndex],
                                 GetSwipe(
-                                    fingers[fingerIndex].LastTouchPosition,
-                                    fingers[fingerIndex].DeltaPosition),
-                                (fingers[fingerIndex].LastTouchPosition - fingers[fingerIndex].DeltaPosition).magnitude,
-                                fingers[fingerIndex].DeltaPosition - fingers[fingerIndex].LastTouchPosition
+                                    fingers[fingerIndex].startPosition,
+                                    fingers[fingerIndex].screenPosition),
+                                (fingers[fingerIndex].startPosition - fingers[fingerIndex].screenPosition).magnitude,
+                                fingers[fingerIndex].screenPosition - fingers[fingerIndex].startPosition
                             );
 							if (IsGuiBlocked){
 								RaiseEvent(fingerIndex,
                                     GestureType.SwipeEnd,
                                     fingers[fingerIndex],
                                     GetSwipe(
-                                        fingers[fingerIndex].LastTouchPosition,
-                                        fingers[fingerIndex].DeltaPosition),
-                                    (fingers[fingerIndex].DeltaPosition - fingers[fingerIndex].LastTouchPosition).magnitude,
-                                    fingers[fingerIndex].DeltaPosition - fingers[fingerIndex].LastTouchPosition
+                                        fingers[fingerIndex].startPosition,
+                                        fingers[fingerIndex].screenPosition),
+                                    (fingers[fingerIndex].screenPosition - fingers[fingerIndex].startPosition).magnitude,
+                                    fingers[fingerIndex].screenPosition - fingers[fingerIndex].startPosition
                                 );
 							}
 							break;
@@ -237,9 +237,9 @@ namespace HedgehogTeam.EasyTouch {
 							RaiseEvent(fingerIndex,
                                 GestureType.SwipeEnd,
                                 fingers[fingerIndex],
-                                GetSwipe(fingers[fingerIndex].LastTouchPosition, fingers[fingerIndex].DeltaPosition),
-                                (fingers[fingerIndex].DeltaPosition - fingers[fingerIndex].LastTouchPosition).magnitude,
-                                fingers[fingerIndex].DeltaPosition - fingers[fingerIndex].LastTouchPosition);
+                                GetSwipe(fingers[fingerIndex].startPosition, fingers[fingerIndex].screenPosition),
+                                (fingers[fingerIndex].screenPosition - fingers[fingerIndex].startPosition).magnitude,
+                                fingers[fingerIndex].screenPosition - fingers[fingerIndex].startPosition);
 							break ;
 						case FingerState.Cancel:
 							RaiseEvent(fingerIndex, GestureType.Cancel, fingers[fingerIndex], DetectionTarget.None, 0, Vector2.zero);
@@ -262,19 +262,19 @@ namespace HedgehogTeam.EasyTouch {
 			// The over-UI flag is recomputed at each event, so a finger that slides onto or off
 			// the interface is reported by its current position.
 			if (EnableGestures && EnableCameraPicks){
-				finger.IsPinching      	= IsScreenPositionOverUI(finger.DeltaPosition);
-                finger.HoveredObject     = GetFirstUIElement();
+				finger.isOverGui      	= IsScreenPositionOverUI(finger.screenPosition);
+                finger.pickedUIElement     = GetFirstUIElement();
 			}
 
 			// At TouchStart a pickable point under the finger also counts as blocking.
 			if (EnableCameraPick && type == GestureType.TouchStart){
-				finger.IsPinching				= finger.IsPinching || IsPointOverPickable(finger.DeltaPosition, false);
+				finger.isOverGui				= finger.isOverGui || IsPointOverPickable(finger.screenPosition, false);
 			}
 
 			// With either pick option on, a finger marked over the UI does not raise the normal
 			// event.
 			if (EnableGuiPick || EnableCameraPick){
-				fire		= !finger.IsPinching;
+				fire		= !finger.isOverGui;
 			}
 
             TouchSnapshot gesture = finger.GetGesture();
@@ -286,14 +286,14 @@ namespace HedgehogTeam.EasyTouch {
 			)
 			{
 				if (GetPickedGameObject(finger, false)){
-                    gesture.SelectedObject       	= PickState.PickedObject;
-					gesture.TargetCamera       	= PickState.PickedCamera;
-					gesture.IsDragging      	= PickState.IsPicked;
+                    gesture.pickedObject       	= PickState.PickedObject;
+					gesture.pickedCamera       	= PickState.PickedCamera;
+					gesture.isGuiCamera      	= PickState.IsPicked;
 
 				}else{
-					gesture.SelectedObject       	= null;
-					gesture.TargetCamera       	= null;
-					gesture.IsDragging      	= false;
+					gesture.pickedObject       	= null;
+					gesture.pickedCamera       	= null;
+					gesture.isGuiCamera      	= false;
 				}
 			}
 
@@ -310,7 +310,7 @@ namespace HedgehogTeam.EasyTouch {
 			}else{
 				// A blocked TouchUp becomes UIElementTouchUp; any other blocked event becomes
 				// OverUIElement.
-				if (finger.IsPinching){
+				if (finger.isOverGui){
 					if (type == GestureType.TouchUp){
 						RaiseGestureEvent( GestureType.UIElementTouchUp, gesture);
 					}else{

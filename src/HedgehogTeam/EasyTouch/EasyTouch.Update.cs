@@ -12,22 +12,22 @@ namespace HedgehogTeam.EasyTouch
 
 			
 			TouchSnapshot gesture = new TouchSnapshot();
-			gesture.IsPinching = false;
+			gesture.isOverGui = false;
             if (EnableCameraPick && gestureType == EasyTouch.GestureType.TouchStart2Fingers) {
                 // Both operands of this test make the same call with the same arguments, so the
                 // result depends on that one check alone. Because the && binds tighter than ||,
-                // the existing IsPinching value is ORed with that result.
-                gesture.IsPinching = (gesture.IsPinching || IsPointOverPickable(GestureState.ScreenPosition, false) && IsPointOverPickable(GestureState.ScreenPosition, false));
+                // the existing isOverGui value is ORed with that result.
+                gesture.isOverGui = (gesture.isOverGui || IsPointOverPickable(GestureState.ScreenPosition, false) && IsPointOverPickable(GestureState.ScreenPosition, false));
 			}
 
-			gesture.TapCount=2;
-			// TouchCount starts at -1 and TapCount at 2 for every snapshot built here. A
-			// subscriber that reads TouchCount gets -1 unless other code sets it.
-			gesture.TouchCount = -1;			
-			gesture.LastTouchPosition=startPosition;
-			gesture.DeltaPosition=position;
-			gesture.CursorPosition=deltaPosition;
-			gesture.PinchDistance=actionTime;
+			gesture.touchCount=2;
+			// fingerIndex starts at -1 and touchCount at 2 for every snapshot built here. A
+			// subscriber that reads fingerIndex gets -1 unless other code sets it.
+			gesture.fingerIndex = -1;			
+			gesture.startPosition=startPosition;
+			gesture.screenPosition=position;
+			gesture.deltaPosition=deltaPosition;
+			gesture.elapsedTime=actionTime;
 			gesture.deltaTime = Time.deltaTime;
             gesture.Direction = direction;
 			gesture.ScaleFactor=scaleFactor;
@@ -35,18 +35,18 @@ namespace HedgehogTeam.EasyTouch
 			gesture.TwistAmount=twistAmount;
 			gesture.ZoomAmount=zoomAmount;
 			gesture.ElapsedTime = elapsedTime;
-            gesture.SelectedObject = GestureState.CurrentObject;
-            gesture.TargetCamera = GestureState.PickCamera;
-            gesture.IsDragging = GestureState.IsSwiping;
+            gesture.pickedObject = GestureState.CurrentObject;
+            gesture.pickedCamera = GestureState.PickCamera;
+            gesture.isGuiCamera = GestureState.IsSwiping;
 			
             // Picking a two-finger object is skipped for drag, twist and two-finger swipe events.
             // For those events the snapshot keeps the object and camera already held in
             // GestureState.
             if (DetectDoubleTap && gestureType != GestureType.DragStart2Fingers && gestureType != GestureType.Drag2Fingers && gestureType != GestureType.DragEnd2Fingers && gestureType != GestureType.Twist && gestureType != GestureType.TwistEnd && gestureType != GestureType.SwipeStart2Fingers && gestureType != GestureType.Swipe2Fingers && gestureType != EasyTouch.GestureType.SwipeEnd2Fingers) {
 				if(PickTwoFingerObject()){
-					gesture.SelectedObject = PickState.PickedObject;
-                    gesture.TargetCamera = PickState.PickedCamera;
-                    gesture.IsDragging = PickState.IsPicked;
+					gesture.pickedObject = PickState.PickedObject;
+                    gesture.pickedCamera = PickState.PickedCamera;
+                    gesture.isGuiCamera = PickState.IsPicked;
 				}
 				else{
                     // A failed pick clears the pick state, so a later event does not report a
@@ -55,34 +55,34 @@ namespace HedgehogTeam.EasyTouch
 				}
 			}
 
-            gesture.HoveredObject = GestureState.DraggedObject;
+            gesture.pickedUIElement = GestureState.DraggedObject;
 
-            // This overwrites the IsPinching value set at the top of the method. From here on it
+            // This overwrites the isOverGui value set at the top of the method. From here on it
             // reflects GestureState.IsDragging only.
-            gesture.IsPinching = GestureState.IsDragging;
+            gesture.isOverGui = GestureState.IsDragging;
 
             // The last clause requires gestureType to equal TouchDown2Fingers, so in practice UI
             // picking runs only for that gesture. The != checks before it can never be what blocks
             // a match.
             if (EnableCameraPicks && EnableGestures && gestureType != EasyTouch.GestureType.LongTapStart2Fingers && gestureType != EasyTouch.GestureType.LongTap2Fingers && gestureType != EasyTouch.GestureType.OverUIElement && gestureType != EasyTouch.GestureType.LongTapEnd2Fingers && gestureType != EasyTouch.GestureType.SimpleTap2Fingers && gestureType != EasyTouch.GestureType.DoubleTap2Fingers && gestureType != GestureType.UIElementTouchDown && gestureType != GestureType.Tap2Fingers && gestureType == GestureType.TouchDown2Fingers) {			
 				if(PickTwoFingerUIElement()){
-					gesture.HoveredObject = PickState.PickedObject;
-					gesture.IsPinching=true;
+					gesture.pickedUIElement = PickState.PickedObject;
+					gesture.isOverGui=true;
 				}
 				else{
                     GestureState.ResetDragState();
 				}
 			}
 
-			// When picking is enabled, a gesture that landed on a picked element (IsPinching true)
+			// When picking is enabled, a gesture that landed on a picked element (isOverGui true)
 			// is not raised under its own type. It is raised as a UI event in the else branch
 			// instead.
 			if (EnableGuiPick || EnableCameraPick && EnableCameraPicks) {					
-				cancelSimple =  ! gesture.IsPinching;
+				cancelSimple =  ! gesture.isOverGui;
 			}	
 			if ( cancelSimple)
                RaiseGestureEvent(gestureType, gesture);
-            else if( gesture.IsPinching){
+            else if( gesture.isOverGui){
 				// Particular use case
 				if( gestureType == EasyTouch.GestureType.TouchUp2Fingers){
 					// A two-finger touch-up over a picked element is reported as UIElementTouchUp.
