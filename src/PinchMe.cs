@@ -80,18 +80,18 @@ using HedgehogTeam.EasyTouch;
         void On_PinchIn( TouchSnapshot gesture){
             if (gesture.pickedObject == gameObject) {
                 // Multiplying by frame time makes the change per second rather than per frame.
-                float deltaPinch = Time.deltaTime * gesture.TwistAmount;
+                float deltaPinch = Time.deltaTime * gesture.deltaPinch;
                 Vector3 newScale = transform.localScale;
                 transform.localScale = new Vector3(newScale.x - deltaPinch,newScale.y - deltaPinch,newScale.z - deltaPinch);
-                instruction.text = CipherStrings.Decrypt("Vi9wIGKll/8hT19KX39JxV7jARfvBCHnbwKY44UhYZIxdDJRpCJgqAO0Oq0uKNqRich2tzRHin1AW6LNS6pp952i4GBoUz46NIWqM3jb20uYELGfJtdLXiikjOh196g9Yu79v0Az4Qug2sfXydRcXj7SwfOoVfULnOyC+QrHksY=",true) + gesture.TwistAmount.ToString();
+                instruction.text = CipherStrings.Decrypt("Vi9wIGKll/8hT19KX39JxV7jARfvBCHnbwKY44UhYZIxdDJRpCJgqAO0Oq0uKNqRich2tzRHin1AW6LNS6pp952i4GBoUz46NIWqM3jb20uYELGfJtdLXiikjOh196g9Yu79v0Az4Qug2sfXydRcXj7SwfOoVfULnOyC+QrHksY=",true) + gesture.deltaPinch.ToString();
             }
         }
         void On_PinchOut( TouchSnapshot gesture){
             if (gesture.pickedObject == gameObject) {
-                float deltaPinch = Time.deltaTime * gesture.TwistAmount;
+                float deltaPinch = Time.deltaTime * gesture.deltaPinch;
                 Vector3 newScale = transform.localScale;
                 transform.localScale = new Vector3(newScale.x + deltaPinch,newScale.y + deltaPinch,newScale.z + deltaPinch);
-                instruction.text = CipherStrings.Decrypt("Kc94T0pIFkWaGDmrVQSeU25PYewqVzBz37vrtObKL/UIByhiqRzIBZrIHr1Sr9ZDp+2RFZWAGsEntbh4D6mFA9kZjaHLmlflkQLP8y9kGPgILe5BQsx10xK26nOo9LC3CPy7zX3ZGoTy8O9nTbEtRz9LENYEXIU3SHYvuAG+ae0=",true) + gesture.TwistAmount.ToString();
+                instruction.text = CipherStrings.Decrypt("Kc94T0pIFkWaGDmrVQSeU25PYewqVzBz37vrtObKL/UIByhiqRzIBZrIHr1Sr9ZDp+2RFZWAGsEntbh4D6mFA9kZjaHLmlflkQLP8y9kGPgILe5BQsx10xK26nOo9LC3CPy7zX3ZGoTy8O9nTbEtRz9LENYEXIU3SHYvuAG+ae0=",true) + gesture.deltaPinch.ToString();
             }
         }
         void On_PinchEnd( TouchSnapshot gesture){

@@ -34,7 +34,7 @@ public class RTSCamera : MonoBehaviour
 
     private void On_Twist(TouchSnapshot gesture)
     {
-        transform.Rotate(Vector3.up * gesture.ZoomAmount);
+        transform.Rotate(Vector3.up * gesture.twistAngle);
     }
 
     void OnDestroy()
@@ -67,7 +67,7 @@ public class RTSCamera : MonoBehaviour
 	
 	private void On_Pinch(TouchSnapshot gesture)
     {
-        Camera.main.fieldOfView += gesture.TwistAmount * Time.deltaTime;
+        Camera.main.fieldOfView += gesture.deltaPinch * Time.deltaTime;
     }
     #endregion
 

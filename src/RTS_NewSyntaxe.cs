@@ -30,12 +30,12 @@ public class RTS_NewSyntaxe : MonoBehaviour {
 		
 		if (touch.Type == EasyTouch.GestureType.Pinch) {
 			// modify the camera fov	
-			Camera.main.fieldOfView +=  touch.TwistAmount * 10 * Time.deltaTime;
+			Camera.main.fieldOfView +=  touch.deltaPinch * 10 * Time.deltaTime;
 		}
 		
 		if (touch.Type == EasyTouch.GestureType.Twist) {
 			// Rotate
-			transform.Rotate( Vector3.up * touch.ZoomAmount);
+			transform.Rotate( Vector3.up * touch.twistAngle);
 		}
 	}
 

@@ -28,8 +28,8 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	public float SwipeAngle()
 	{
 		// 57.29578 converts radians to degrees, so the range is -180 to 180 with 0 pointing right.
-		// A zero Delta normalizes to zero, which gives 0.
-		return Mathf.Atan2(this.Delta.normalized.y, this.Delta.normalized.x) * 57.29578f;
+		// A zero swipeVector normalizes to zero, which gives 0.
+		return Mathf.Atan2(this.swipeVector.normalized.y, this.swipeVector.normalized.x) * 57.29578f;
 	}
 	public Vector2 ScreenPercentPosition()
 	{
@@ -75,7 +75,7 @@ public class TouchSnapshot : TouchInputController, ICloneable
 
 	public float ScaledSwipeAngle()
 	{
-		return Mathf.Atan2(this.Delta.normalized.y, this.Delta.normalized.x) * -402f;
+		return Mathf.Atan2(this.swipeVector.normalized.y, this.swipeVector.normalized.x) * -402f;
 	}
 
 	public Vector2 ScaledScreenPercent()
@@ -112,15 +112,15 @@ public class TouchSnapshot : TouchInputController, ICloneable
 		return HedgehogTeam.EasyTouch.EasyTouch.GetCurrentObject(this.fingerIndex, isTwoFinger);
 	}
 
-	public float ScaleFactor;
+	public float swipeLength;
 
-	public Vector2 Delta;
+	public Vector2 swipeVector;
 
-	public float TwistAmount;
+	public float deltaPinch;
 
-	public float ZoomAmount;
+	public float twistAngle;
 
-	public float ElapsedTime;
+	public float twoFingerDistance;
 
 	public HedgehogTeam.EasyTouch.EasyTouch.GestureType gestureType;
 
@@ -134,10 +134,5 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	public HedgehogTeam.EasyTouch.EasyTouch.DetectionTarget SwipeDirection { get { return swipe; } set { swipe = value; } }
 	public int FingerIndex { get { return fingerIndex; } set { fingerIndex = value; } }
 	public Vector2 position { get { return screenPosition; } set { screenPosition = value; } }
-	public float swipeLength { get { return ScaleFactor; } set { ScaleFactor = value; } }
-	public Vector2 swipeVector { get { return Delta; } set { Delta = value; } }
-	public Vector2 SwipeVector { get { return Delta; } set { Delta = value; } }
-	public float deltaPinch { get { return TwistAmount; } set { TwistAmount = value; } }
-	public float twistAngle { get { return ZoomAmount; } set { ZoomAmount = value; } }
-	public float twoFingerDistance { get { return ElapsedTime; } set { ElapsedTime = value; } }
+	public Vector2 SwipeVector { get { return swipeVector; } set { swipeVector = value; } }
 }

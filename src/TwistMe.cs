@@ -48,8 +48,8 @@ using HedgehogTeam.EasyTouch;
         void On_Twist( TouchSnapshot gesture){
             if (gesture.pickedObject == gameObject) {
                 // Rotates around Z only, by the gesture value received each event.
-                transform.Rotate( new Vector3(0,0,gesture.ZoomAmount));
-                instruction.text = CipherStrings.Decrypt("oKudLH9Uasl+5Ye3LFKiMdXocEkGb9NXcc9TjknO6qIf+47hEMrlsPtwBKOflLmKIFlQnjI5C0XrUPh4jWphHBvHbXvEu7CBx+PR9mxPNoz2nVvr+4n2ykiiU8PdPzLHXkdMO1ijeIR0kU0JOMKzD19kISaq2uQelnuIFYBDL3E=" ,true) + gesture.ZoomAmount.ToString();
+                transform.Rotate( new Vector3(0,0,gesture.twistAngle));
+                instruction.text = CipherStrings.Decrypt("oKudLH9Uasl+5Ye3LFKiMdXocEkGb9NXcc9TjknO6qIf+47hEMrlsPtwBKOflLmKIFlQnjI5C0XrUPh4jWphHBvHbXvEu7CBx+PR9mxPNoz2nVvr+4n2ykiiU8PdPzLHXkdMO1ijeIR0kU0JOMKzD19kISaq2uQelnuIFYBDL3E=" ,true) + gesture.twistAngle.ToString();
             }
         }
         void On_TwistEnd( TouchSnapshot gesture){

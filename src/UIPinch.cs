@@ -19,7 +19,7 @@ public class UIPinch : MonoBehaviour {
 		if (gesture.IsOverGui){
 			if( gesture.PickedUIElement == gameObject || gesture.PickedUIElement.transform.IsChildOf(transform)){
 				// Scales x and y by the same frame-rate independent step; z keeps its value.
-				transform.localScale = new Vector3( transform.localScale.x + gesture.TwistAmount * Time.deltaTime, transform.localScale.y + gesture.TwistAmount * Time.deltaTime, transform.localScale.z);
+				transform.localScale = new Vector3( transform.localScale.x + gesture.deltaPinch * Time.deltaTime, transform.localScale.y + gesture.deltaPinch * Time.deltaTime, transform.localScale.z);
 			}
 		}
 

@@ -21,7 +21,7 @@ public class UITwist : MonoBehaviour {
 			if( gesture.PickedUIElement == gameObject || gesture.PickedUIElement.transform.IsChildOf(transform)){
 				// Rotates about z, the axis facing the screen, so the element turns in its own
 				// plane.
-				transform.Rotate( new Vector3( 0, 0, gesture.ZoomAmount) );
+				transform.Rotate( new Vector3( 0, 0, gesture.twistAngle) );
 			}
 		}
 	}

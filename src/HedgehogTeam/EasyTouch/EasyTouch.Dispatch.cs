@@ -252,10 +252,10 @@ namespace HedgehogTeam.EasyTouch
 				gestureHistory[index].timestamp = context.gesture.timestamp;
 				gestureHistory[index].isOverPick = context.gesture.isOverPick;
 				gestureHistory[index].uiElement = context.gesture.uiElement;
-				gestureHistory[index].TwistAmount += context.gesture.TwistAmount;
+				gestureHistory[index].deltaPinch += context.gesture.deltaPinch;
 				gestureHistory[index].deltaPosition += context.gesture.deltaPosition;
 				gestureHistory[index].deltaTime += context.gesture.deltaTime;
-				gestureHistory[index].ZoomAmount += context.gesture.ZoomAmount;
+				gestureHistory[index].twistAngle += context.gesture.twistAngle;
 			}
 		
 			if (index == -1)

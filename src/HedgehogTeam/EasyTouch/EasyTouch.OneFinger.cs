@@ -298,11 +298,11 @@ namespace HedgehogTeam.EasyTouch {
 			}
 
 			gesture.swipe  	= swipe;
-			gesture.ScaleFactor          = swipeLength;
+			gesture.swipeLength          = swipeLength;
 			gesture.swipeVector		  = swipeVector;
 			// Single-finger events carry no twist or zoom.
-			gesture.TwistAmount          = 0;
-			gesture.ZoomAmount          = 0;
+			gesture.deltaPinch          = 0;
+			gesture.twistAngle          = 0;
 
 			if (fire){
 				RaiseGestureEvent( type, gesture);

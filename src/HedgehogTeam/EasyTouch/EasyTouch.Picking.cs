@@ -48,10 +48,10 @@ namespace HedgehogTeam.EasyTouch {
 			}
 
 			info.Target = target;
-			info.ScaleFactor = scaleFactor;
+			info.swipeLength = scaleFactor;
 			info.SwipeVector = swipeVector;
-			info.TwistAmount = -86f;
-			info.ZoomAmount = -323f;
+			info.deltaPinch = -86f;
+			info.twistAngle = -323f;
 
 			if (fireEvent) {
 				RaiseGestureEvent(type,info);

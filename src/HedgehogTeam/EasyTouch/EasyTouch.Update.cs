@@ -30,11 +30,11 @@ namespace HedgehogTeam.EasyTouch
 			gesture.elapsedTime=actionTime;
 			gesture.deltaTime = Time.deltaTime;
             gesture.Direction = direction;
-			gesture.ScaleFactor=scaleFactor;
+			gesture.swipeLength=scaleFactor;
 			gesture.SwipeVector=moveVector;
-			gesture.TwistAmount=twistAmount;
-			gesture.ZoomAmount=zoomAmount;
-			gesture.ElapsedTime = elapsedTime;
+			gesture.deltaPinch=twistAmount;
+			gesture.twistAngle=zoomAmount;
+			gesture.twoFingerDistance = elapsedTime;
             gesture.pickedObject = GestureState.CurrentObject;
             gesture.pickedCamera = GestureState.PickCamera;
             gesture.isGuiCamera = GestureState.IsSwiping;

@@ -448,7 +448,7 @@ namespace HedgehogTeam.EasyTouch{
 							receiver.SendMessage(r.methodName,gesture.fingerIndex, SendMessageOptions.DontRequireReceiver);
 							break;
 						case ParameterType.TwistAmount:
-							receiver.SendMessage(r.methodName,gesture.TwistAmount, SendMessageOptions.DontRequireReceiver);
+							receiver.SendMessage(r.methodName,gesture.deltaPinch, SendMessageOptions.DontRequireReceiver);
 							break;
 						case ParameterType.TouchCount:
 							receiver.SendMessage(r.methodName,gesture.touchCount, SendMessageOptions.DontRequireReceiver);
@@ -485,7 +485,7 @@ namespace HedgehogTeam.EasyTouch{
 							receiver.SendMessage(r.methodName, gesture.position, SendMessageOptions.DontRequireReceiver);
 							break;
 						case ParameterType.ScaleFactor:
-							receiver.SendMessage(r.methodName,gesture.ScaleFactor, SendMessageOptions.DontRequireReceiver);
+							receiver.SendMessage(r.methodName,gesture.swipeLength, SendMessageOptions.DontRequireReceiver);
 							break;
 						case ParameterType.DeltaPosition:
 							receiver.SendMessage(r.methodName,gesture.deltaPosition, SendMessageOptions.DontRequireReceiver);
@@ -498,7 +498,7 @@ namespace HedgehogTeam.EasyTouch{
 							receiver.SendMessage(r.methodName, gesture.swipeLength, SendMessageOptions.DontRequireReceiver);
 							break;
 						case ParameterType.ZoomAmount:
-							receiver.SendMessage(r.methodName, gesture.ZoomAmount, SendMessageOptions.DontRequireReceiver);
+							receiver.SendMessage(r.methodName, gesture.twistAngle, SendMessageOptions.DontRequireReceiver);
 							break;
 						}
 					}
