@@ -15,50 +15,50 @@ public partial class GestureState
 	}
 
 	/// <summary>
-	/// Clears the pick, the camera and the swipe together so no stale object survives into the next
+	/// Clears the pick, the camera and the GUI-camera flag together so no stale object survives into the next
 	/// gesture.
 	/// </summary>
 	public void ResetPickState()
 	{
-		this.CurrentObject = null;
+		this.pickedObject = null;
 		this.PreviousObject = null;
-		this.PickCamera = null;
-		this.IsSwiping = false;
+		this.pickedCamera = null;
+		this.isGuiCamera = false;
 	}
 
 
 	/// <summary>
-	/// ClearDragTarget does the same thing, so callers may use either method.
+	/// ClearUIPickTarget does the same thing, so callers may use either method.
 	/// </summary>
-	public void ResetDragState()
+	public void ResetUIPickState()
 	{
-		this.IsDragging = false;
-		this.DraggedObject = null;
+		this.isOverGui = false;
+		this.pickedUIElement = null;
 	}
 
 
-	public void ClearDragTarget()
+	public void ClearUIPickTarget()
 	{
-		this.IsDragging = false;
-		this.DraggedObject = null;
+		this.isOverGui = false;
+		this.pickedUIElement = null;
 	}
 
 
 	public void ClearPickTarget()
 	{
-		this.CurrentObject = null;
+		this.pickedObject = null;
 		this.PreviousObject = null;
-		this.PickCamera = null;
-		this.IsSwiping = false;
+		this.pickedCamera = null;
+		this.isGuiCamera = false;
 	}
 
 	public int FingerIndex;
 
-	public int TapCount;
+	public int SecondFingerIndex;
 
 	public float SwipeLength;
 
-	public float PinchDistance;
+	public float ElapsedTime;
 
 	public Vector2 StartPosition;
 
@@ -68,35 +68,35 @@ public partial class GestureState
 
 	public Vector2 LastPosition;
 
-	public float TouchTime;
+	public float StartFingerDistance;
 
-	public float HoldTime;
+	public float FingerDistance;
 
-	public float SwipeSpeed;
+	public float LastFingerDistance;
 
 	public bool IsOverUi;
 
 	public bool IsActive;
 
-	public float PickDistance;
+	public float LastDeltaPinch;
 
-	public float ZoomLevel;
+	public float LastTwistAngle;
 
-	public GameObject CurrentObject;
+	public GameObject pickedObject;
 
 	public GameObject PreviousObject;
 
-	public Camera PickCamera;
+	public Camera pickedCamera;
 
-	public bool IsSwiping;
+	public bool isGuiCamera;
+
+	public bool isOverGui;
+
+	public GameObject pickedUIElement;
 
 	public bool IsDragging;
 
-	public GameObject DraggedObject;
-
-	public bool IsPinching;
-
-	public bool IsRotating;
+	public bool IsSwiping;
 
 	public bool IsLongTap;
 
@@ -115,11 +115,6 @@ public partial class GestureState
 	public float StateChangeTime { get { return StartTime; } set { StartTime = value; } }
 	public Vector2 position { get { return ScreenPosition; } set { ScreenPosition = value; } }
 	public Vector2 screenPosition { get { return ScreenPosition; } set { ScreenPosition = value; } }
-	public GameObject pickedObject { get { return CurrentObject; } set { CurrentObject = value; } }
-	public Camera pickedCamera { get { return PickCamera; } set { PickCamera = value; } }
-	public bool isGuiCamera { get { return IsSwiping; } set { IsSwiping = value; } }
-	public GameObject pickedUIElement { get { return DraggedObject; } set { DraggedObject = value; } }
-	public bool isOverGui { get { return IsDragging; } set { IsDragging = value; } }
 
 	public void ClearPickedObjectData()
 	{
@@ -128,6 +123,6 @@ public partial class GestureState
 
 	public void ClearPickedUIData()
 	{
-		ResetDragState();
+		ResetUIPickState();
 	}
 }

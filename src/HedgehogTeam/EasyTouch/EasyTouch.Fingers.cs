@@ -72,8 +72,8 @@ namespace HedgehogTeam.EasyTouch
 				
 				UpdateFingers(true,count);
 
-				// Keep last frame's object before this frame's touches replace CurrentObject.
-				GestureState.PreviousObject = GestureState.CurrentObject;
+				// Keep last frame's object before this frame's touches replace pickedObject.
+				GestureState.PreviousObject = GestureState.pickedObject;
 
 				if (isMultiTouchEnabled && count == 2)
 				{
@@ -239,7 +239,7 @@ namespace HedgehogTeam.EasyTouch
 				if (TryPickGesture(fingers[GestureState.FingerIndex], false))
 				{
 					GameObject tmp = PickState.PickedObject;
-					if (TryPickGesture(fingers[GestureState.TapCount], false) && tmp == PickState.PickedObject)
+					if (TryPickGesture(fingers[GestureState.SecondFingerIndex], false) && tmp == PickState.PickedObject)
 					{
 						returnValue = true;
 					}

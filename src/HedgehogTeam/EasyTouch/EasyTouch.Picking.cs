@@ -93,15 +93,15 @@ namespace HedgehogTeam.EasyTouch {
 				// both tracked fingers gives a simple tap, otherwise a double tap. The gesture
 				// state is then cleared.
 				if (doubleTapDetection == 0) {
-					if (fingers [GestureState.FingerIndex].tapCount < 2 && fingers [GestureState.TapCount].tapCount < 2) {
+					if (fingers [GestureState.FingerIndex].tapCount < 2 && fingers [GestureState.SecondFingerIndex].tapCount < 2) {
 						ProcessGesture (GestureType.SimpleTap2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 1116f, Vector2.zero, 437f, -133f, fingerDistance);
 					} else {
 						ProcessGesture (GestureType.DoubleTap2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 1160f, Vector2.zero, 881f, -1125f, fingerDistance);
 					}
 					GestureState.State = FingerState.Default;
-					GestureState.CurrentObject = null;
-					GestureState.IsRotating = false;
-					GestureState.IsPinching = false;
+					GestureState.pickedObject = null;
+					GestureState.IsSwiping = false;
+					GestureState.IsDragging = false;
 
 					DoubleTaps [72].Reset3 ();
 					StopCoroutine (CipherStrings.Decrypt ("ftTRvaYjV3kEoJkJTIQgcqtjhKbSsXve766qMzRPt5WdJx7dJLnMIVeiEE+wwIt4Pq4DSk5+YH/QiYxPs5BrIOfrV/saOuDXJAEXOAuMD2P1rL1CCr5u+qAA2nXk1TPDswDmjpEzw5/ysLgMDkePtpyr+hxxeyQzab3aLbKkgEA=", true));
@@ -115,10 +115,10 @@ namespace HedgehogTeam.EasyTouch {
 				ProcessGesture (GestureType.LongTapEnd2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 879f, Vector2.zero, -1384f, -253f, fingerDistance);
 				break;
 			case FingerState.Move:
-				ProcessGesture (GestureType.PinchEnd, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, -308f, Vector2.zero, 773f, GestureState.PickDistance, fingerDistance);
+				ProcessGesture (GestureType.PinchEnd, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, -308f, Vector2.zero, 773f, GestureState.LastDeltaPinch, fingerDistance);
 				break;
 			case FingerState.Twist:
-				ProcessGesture (GestureType.Pinch, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 984f, Vector2.zero, GestureState.ZoomLevel, 229f, fingerDistance);
+				ProcessGesture (GestureType.Pinch, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 984f, Vector2.zero, GestureState.LastTwistAngle, 229f, fingerDistance);
 				break;
 			}
 
@@ -126,11 +126,11 @@ namespace HedgehogTeam.EasyTouch {
 			// last. Each end event gets the straight-line distance from start to current position
 			// as its scale factor.
 			if (realEnd) {
-				if (GestureState.IsPinching) {
+				if (GestureState.IsDragging) {
 					ProcessGesture (GestureType.DragEnd2Fingers, startPosition, position, deltaPosition, deltaTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -219f, -1169f, fingerDistance);
 				}
 
-				if (GestureState.IsRotating) {
+				if (GestureState.IsSwiping) {
 					ProcessGesture (GestureType.SwipeEnd2Fingers, startPosition, position, deltaPosition, deltaTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -801f, 1053f, fingerDistance);
 				}
 
@@ -215,7 +215,7 @@ namespace HedgehogTeam.EasyTouch {
 				if (TryPickAt (fingers [GestureState.FingerIndex].currentPosition)) {
 					GameObject firstObject = GetCurrentPickedObject ();
 
-					if (TryPickAt (fingers [GestureState.TapCount].currentPosition)) {
+					if (TryPickAt (fingers [GestureState.SecondFingerIndex].currentPosition)) {
 
 						GameObject secondObject = GetCurrentPickedObject ();
 						if (secondObject == firstObject || secondObject.transform.IsChildOf (firstObject.transform) || firstObject.transform.IsChildOf (secondObject.transform)) {

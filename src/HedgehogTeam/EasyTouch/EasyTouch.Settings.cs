@@ -9,7 +9,7 @@ namespace HedgehogTeam.EasyTouch
 		/// <summary>
 		/// Ends the current two-finger gesture. The state picks which end event fires, and raiseEnd
 		/// adds the pinch and swipe ends and then TouchUp2Fingers. For a tap in the default mode,
-		/// IsPinching and IsRotating are cleared first, so only TouchUp2Fingers follows.
+		/// IsDragging and IsSwiping are cleared first, so only TouchUp2Fingers follows.
 		/// </summary>
 		private void RaiseGestureEvent2(EasyTouch.FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
 		{
@@ -21,7 +21,7 @@ namespace HedgehogTeam.EasyTouch
 				{
 					// A simple tap only while both tracked fingers have a tap count below 2.
 					// Otherwise it is reported as a double tap.
-					if (this.fingers[this.GestureState.FingerIndex].tapCount < 2 && this.fingers[this.GestureState.TapCount].tapCount < 2)
+					if (this.fingers[this.GestureState.FingerIndex].tapCount < 2 && this.fingers[this.GestureState.SecondFingerIndex].tapCount < 2)
 					{
 						ProcessGesture(EasyTouch.GestureType.SimpleTap2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
 					}
@@ -32,9 +32,9 @@ namespace HedgehogTeam.EasyTouch
 					// Resets the gesture so the next two-finger touch starts from Default with no
 					// object carried over.
 					this.GestureState.CurrentState = EasyTouch.FingerState.Default;
-					this.GestureState.CurrentObject = null;
-					this.GestureState.IsRotating = false;
-					this.GestureState.IsPinching = false;
+					this.GestureState.pickedObject = null;
+					this.GestureState.IsSwiping = false;
+					this.GestureState.IsDragging = false;
 					this.DoubleTaps[99].Reset3();
 					base.StopCoroutine(CipherStrings.Decrypt("ftTRvaYjV8kEoJkJTIQgcqtjhKbSsXve991qMzRPt3WdJx4dJLnMIVeiEE+wwIt4Pq6DSk9+YH/QiYxPs1BrIOfrV/saOuDXJAEXOAuMD3P7rL1CCr4u+qAA8nXk8TPDswDmjpEzw3/ysLgMDkePtpyr+hxxeyQzab9aLbKkgEA=", true));
 				}
@@ -51,21 +51,21 @@ namespace HedgehogTeam.EasyTouch
 				ProcessGesture(EasyTouch.GestureType.LongTapEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
 				break;
 			case EasyTouch.FingerState.Move:
-				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.PickDistance, holdTime);
+				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.LastDeltaPinch, holdTime);
 				break;
 			case EasyTouch.FingerState.Twist:
-				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.ZoomLevel, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.LastTwistAngle, 0f, holdTime);
 				break;
 			}
 			// The end events go before TouchUp2Fingers, so that one is always last. Distance is
 			// the start-to-current magnitude; for example, (0,0) to (30,40) gives 50.
 			if (raiseEnd)
 			{
-				if (this.GestureState.IsPinching)
+				if (this.GestureState.IsDragging)
 				{
 					ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
 				}
-				if (this.GestureState.IsRotating)
+				if (this.GestureState.IsSwiping)
 				{
 					ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
 				}
@@ -254,7 +254,7 @@ namespace HedgehogTeam.EasyTouch
 					// Taken before the second raycast, since both reads use the same raycastHits
 					// list.
 					GameObject firstObject = this.GetCurrentPickedObject();
-					if (RaycastUI(this.fingers[this.GestureState.TapCount].screenPosition))
+					if (RaycastUI(this.fingers[this.GestureState.SecondFingerIndex].screenPosition))
 					{
 						GameObject secondObject = this.GetCurrentPickedObject();
 						if (secondObject == firstObject || secondObject.transform.IsChildOf(firstObject.transform) || firstObject.transform.IsChildOf(secondObject.transform))
@@ -308,7 +308,7 @@ namespace HedgehogTeam.EasyTouch
 					// StartTime restarts so the twist is timed from here.
 					if (this.GestureState.PreviousState == EasyTouch.FingerState.Hold)
 					{
-						RaiseGestureEvent2(this.GestureState.CurrentState, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, false, this.GestureState.HoldTime, -1242f, 936f);
+						RaiseGestureEvent2(this.GestureState.CurrentState, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, false, this.GestureState.FingerDistance, -1242f, 936f);
 						this.GestureState.StartTime = Time.realtimeSinceStartup;
 					}
 					this.GestureState.CurrentState = EasyTouch.FingerState.Twist;
@@ -316,11 +316,11 @@ namespace HedgehogTeam.EasyTouch
 					{
 						num *= Mathf.Sign(Vector3.Cross(previousVector, currentVector).z);
 					}
-					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, num, -767f, this.GestureState.HoldTime);
+					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, num, -767f, this.GestureState.FingerDistance);
 				}
 				GestureState state = this.GestureState;
 				float zoom;
-				// ZoomLevel keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
+				// LastTwistAngle keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
 				// TwistEnd.
 				if (num != 0f)
 				{
@@ -328,9 +328,9 @@ namespace HedgehogTeam.EasyTouch
 				}
 				else
 				{
-					zoom = this.GestureState.ZoomLevel;
+					zoom = this.GestureState.LastTwistAngle;
 				}
-				state.ZoomLevel = zoom;
+				state.LastTwistAngle = zoom;
 			}
 		}
 		

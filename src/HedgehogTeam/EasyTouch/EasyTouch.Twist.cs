@@ -81,7 +81,7 @@ namespace HedgehogTeam.EasyTouch
                 {
                     // Raised before the switch below, so the start event still carries the
                     // previous gesture.
-                    RaiseGestureEvent2(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, false, GestureState.HoldTime, 0, 0);
+                    RaiseGestureEvent2(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, false, GestureState.FingerDistance, 0, 0);
                     GestureState.StartTime = Time.realtimeSinceStartup;
                 }
                 GestureState.CurrentGesture = FingerState.Twist;
@@ -94,12 +94,12 @@ namespace HedgehogTeam.EasyTouch
                 }
 
                 // Raise Event
-                ProcessGesture(GestureType.Twist, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0, Vector2.zero, twistAngle, 0, GestureState.HoldTime);
+                ProcessGesture(GestureType.Twist, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0, Vector2.zero, twistAngle, 0, GestureState.FingerDistance);
 
             }
 
-            // A zero angle keeps the previous ZoomLevel.
-            GestureState.ZoomLevel = twistAngle != 0 ? twistAngle : GestureState.ZoomLevel;
+            // A zero angle keeps the previous LastTwistAngle.
+            GestureState.LastTwistAngle = twistAngle != 0 ? twistAngle : GestureState.LastTwistAngle;
         }
 
         #endregion Private methods

@@ -21,35 +21,35 @@ namespace HedgehogTeam.EasyTouch
 				}
 				
 				GestureState.FingerIndex = GetTwoFinger(-1);
-				// TapCount is used as the index of the second finger from here on. GetTwoFinger
+				// SecondFingerIndex is the index of the second finger from here on. GetTwoFinger
 				// receives the first index so that it can return a different finger.
-				GestureState.TapCount = GetTwoFinger(GestureState.FingerIndex);
+				GestureState.SecondFingerIndex = GetTwoFinger(GestureState.FingerIndex);
 				GestureState.StartTime = Time.realtimeSinceStartup;
 				GestureState.CurrentGesture = FingerState.Down2;
 				
 				fingers[GestureState.FingerIndex].startPosition = fingers[GestureState.FingerIndex].screenPosition;
-				fingers[GestureState.TapCount].startPosition = fingers[GestureState.TapCount].screenPosition;
+				fingers[GestureState.SecondFingerIndex].startPosition = fingers[GestureState.SecondFingerIndex].screenPosition;
 				
 				fingers[GestureState.FingerIndex].position = fingers[GestureState.FingerIndex].screenPosition;
-				fingers[GestureState.TapCount].position = fingers[GestureState.TapCount].screenPosition;
-				// SwipeSpeed and TouchTime start as the finger spacing in pixels. For example,
+				fingers[GestureState.SecondFingerIndex].position = fingers[GestureState.SecondFingerIndex].screenPosition;
+				// LastFingerDistance and StartFingerDistance start as the finger spacing in pixels. For example,
 				// fingers at (100,200) and (300,200) give 200, and their midpoint is (200,200).
-				GestureState.SwipeSpeed = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.TapCount].screenPosition));
-				GestureState.StartPosition = new Vector2((fingers[GestureState.FingerIndex].screenPosition.x + fingers[GestureState.TapCount].screenPosition.x)/2f,
-				                                         (fingers[GestureState.FingerIndex].screenPosition.y + fingers[GestureState.TapCount].screenPosition.y)/2f);
+				GestureState.LastFingerDistance = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.SecondFingerIndex].screenPosition));
+				GestureState.StartPosition = new Vector2((fingers[GestureState.FingerIndex].screenPosition.x + fingers[GestureState.SecondFingerIndex].screenPosition.x)/2f,
+				                                         (fingers[GestureState.FingerIndex].screenPosition.y + fingers[GestureState.SecondFingerIndex].screenPosition.y)/2f);
 				GestureState.ScreenPosition = GestureState.StartPosition;
 				GestureState.LastPosition = GestureState.StartPosition;
 				GestureState.DeltaPosition = Vector2.zero;
-				GestureState.TouchTime = GestureState.SwipeSpeed;
+				GestureState.StartFingerDistance = GestureState.LastFingerDistance;
 				
-				// Picking happens once per touch, at the start. CurrentObject stays fixed until
+				// Picking happens once per touch, at the start. pickedObject stays fixed until
 				// the gesture ends.
 				if (EnableDrag){
 					// Pick the touched object
 					if(PickTwoFingerObject()){
-						GestureState.CurrentObject = PickState.PickedObject;
-						GestureState.PickCamera = PickState.PickedCamera;
-						GestureState.IsSwiping = PickState.IsPicked;
+						GestureState.pickedObject = PickState.PickedObject;
+						GestureState.pickedCamera = PickState.PickedCamera;
+						GestureState.isGuiCamera = PickState.IsPicked;
 					}else{
 						GestureState.ResetPickState();
 					}
@@ -58,16 +58,16 @@ namespace HedgehogTeam.EasyTouch
 				if (EnableCameraPicks){
 					// Pick the dragged object
 					if(PickTwoFingerDragObject()){
-						GestureState.DraggedObject = PickState.PickedObject;
-						GestureState.IsDragging = true;
+						GestureState.pickedUIElement = PickState.PickedObject;
+						GestureState.isOverGui = true;
 					}
 					else{
-						GestureState.ResetDragState();
+						GestureState.ResetUIPickState();
 					}
 				}
 				
 				// inform touch event 
-				ProcessGesture(GestureType.TouchStart2Fingers, GestureState.StartPosition, GestureState.StartPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.SwipeSpeed);
+				ProcessGesture(GestureType.TouchStart2Fingers, GestureState.StartPosition, GestureState.StartPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.LastFingerDistance);
 			}
 			
 			// Double tap timer
@@ -77,34 +77,34 @@ namespace HedgehogTeam.EasyTouch
 				DoubleTaps[99].time += Time.deltaTime;
 			}
 			
-			// PinchDistance holds the seconds elapsed since StartTime. The long-tap test below
+			// ElapsedTime holds the seconds elapsed since StartTime. The long-tap test below
 			// compares it with DoubleTapMaxDelay, so a pair held at least that long becomes Hold.
-			GestureState.PinchDistance = Time.realtimeSinceStartup - GestureState.StartTime;
+			GestureState.ElapsedTime = Time.realtimeSinceStartup - GestureState.StartTime;
 			
-			GestureState.ScreenPosition = new Vector2((fingers[GestureState.FingerIndex].screenPosition.x + fingers[GestureState.TapCount].screenPosition.x)/2f,
-			                                          (fingers[GestureState.FingerIndex].screenPosition.y + fingers[GestureState.TapCount].screenPosition.y)/2f);
+			GestureState.ScreenPosition = new Vector2((fingers[GestureState.FingerIndex].screenPosition.x + fingers[GestureState.SecondFingerIndex].screenPosition.x)/2f,
+			                                          (fingers[GestureState.FingerIndex].screenPosition.y + fingers[GestureState.SecondFingerIndex].screenPosition.y)/2f);
 			GestureState.DeltaPosition = GestureState.ScreenPosition - GestureState.LastPosition;
-			// HoldTime is the current finger spacing in pixels. It is passed as the last gesture
-			// argument and copied into SwipeSpeed at the end of the frame.
-			GestureState.HoldTime = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.TapCount].screenPosition));
+			// FingerDistance is the current finger spacing in pixels. It is passed as the last gesture
+			// argument and copied into LastFingerDistance at the end of the frame.
+			GestureState.FingerDistance = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.SecondFingerIndex].screenPosition));
 			
 			// Cancel ?
-			if(fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Canceled || fingers[GestureState.TapCount].touchPhase == TouchPhase.Canceled){
+			if(fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Canceled || fingers[GestureState.SecondFingerIndex].touchPhase == TouchPhase.Canceled){
 				GestureState.CurrentGesture = FingerState.Cancel2;
 			}
 			
 			// No end and no cancel
-			if(fingers[GestureState.FingerIndex].touchPhase != TouchPhase.Ended && fingers[GestureState.TapCount].touchPhase != TouchPhase.Ended && GestureState.CurrentGesture != FingerState.Cancel2){
+			if(fingers[GestureState.FingerIndex].touchPhase != TouchPhase.Ended && fingers[GestureState.SecondFingerIndex].touchPhase != TouchPhase.Ended && GestureState.CurrentGesture != FingerState.Cancel2){
 				
 				// long tap ?
-				if(GestureState.CurrentGesture == FingerState.Down2 && GestureState.PinchDistance >= DoubleTapMaxDelay && IsInSwipeArea(fingers[GestureState.FingerIndex]) && IsInSwipeArea(fingers[GestureState.TapCount])){
+				if(GestureState.CurrentGesture == FingerState.Down2 && GestureState.ElapsedTime >= DoubleTapMaxDelay && IsInSwipeArea(fingers[GestureState.FingerIndex]) && IsInSwipeArea(fingers[GestureState.SecondFingerIndex])){
 					GestureState.CurrentGesture = FingerState.Hold;
-					ProcessGesture(GestureType.LongTapStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+					ProcessGesture(GestureType.LongTapStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);
 				}
 				
 				// moving ?
-				if(((!IsInSwipeArea(fingers[GestureState.FingerIndex]) || !IsInSwipeArea(fingers[GestureState.TapCount])) && twoFingerPickMode == TwoFingerPickMode.Finger)
-				   || ((fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Moved || fingers[GestureState.TapCount].touchPhase == TouchPhase.Moved) && twoFingerPickMode == TwoFingerPickMode.Average)){
+				if(((!IsInSwipeArea(fingers[GestureState.FingerIndex]) || !IsInSwipeArea(fingers[GestureState.SecondFingerIndex])) && twoFingerPickMode == TwoFingerPickMode.Finger)
+				   || ((fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Moved || fingers[GestureState.SecondFingerIndex].touchPhase == TouchPhase.Moved) && twoFingerPickMode == TwoFingerPickMode.Average)){
 					move = true;
 				}
 				
@@ -112,11 +112,11 @@ namespace HedgehogTeam.EasyTouch
 				// processed while both fingers stand still.
 				if(move && GestureState.CurrentGesture != FingerState.None){
 					
-					Vector2 currentDistance = fingers[GestureState.FingerIndex].screenPosition - fingers[GestureState.TapCount].screenPosition;
+					Vector2 currentDistance = fingers[GestureState.FingerIndex].screenPosition - fingers[GestureState.SecondFingerIndex].screenPosition;
 					// position still holds last frame's coordinates here. It is overwritten only
 					// after the gesture events further down, so moving that update earlier would
 					// make delta always 0.
-					Vector2 previousDistance = fingers[GestureState.FingerIndex].position - fingers[GestureState.TapCount].position;
+					Vector2 previousDistance = fingers[GestureState.FingerIndex].position - fingers[GestureState.SecondFingerIndex].position;
 					// The change in finger spacing since the last frame. Positive means the
 					// fingers spread apart: 200 last frame and 230 now give +30.
 					float delta = currentDistance.magnitude - previousDistance.magnitude;
@@ -124,42 +124,42 @@ namespace HedgehogTeam.EasyTouch
 					if (EnableTwoFingerSwipe){
 						
 						// Do both fingers move in the same direction
-						float dot = Vector2.Dot(fingers[GestureState.FingerIndex].deltaPosition.normalized, fingers[GestureState.TapCount].deltaPosition.normalized);
+						float dot = Vector2.Dot(fingers[GestureState.FingerIndex].deltaPosition.normalized, fingers[GestureState.SecondFingerIndex].deltaPosition.normalized);
 						// A positive dot product means both finger deltas point the same way. A
 						// negative one clears both flags. Exactly 0, which includes a finger with
 						// zero delta, leaves them unchanged.
 						if (dot>0f){
 							// End of the long tap
 							if (GestureState.PreviousGesture == FingerState.Hold){
-								RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, false, GestureState.HoldTime, 0f, 0f);
+								RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, false, GestureState.FingerDistance, 0f, 0f);
 								GestureState.StartTime = Time.realtimeSinceStartup;
 							}
 							
-							// IsPinching also acts as the "drag already started" flag. It stops
+							// IsDragging is the "drag already started" flag. It stops
 							// DragStart2Fingers from firing again on later frames.
-							if(GestureState.CurrentObject != null && !GestureState.IsPinching && !IsGuiBlocked){
+							if(GestureState.pickedObject != null && !GestureState.IsDragging && !IsGuiBlocked){
 								GestureState.CurrentGesture = FingerState.Drag2;
-								ProcessGesture(GestureType.DragStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
-								ProcessGesture(GestureType.SwipeStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
-								GestureState.IsPinching = true;
+								ProcessGesture(GestureType.DragStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);
+								ProcessGesture(GestureType.SwipeStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);
+								GestureState.IsDragging = true;
 							}
-							else if(GestureState.CurrentObject == null && !GestureState.IsRotating){
+							else if(GestureState.pickedObject == null && !GestureState.IsSwiping){
 								GestureState.CurrentGesture = FingerState.Swipe2;
-								ProcessGesture(GestureType.SwipeStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
-								GestureState.IsRotating = true;
+								ProcessGesture(GestureType.SwipeStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);
+								GestureState.IsSwiping = true;
 							}
 						}
 						else if (dot < 0f){
-							GestureState.IsPinching = false;
-							GestureState.IsRotating = false;
+							GestureState.IsDragging = false;
+							GestureState.IsSwiping = false;
 						}
 						
-						if(GestureState.IsPinching){
-							ProcessGesture(GestureType.Drag2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
-							ProcessGesture(GestureType.Swipe2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+						if(GestureState.IsDragging){
+							ProcessGesture(GestureType.Drag2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.FingerDistance);
+							ProcessGesture(GestureType.Swipe2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.FingerDistance);
 						}
-						if(GestureState.IsRotating){
-							ProcessGesture(GestureType.Swipe2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+						if(GestureState.IsSwiping){
+							ProcessGesture(GestureType.Swipe2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.FingerDistance);
 						}
 					}
 					
@@ -167,29 +167,29 @@ namespace HedgehogTeam.EasyTouch
 					ProcessPinch(previousDistance, currentDistance, delta);
 				}
 				else if (GestureState.CurrentGesture == FingerState.Hold){
-					ProcessGesture(GestureType.LongTap2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.HoldTime);
+					ProcessGesture(GestureType.LongTap2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);
 				}
 				
 				// Fingers are still down
-				ProcessGesture(GestureType.TouchDown2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.HoldTime);
+				ProcessGesture(GestureType.TouchDown2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.FingerDistance);
 				
 				fingers[GestureState.FingerIndex].position = fingers[GestureState.FingerIndex].screenPosition;
-				fingers[GestureState.TapCount].position = fingers[GestureState.TapCount].screenPosition;
-				GestureState.SwipeSpeed = GestureState.HoldTime;
+				fingers[GestureState.SecondFingerIndex].position = fingers[GestureState.SecondFingerIndex].screenPosition;
+				GestureState.LastFingerDistance = GestureState.FingerDistance;
 				GestureState.LastPosition = GestureState.ScreenPosition;
 				GestureState.PreviousGesture = GestureState.CurrentGesture;
 			}
 			else if (GestureState.CurrentGesture != FingerState.Down2 && GestureState.CurrentGesture != FingerState.None){
 				// End of the current gesture
-				RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, true, GestureState.HoldTime, 0f, 0f);
+				RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, true, GestureState.FingerDistance, 0f, 0f);
 				GestureState.CurrentGesture = FingerState.Default;
-				GestureState.CurrentObject = null;
-				GestureState.IsRotating = false;
-				GestureState.IsPinching = false;
+				GestureState.pickedObject = null;
+				GestureState.IsSwiping = false;
+				GestureState.IsDragging = false;
 			}
 			else{
 				GestureState.CurrentGesture = FingerState.Up2;
-				RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, true, GestureState.HoldTime, 0f, 0f);
+				RaiseTwoFingerEvent(GestureState.CurrentGesture, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, true, GestureState.FingerDistance, 0f, 0f);
 			}
 		}
     }

@@ -21,28 +21,28 @@ namespace HedgehogTeam.EasyTouch
 					this.DoubleTaps[28].count = 1;
 				}
 				// Picks the first occupied finger slot, then the next occupied slot after it. The
-				// second index is stored in TapCount and used as the second finger throughout.
+				// second index is stored in SecondFingerIndex and used as the second finger throughout.
 				this.GestureState.FingerIndex = this.GetNextTouchIndex(-1);
-				this.GestureState.TapCount = this.GetNextTouchIndex(this.GestureState.FingerIndex);
+				this.GestureState.SecondFingerIndex = this.GetNextTouchIndex(this.GestureState.FingerIndex);
 				this.GestureState.StartTime = UnityEngine.Time.realtimeSinceStartup;
 				this.GestureState.State = EasyTouch.FingerState.Started;
 				this.fingers[this.GestureState.FingerIndex].startPosition = this.fingers[this.GestureState.FingerIndex].screenPosition;
-				this.fingers[this.GestureState.TapCount].startPosition = this.fingers[this.GestureState.TapCount].screenPosition;
+				this.fingers[this.GestureState.SecondFingerIndex].startPosition = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
 				this.fingers[this.GestureState.FingerIndex].position = this.fingers[this.GestureState.FingerIndex].screenPosition;
-				this.fingers[this.GestureState.TapCount].position = this.fingers[this.GestureState.TapCount].screenPosition;
-				this.GestureState.SwipeSpeed = UnityEngine.Mathf.Abs(Vector2.Distance(this.fingers[this.GestureState.FingerIndex].screenPosition, this.fingers[this.GestureState.TapCount].screenPosition));
-				this.GestureState.StartPosition = new Vector2((this.fingers[this.GestureState.FingerIndex].screenPosition.x + this.fingers[this.GestureState.TapCount].screenPosition.x) / -1471f, (this.fingers[this.GestureState.FingerIndex].screenPosition.y + this.fingers[this.GestureState.TapCount].screenPosition.y) / -499f);
+				this.fingers[this.GestureState.SecondFingerIndex].position = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
+				this.GestureState.LastFingerDistance = UnityEngine.Mathf.Abs(Vector2.Distance(this.fingers[this.GestureState.FingerIndex].screenPosition, this.fingers[this.GestureState.SecondFingerIndex].screenPosition));
+				this.GestureState.StartPosition = new Vector2((this.fingers[this.GestureState.FingerIndex].screenPosition.x + this.fingers[this.GestureState.SecondFingerIndex].screenPosition.x) / -1471f, (this.fingers[this.GestureState.FingerIndex].screenPosition.y + this.fingers[this.GestureState.SecondFingerIndex].screenPosition.y) / -499f);
 				this.GestureState.ScreenPosition = this.GestureState.StartPosition;
 				this.GestureState.LastPosition = this.GestureState.StartPosition;
 				this.GestureState.DeltaPosition = Vector2.zero;
-				this.GestureState.TouchTime = this.GestureState.SwipeSpeed;
+				this.GestureState.StartFingerDistance = this.GestureState.LastFingerDistance;
 				if (this.EnableDrag)
 				{
 					if (this.IsLongTapHeld())
 					{
-						this.GestureState.CurrentObject = this.PickState.PickedObject;
-						this.GestureState.PickCamera = this.PickState.PickedCamera;
-						this.GestureState.IsSwiping = this.PickState.IsPicked;
+						this.GestureState.pickedObject = this.PickState.PickedObject;
+						this.GestureState.pickedCamera = this.PickState.PickedCamera;
+						this.GestureState.isGuiCamera = this.PickState.IsPicked;
 					}
 					else
 					{
@@ -53,51 +53,51 @@ namespace HedgehogTeam.EasyTouch
 				{
 					if (this.TryPickObject())
 					{
-						this.GestureState.DraggedObject = this.PickState.PickedObject;
-						this.GestureState.IsDragging = true;
+						this.GestureState.pickedUIElement = this.PickState.PickedObject;
+						this.GestureState.isOverGui = true;
 					}
 					else
 					{
-						this.GestureState.ResetDragState();
+						this.GestureState.ResetUIPickState();
 					}
 				}
 				// Raised once, on the frame the gesture leaves Idle, with a zero delta.
-				this.ProcessGesture(EasyTouch.GestureType.LongTapStart2Fingers, this.GestureState.StartPosition, this.GestureState.StartPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.None, 798f, Vector2.zero, 272f, -587f, this.GestureState.SwipeSpeed);
+				this.ProcessGesture(EasyTouch.GestureType.LongTapStart2Fingers, this.GestureState.StartPosition, this.GestureState.StartPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.None, 798f, Vector2.zero, 272f, -587f, this.GestureState.LastFingerDistance);
 			}
 			if (this.DoubleTaps[38].inDoubleTap)
 			{
 				this.DoubleTaps[26].time += Time.deltaTime;
 			}
-			this.GestureState.PinchDistance = UnityEngine.Time.realtimeSinceStartup - this.GestureState.StartTime;
-			this.GestureState.ScreenPosition = new Vector2((this.fingers[this.GestureState.FingerIndex].screenPosition.x + this.fingers[this.GestureState.TapCount].screenPosition.x) / 1201f, (this.fingers[this.GestureState.FingerIndex].screenPosition.y + this.fingers[this.GestureState.TapCount].screenPosition.y) / 38f);
+			this.GestureState.ElapsedTime = UnityEngine.Time.realtimeSinceStartup - this.GestureState.StartTime;
+			this.GestureState.ScreenPosition = new Vector2((this.fingers[this.GestureState.FingerIndex].screenPosition.x + this.fingers[this.GestureState.SecondFingerIndex].screenPosition.x) / 1201f, (this.fingers[this.GestureState.FingerIndex].screenPosition.y + this.fingers[this.GestureState.SecondFingerIndex].screenPosition.y) / 38f);
 			this.GestureState.DeltaPosition = this.GestureState.ScreenPosition - this.GestureState.LastPosition;
-			this.GestureState.HoldTime = Mathf.Abs(Vector2.Distance(this.fingers[this.GestureState.FingerIndex].screenPosition, this.fingers[this.GestureState.TapCount].screenPosition));
+			this.GestureState.FingerDistance = Mathf.Abs(Vector2.Distance(this.fingers[this.GestureState.FingerIndex].screenPosition, this.fingers[this.GestureState.SecondFingerIndex].screenPosition));
 			// A cancel on either finger skips the ongoing block below and goes to the end or abort
 			// branch.
-			if (this.fingers[this.GestureState.FingerIndex].touchPhase == UnityEngine.TouchPhase.Canceled || this.fingers[this.GestureState.TapCount].touchPhase == UnityEngine.TouchPhase.Canceled)
+			if (this.fingers[this.GestureState.FingerIndex].touchPhase == UnityEngine.TouchPhase.Canceled || this.fingers[this.GestureState.SecondFingerIndex].touchPhase == UnityEngine.TouchPhase.Canceled)
 			{
 				this.GestureState.State = EasyTouch.FingerState.Canceled;
 			}
-			if (this.fingers[this.GestureState.FingerIndex].touchPhase != UnityEngine.TouchPhase.Ended && this.fingers[this.GestureState.TapCount].touchPhase != UnityEngine.TouchPhase.Ended && this.GestureState.State != EasyTouch.FingerState.Canceled)
+			if (this.fingers[this.GestureState.FingerIndex].touchPhase != UnityEngine.TouchPhase.Ended && this.fingers[this.GestureState.SecondFingerIndex].touchPhase != UnityEngine.TouchPhase.Ended && this.GestureState.State != EasyTouch.FingerState.Canceled)
 			{
 				// Requiring State == Started makes the hold start fire at most once. Both fingers
 				// must still be within tap range.
-				if (this.GestureState.State == EasyTouch.FingerState.Started && this.GestureState.PinchDistance >= this.DoubleTapMaxDelay && this.IsWithinTapRange(this.fingers[this.GestureState.FingerIndex]) && this.IsWithinTapRange(this.fingers[this.GestureState.TapCount]))
+				if (this.GestureState.State == EasyTouch.FingerState.Started && this.GestureState.ElapsedTime >= this.DoubleTapMaxDelay && this.IsWithinTapRange(this.fingers[this.GestureState.FingerIndex]) && this.IsWithinTapRange(this.fingers[this.GestureState.SecondFingerIndex]))
 				{
 					this.GestureState.State = EasyTouch.FingerState.LongTap;
-					this.ProcessGesture(EasyTouch.GestureType.HoldStart2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.None, -178f, Vector2.zero, -38f, -1476f, this.GestureState.HoldTime);
+					this.ProcessGesture(EasyTouch.GestureType.HoldStart2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.None, -178f, Vector2.zero, -38f, -1476f, this.GestureState.FingerDistance);
 				}
 				// && binds tighter than ||. Under the default pickMethod, movement counts once
 				// either finger leaves tap range. Under Average, it counts as soon as either
 				// finger reports Moved.
-				if ((!this.IsWithinTapRange(this.fingers[this.GestureState.FingerIndex]) || !this.IsWithinTapRange(this.fingers[this.GestureState.TapCount])) && this.pickMethod == default(EasyTouch.GestureKind) || (this.fingers[this.GestureState.FingerIndex].touchPhase == UnityEngine.TouchPhase.Moved || this.fingers[this.GestureState.TapCount].touchPhase == UnityEngine.TouchPhase.Moved) && this.pickMethod == EasyTouch.GestureKind.Average)
+				if ((!this.IsWithinTapRange(this.fingers[this.GestureState.FingerIndex]) || !this.IsWithinTapRange(this.fingers[this.GestureState.SecondFingerIndex])) && this.pickMethod == default(EasyTouch.GestureKind) || (this.fingers[this.GestureState.FingerIndex].touchPhase == UnityEngine.TouchPhase.Moved || this.fingers[this.GestureState.SecondFingerIndex].touchPhase == UnityEngine.TouchPhase.Moved) && this.pickMethod == EasyTouch.GestureKind.Average)
 				{
 					flag = true;
 				}
 				if (flag && this.GestureState.State != default(EasyTouch.FingerState))
 				{
-					Vector2 vector = this.fingers[this.GestureState.FingerIndex].screenPosition - this.fingers[this.GestureState.TapCount].screenPosition;
-					Vector2 vector2 = this.fingers[this.GestureState.FingerIndex].position - this.fingers[this.GestureState.TapCount].position;
+					Vector2 vector = this.fingers[this.GestureState.FingerIndex].screenPosition - this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
+					Vector2 vector2 = this.fingers[this.GestureState.FingerIndex].position - this.fingers[this.GestureState.SecondFingerIndex].position;
 					// Change in finger separation since last frame. For example, a spacing of 120
 					// now and 100 last frame gives 20, and the value is negative when the fingers
 					// close.
@@ -107,43 +107,43 @@ namespace HedgehogTeam.EasyTouch
 						// Dot of the two unit move directions: 1 when both move the same way, -1
 						// when opposite. A finger that did not move has a zero normalized delta,
 						// giving 0.
-						float num2 = Vector2.Dot(this.fingers[this.GestureState.FingerIndex].deltaPosition.normalized, this.fingers[this.GestureState.TapCount].deltaPosition.normalized);
+						float num2 = Vector2.Dot(this.fingers[this.GestureState.FingerIndex].deltaPosition.normalized, this.fingers[this.GestureState.SecondFingerIndex].deltaPosition.normalized);
 						if (num2 > 1085f)
 						{
 							// Closes a hold that was running last frame, then restarts the timer
 							// so elapsed time counts from this point.
 							if (this.GestureState.PreviousState == EasyTouch.FingerState.LongTap)
 							{
-								this.RaiseGestureEvent2(this.GestureState.State, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, false, this.GestureState.HoldTime, -1293f, -1031f);
+								this.RaiseGestureEvent2(this.GestureState.State, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, false, this.GestureState.FingerDistance, -1293f, -1031f);
 								this.GestureState.StartTime = UnityEngine.Time.realtimeSinceStartup;
 							}
-							if (this.GestureState.CurrentObject && !this.GestureState.IsPinching && !this.IsGuiBlocked)
+							if (this.GestureState.pickedObject && !this.GestureState.IsDragging && !this.IsGuiBlocked)
 							{
 								this.GestureState.State = EasyTouch.FingerState.Dragging;
-								this.ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.None, -617f, Vector2.zero, 274f, -491f, this.GestureState.HoldTime);
-								this.ProcessGesture(EasyTouch.GestureType.SwipeStart2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.None, 376f, Vector2.zero, -249f, -844f, this.GestureState.HoldTime);
-								this.GestureState.IsPinching = true;
+								this.ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.None, -617f, Vector2.zero, 274f, -491f, this.GestureState.FingerDistance);
+								this.ProcessGesture(EasyTouch.GestureType.SwipeStart2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.None, 376f, Vector2.zero, -249f, -844f, this.GestureState.FingerDistance);
+								this.GestureState.IsDragging = true;
 							}
-							else if (!this.GestureState.CurrentObject && !this.GestureState.IsRotating)
+							else if (!this.GestureState.pickedObject && !this.GestureState.IsSwiping)
 							{
 								this.GestureState.State = EasyTouch.FingerState.Swiping;
-								this.ProcessGesture(EasyTouch.GestureType.SwipeOnlyStart2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.None, 265f, Vector2.zero, -627f, -1257f, this.GestureState.HoldTime);
-								this.GestureState.IsRotating = true;
+								this.ProcessGesture(EasyTouch.GestureType.SwipeOnlyStart2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.None, 265f, Vector2.zero, -627f, -1257f, this.GestureState.FingerDistance);
+								this.GestureState.IsSwiping = true;
 							}
 						}
 						else if (num2 < 1143f)
 						{
-							this.GestureState.IsPinching = false;
-							this.GestureState.IsRotating = false;
+							this.GestureState.IsDragging = false;
+							this.GestureState.IsSwiping = false;
 						}
-						if (this.GestureState.IsPinching)
+						if (this.GestureState.IsDragging)
 						{
-							this.ProcessGesture(EasyTouch.GestureType.Drag2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 651f, this.GestureState.DeltaPosition, 894f, -1031f, this.GestureState.HoldTime);
-							this.ProcessGesture(EasyTouch.GestureType.DragSwipe2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 633f, this.GestureState.DeltaPosition, -570f, 205f, this.GestureState.HoldTime);
+							this.ProcessGesture(EasyTouch.GestureType.Drag2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 651f, this.GestureState.DeltaPosition, 894f, -1031f, this.GestureState.FingerDistance);
+							this.ProcessGesture(EasyTouch.GestureType.DragSwipe2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 633f, this.GestureState.DeltaPosition, -570f, 205f, this.GestureState.FingerDistance);
 						}
-						if (this.GestureState.IsRotating)
+						if (this.GestureState.IsSwiping)
 						{
-							this.ProcessGesture(EasyTouch.GestureType.Swipe2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 518f, this.GestureState.DeltaPosition, 589f, 480f, this.GestureState.HoldTime);
+							this.ProcessGesture(EasyTouch.GestureType.Swipe2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 518f, this.GestureState.DeltaPosition, 589f, 480f, this.GestureState.FingerDistance);
 						}
 					}
 					// These run even when EnableTwoFingerSwipe is false.
@@ -152,15 +152,15 @@ namespace HedgehogTeam.EasyTouch
 				}
 				else if (this.GestureState.State == EasyTouch.FingerState.LongTap)
 				{
-					this.ProcessGesture(EasyTouch.GestureType.Hold2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.None, 1133f, Vector2.zero, -1435f, -1096f, this.GestureState.HoldTime);
+					this.ProcessGesture(EasyTouch.GestureType.Hold2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.None, 1133f, Vector2.zero, -1435f, -1096f, this.GestureState.FingerDistance);
 				}
 				// Fires every frame both fingers stay down.
-				this.ProcessGesture(EasyTouch.GestureType.TouchDown2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 1425f, this.GestureState.DeltaPosition, -1092f, -54f, this.GestureState.HoldTime);
+				this.ProcessGesture(EasyTouch.GestureType.TouchDown2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 1425f, this.GestureState.DeltaPosition, -1092f, -54f, this.GestureState.FingerDistance);
 				// Current values become next frame's "previous" values. This must stay after every
 				// event, because those events read last frame's values.
 				this.fingers[this.GestureState.FingerIndex].position = this.fingers[this.GestureState.FingerIndex].screenPosition;
-				this.fingers[this.GestureState.TapCount].position = this.fingers[this.GestureState.TapCount].screenPosition;
-				this.GestureState.SwipeSpeed = this.GestureState.HoldTime;
+				this.fingers[this.GestureState.SecondFingerIndex].position = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
+				this.GestureState.LastFingerDistance = this.GestureState.FingerDistance;
 				this.GestureState.LastPosition = this.GestureState.ScreenPosition;
 				this.GestureState.PreviousState = this.GestureState.State;
 			}
@@ -168,17 +168,17 @@ namespace HedgehogTeam.EasyTouch
 			{
 				// Ends an active gesture, then clears the object and latches so the next touch
 				// starts from Idle.
-				this.RaiseGestureEvent2(this.GestureState.State, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, true, this.GestureState.HoldTime, -1439f, -73f);
+				this.RaiseGestureEvent2(this.GestureState.State, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, true, this.GestureState.FingerDistance, -1439f, -73f);
 				this.GestureState.State = EasyTouch.FingerState.Idle;
-				this.GestureState.CurrentObject = null;
-				this.GestureState.IsRotating = false;
-				this.GestureState.IsPinching = false;
+				this.GestureState.pickedObject = null;
+				this.GestureState.IsSwiping = false;
+				this.GestureState.IsDragging = false;
 			}
 			else
 			{
 				// Both fingers lifted or cancelled before any gesture began.
 				this.GestureState.State = EasyTouch.FingerState.Aborted;
-				this.RaiseGestureEvent2(this.GestureState.State, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, true, this.GestureState.HoldTime, -499f, -358f);
+				this.RaiseGestureEvent2(this.GestureState.State, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, true, this.GestureState.FingerDistance, -499f, -358f);
 			}
 		}
 

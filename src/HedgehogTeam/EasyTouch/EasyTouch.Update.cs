@@ -35,9 +35,9 @@ namespace HedgehogTeam.EasyTouch
 			gesture.deltaPinch=twistAmount;
 			gesture.twistAngle=zoomAmount;
 			gesture.twoFingerDistance = elapsedTime;
-            gesture.pickedObject = GestureState.CurrentObject;
-            gesture.pickedCamera = GestureState.PickCamera;
-            gesture.isGuiCamera = GestureState.IsSwiping;
+            gesture.pickedObject = GestureState.pickedObject;
+            gesture.pickedCamera = GestureState.pickedCamera;
+            gesture.isGuiCamera = GestureState.isGuiCamera;
 			
             // Picking a two-finger object is skipped for drag, twist and two-finger swipe events.
             // For those events the snapshot keeps the object and camera already held in
@@ -55,11 +55,11 @@ namespace HedgehogTeam.EasyTouch
 				}
 			}
 
-            gesture.pickedUIElement = GestureState.DraggedObject;
+            gesture.pickedUIElement = GestureState.pickedUIElement;
 
             // This overwrites the isOverGui value set at the top of the method. From here on it
-            // reflects GestureState.IsDragging only.
-            gesture.isOverGui = GestureState.IsDragging;
+            // reflects GestureState.isOverGui only.
+            gesture.isOverGui = GestureState.isOverGui;
 
             // The last clause requires gestureType to equal TouchDown2Fingers, so in practice UI
             // picking runs only for that gesture. The != checks before it can never be what blocks
@@ -70,7 +70,7 @@ namespace HedgehogTeam.EasyTouch
 					gesture.isOverGui=true;
 				}
 				else{
-                    GestureState.ResetDragState();
+                    GestureState.ResetUIPickState();
 				}
 			}
 
@@ -206,24 +206,24 @@ namespace HedgehogTeam.EasyTouch
             {
                 // The || means the body always runs while the state is Move. Any other state must
                 // first have lasted at least minTwoFingerTime.
-                if (Mathf.Abs(GestureState.HoldTime - GestureState.TouchTime) >= minTwoFingerTime && GestureState.CurrentState != EasyTouch.FingerState.Move || GestureState.CurrentState == EasyTouch.FingerState.Move)
+                if (Mathf.Abs(GestureState.FingerDistance - GestureState.StartFingerDistance) >= minTwoFingerTime && GestureState.CurrentState != EasyTouch.FingerState.Move || GestureState.CurrentState == EasyTouch.FingerState.Move)
                 {
                     // The hold-state event is raised once, on the first non-zero speed after a
                     // hold. It is raised before the state switches to Move.
                     if ( speed != 0 && GestureState.PreviousState == EasyTouch.FingerState.Hold)
                     {
-                        RaiseStateGesture(GestureState.CurrentState, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, false, GestureState.HoldTime, 0f, 0f);
+                        RaiseStateGesture(GestureState.CurrentState, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, false, GestureState.FingerDistance, 0f, 0f);
                         GestureState.StateChangeTime = Time.realtimeSinceStartup;
                     }
                     GestureState.CurrentState = EasyTouch.FingerState.Move;
 
                     if (speed > 0)
                     {
-                        ProcessGesture(EasyTouch.GestureType.PinchOut, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.HoldTime - GestureState.SwipeSpeed), GestureState.HoldTime);
+                        ProcessGesture(EasyTouch.GestureType.PinchOut, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.FingerDistance - GestureState.LastFingerDistance), GestureState.FingerDistance);
                     }
                     if (speed < 0)
                     {
-                        ProcessGesture(EasyTouch.GestureType.PinchIn, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.HoldTime - GestureState.SwipeSpeed), GestureState.HoldTime);
+                        ProcessGesture(EasyTouch.GestureType.PinchIn, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.FingerDistance - GestureState.LastFingerDistance), GestureState.FingerDistance);
                     }
 
                     // Pinch is raised for any non-zero speed. It follows PinchOut or PinchIn, so
@@ -231,12 +231,12 @@ namespace HedgehogTeam.EasyTouch
                     // the three.
                     if (speed < 0 || speed > 0)
                     {
-                        ProcessGesture(EasyTouch.GestureType.Pinch, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, speed, GestureState.HoldTime);
+                        ProcessGesture(EasyTouch.GestureType.Pinch, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, speed, GestureState.FingerDistance);
                     }
                 }
-                // PickDistance keeps its last positive speed. Zero or negative speeds leave it
+                // LastDeltaPinch keeps its last positive speed. Zero or negative speeds leave it
                 // unchanged.
-                GestureState.PickDistance = (speed > 0) ? speed : GestureState.PickDistance;
+                GestureState.LastDeltaPinch = (speed > 0) ? speed : GestureState.LastDeltaPinch;
             }
         }
 
@@ -264,7 +264,7 @@ namespace HedgehogTeam.EasyTouch
                     ProcessGesture(EasyTouch.GestureType.Cancel2Fingers, Vector2.zero, Vector2.zero, Vector2.zero, 0, EasyTouch.DetectionTarget.Default, 0, Vector2.zero, 0, 0, 0);
                 }
                 UpdateFingers(false, tCount); 
-                GestureState.PreviousObject = GestureState.CurrentObject;
+                GestureState.PreviousObject = GestureState.pickedObject;
 
                 if (isMultiTouchEnabled && tCount == 2)
                 {
