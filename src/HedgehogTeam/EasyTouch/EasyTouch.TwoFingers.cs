@@ -163,8 +163,8 @@ namespace HedgehogTeam.EasyTouch
 						}
 					}
 					
-					UpdateSwipeGesture(delta);
-					ProcessPinch(previousDistance, currentDistance, delta);
+					UpdatePinch(delta);
+					UpdateTwist(previousDistance, currentDistance, delta);
 				}
 				else if (GestureState.CurrentGesture == FingerState.Hold){
 					ProcessGesture(GestureType.LongTap2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);

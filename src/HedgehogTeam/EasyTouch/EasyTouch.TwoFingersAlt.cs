@@ -147,7 +147,7 @@ namespace HedgehogTeam.EasyTouch
 						}
 					}
 					// These run even when EnableTwoFingerSwipe is false.
-					this.UpdateSwipeGesture(num);
+					this.UpdatePinch(num);
 					this.UpdateTwist(vector2, vector, num);
 				}
 				else if (this.GestureState.State == EasyTouch.FingerState.LongTap)

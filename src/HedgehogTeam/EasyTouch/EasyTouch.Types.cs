@@ -136,7 +136,6 @@ namespace HedgehogTeam.EasyTouch
 		private bool PickTwoFingerDragObject() { return TryPickObject(); }
 		private bool PickTwoFingerUIElement() { return TryPickObject(); }
 		private bool GetTwoFingerPickedUIElement() { return TryPickObject(); }
-		private void ProcessPinch(Vector2 previousDistance, Vector2 currentDistance, float delta) { UpdateTwist(previousDistance, currentDistance, delta); }
 
 		private void RaiseTwoFingerEvent(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
 		{

@@ -200,7 +200,7 @@ namespace HedgehogTeam.EasyTouch
             currentGesture = gestureHistory[0];
         }
 
-        void UpdateSwipeGesture(float speed)
+        void UpdatePinch(float speed)
         {
             if (isDragEnabled)
             {
