@@ -222,6 +222,6 @@ public static class TouchScene
         if (main != null) lines.Add("main camera field of view " + F(main.fieldOfView));
         lines.Add("EasyTouch cameras: " + string.Join(", ", et.Cameras.Select(c => c.camera.name)) + "; pick layers " + (int)et.RaycastLayers
             + "; auto-select " + et.EnableDrag + "; re-pick " + et.DetectDoubleTap + "; UI compatibility " + et.EnableGuiPick
-            + "; twist " + et.isPaused + "; pinch " + et.isDragEnabled + "; pick method " + et.twoFingerPickMethod);
+            + "; twist " + et.enableTwist + "; pinch " + et.enablePinch + "; pick method " + et.twoFingerPickMethod);
     }
 }

@@ -71,8 +71,8 @@ using HedgehogTeam.EasyTouch;
         void On_TouchStart2Fingers( TouchSnapshot gesture){
             if (gesture.pickedObject == gameObject) {
                 // Undoes the pause set by On_PinchEnd so the next pinch is processed.
-                EasyTouch.SetPaused(false);
-                EasyTouch.SetDragEnabled(true);
+                EasyTouch.SetEnableTwist(false);
+                EasyTouch.SetEnablePinch(true);
             }
 
         }
@@ -98,7 +98,7 @@ using HedgehogTeam.EasyTouch;
             if (gesture.pickedObject == gameObject) {
                 // Pauses EasyTouch until the next two-finger start on this object unpauses it.
                 transform.localScale = new Vector3( 2.5f,2.5f,2.5f);
-                EasyTouch.SetPaused(true);
+                EasyTouch.SetEnableTwist(true);
                 instruction.text = CipherStrings.Decrypt("jwZ/nsXFbYRfn993uU6I8l7GPGnnqHa2tDsYzAa1iPlZti50azFGIjp2L/JWT73beKrUhfyAhNSuFXcXKfXGeYPzov2NrgHJ44/F82kmKJu/ezqcExsXGU0We3H0dehKmpoK83lzPamYCb6wAwpA18dM5hwDcHmfmUy101O4014=",true);
             }
         }

@@ -40,8 +40,8 @@ using HedgehogTeam.EasyTouch;
         void On_TouchStart2Fingers( TouchSnapshot gesture){
             // Drag stays off from here until On_TwistEnd or On_Cancel2Fingers turns it back on.
             if (gesture.pickedObject == gameObject) {
-                EasyTouch.SetPaused(true);
-                EasyTouch.SetDragEnabled(false);
+                EasyTouch.SetEnableTwist(true);
+                EasyTouch.SetEnablePinch(false);
             }
         }
 
@@ -54,7 +54,7 @@ using HedgehogTeam.EasyTouch;
         }
         void On_TwistEnd( TouchSnapshot gesture){
             if (gesture.pickedObject == gameObject) {
-               EasyTouch.SetDragEnabled(true);
+               EasyTouch.SetEnablePinch(true);
                 // Returns to the identity rotation, dropping every rotation applied during the
                 // twist.
                 transform.rotation = Quaternion.identity;
@@ -67,7 +67,7 @@ using HedgehogTeam.EasyTouch;
         /// cancel resets every enabled TwistMe.
         /// </summary>
         void On_Cancel2Fingers( TouchSnapshot gesture){
-            EasyTouch.SetDragEnabled(true);
+            EasyTouch.SetEnablePinch(true);
             transform.rotation = Quaternion.identity;
             instruction.text = CipherStrings.Decrypt("EXmHKWAdYpk3k7LD/VyLgML3Ro7PW7fm461UXs1udLbDo25Z7+GAID+HizCo7pir3gAIzLjnUO+JQ0jfx2DN8UcPWi8T9k0QsCwSp+R27LBoFo6c+jdWA+8ggd44+ofXawS9ZryuXVGfXl/GqHVltfsgwV+lEXdeIvfb5/Xn9PA=" ,true);
         }

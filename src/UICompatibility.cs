@@ -7,10 +7,10 @@ public class UICompatibility : MonoBehaviour {
 	/// Both methods pass the toggle state to EasyTouch's twist gesture setting.
 	/// </summary>
 	public void SetUiCompatibilityEnabled(bool state){
-		EasyTouch.SetEnableTwist (state);
+		EasyTouch.SetEnableGuiPick (state);
 	}
 		
 	public void SetUiCompatibilityActive(bool state){
-	EasyTouch.SetEnableTwist (state);
+	EasyTouch.SetEnableGuiPick (state);
 	}
 }

@@ -168,7 +168,7 @@ public class GestureTests : EngineTest, IDisposable
     public void PinchInAndOutFollowTheFingerSpacing()
     {
         Build();
-        EasyTouch.SetSwipeDeltaLimit(90f);   // the twist angle needed before a twist starts
+        EasyTouch.SetMinTwistAngle(90f);   // the twist angle needed before a twist starts
         Down(0, 100, 100); Down(1, 300, 100);
         MoveBoth(-30, 0, 30, 0);
         Assert.Equal(new[] { "PinchOut", "Pinch" }, Names.Where(n => n.StartsWith("Pinch")));
@@ -247,7 +247,7 @@ public class GestureTests : EngineTest, IDisposable
         Up(0); Host.Run(0.6f);
 
         log.Clear();   // with GUI picking off, the same touch raises the plain events
-        EasyTouch.SetEnableTwist(false);
+        EasyTouch.SetEnableGuiPick(false);
         Tap(100, 100);
         Assert.Equal(new[] { "TouchStart", "SimpleTap", "TouchUp" }, Names);
         Assert.True(Last("SimpleTap").isOverGui);

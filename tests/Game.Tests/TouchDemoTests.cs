@@ -79,18 +79,18 @@ public class TouchDemoTests : EngineTest
         EasyTouch et = EasyTouch.instance;
         Lines("down 0 620 1530", "down 1 680 1530", "move 0 600 1530 1 700 1530", "move 0 580 1530 1 720 1530");
         Assert.Equal(2.5f + 2 * 40f / 60f, Obj("PinchMe").transform.localScale.x, 3);
-        Assert.False(et.isPaused);   // twist off while the pinch runs
+        Assert.False(et.enableTwist);   // twist off while the pinch runs
         Lines("up 0", "up 1");
         Assert.Equal(2.5f, Obj("PinchMe").transform.localScale.x);
-        Assert.True(et.isPaused);
+        Assert.True(et.enableTwist);
 
         Lines("down 0 870 1530", "down 1 930 1530", "move 0 870.5 1524.8 1 929.5 1535.2", "move 0 871.8 1519.7 1 928.2 1540.3", "move 0 874 1515 1 926 1545");
         Assert.Equal(10f, Obj("TwistMe").transform.rotation.eulerAngles.z, 0);   // the twist starts in the last step
-        Assert.False(et.isDragEnabled);   // pinch off while the twist runs
+        Assert.False(et.enablePinch);   // pinch off while the twist runs
         Assert.Equal(2.5f, Obj("TwistMe").transform.localScale.x);
         Lines("up 0", "up 1");
         Assert.Equal(Quaternion.identity, Obj("TwistMe").transform.rotation);
-        Assert.True(et.isDragEnabled);
+        Assert.True(et.enablePinch);
     }
 
     [Fact]

@@ -390,11 +390,11 @@ namespace HedgehogTeam.EasyTouch
 			remove { onLongTapEnd2Fingers -= value; }
 		}
 
-		public static float GetPinchDistance()
+		public static float GetMinTwistAngle()
 		{
 			if (instance)
 			{
-				return instance.swipeDeltaLimit;
+				return instance.minTwistAngle;
 			}
 			// -1 means no instance is available.
 			return -1;

@@ -73,7 +73,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static bool GetEnableTwist()
+		public static bool GetEnableGuiPick()
 		{
 			return !(instance == null) && instance.EnableGuiPick;
 		}
@@ -293,16 +293,16 @@ namespace HedgehogTeam.EasyTouch
 		/// </summary>
 		private void DetectTwist(Vector2 previousVector, Vector2 currentVector, float deltaTime)
 		{
-			if (this.isPaused)
+			if (this.enableTwist)
 			{
 				float num = Vector2.Angle(previousVector, currentVector);
 				if (previousVector == currentVector)
 				{
 					num = 0f;
 				}
-				// swipeDeltaLimit only gates entering Twist. Once twisting, every call raises a
+				// minTwistAngle only gates entering Twist. Once twisting, every call raises a
 				// Twist event.
-				if ((Mathf.Abs(num) >= this.swipeDeltaLimit && this.GestureState.CurrentState != EasyTouch.FingerState.Twist) || this.GestureState.CurrentState == EasyTouch.FingerState.Twist)
+				if ((Mathf.Abs(num) >= this.minTwistAngle && this.GestureState.CurrentState != EasyTouch.FingerState.Twist) || this.GestureState.CurrentState == EasyTouch.FingerState.Twist)
 				{
 					// A hold that turns into a twist is ended first, without the touch-up events.
 					// StartTime restarts so the twist is timed from here.
@@ -427,7 +427,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static void SetEnableTwist(bool enable)
+		public static void SetEnableGuiPick(bool enable)
 		{
 			if (instance != null)
 			{

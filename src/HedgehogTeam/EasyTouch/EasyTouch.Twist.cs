@@ -58,7 +58,7 @@ namespace HedgehogTeam.EasyTouch
         /// <param name="duration">Duration of the movement</param>
         private void UpdateTwist(Vector2 firstPosition, Vector2 secondPosition, float duration)
         {
-            if (!isPaused)
+            if (!enableTwist)
             {
                 return;
             }
@@ -73,8 +73,8 @@ namespace HedgehogTeam.EasyTouch
             }
 
             // Once a twist is under way it keeps reporting at any angle. Only starting one needs
-            // swipeDeltaLimit.
-            if (((Mathf.Abs(twistAngle) >= swipeDeltaLimit) && (GestureState.CurrentGesture != FingerState.Twist)) || (GestureState.CurrentGesture == FingerState.Twist))
+            // minTwistAngle.
+            if (((Mathf.Abs(twistAngle) >= minTwistAngle) && (GestureState.CurrentGesture != FingerState.Twist)) || (GestureState.CurrentGesture == FingerState.Twist))
             {
                 // Start action
                 if (GestureState.PreviousGesture == FingerState.Hold)

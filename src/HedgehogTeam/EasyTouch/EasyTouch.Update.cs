@@ -101,32 +101,32 @@ namespace HedgehogTeam.EasyTouch
 			remove { swipeStart2FingersHandler -= value; }
 		}
 
-        public static void SetPaused(bool paused)
+        public static void SetEnableTwist(bool enable)
         {
             if (instance)
             {
-                instance.isPaused = paused;
+                instance.enableTwist = enable;
             }
         }
 
-        public static bool IsPaused()
+        public static bool GetEnableTwist()
         {
             if (instance)
             {
-                return instance.isPaused;
+                return instance.enableTwist;
             }
             return false;
         }
         
-		public static void SetSwipeDeltaLimit(float angle){
+		public static void SetMinTwistAngle(float angle){
 			if ( instance){
-                instance.swipeDeltaLimit = angle;
+                instance.minTwistAngle = angle;
 			}
 		}
 
-		public static void SetDragEnabled( bool value){
+		public static void SetEnablePinch( bool value){
 			if ( instance){
-				instance.isDragEnabled = value;
+				instance.enablePinch = value;
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace HedgehogTeam.EasyTouch
 
         void UpdatePinch(float speed)
         {
-            if (isDragEnabled)
+            if (enablePinch)
             {
                 // The || means the body always runs while the state is Move. Any other state must
                 // first have lasted at least minTwoFingerTime.

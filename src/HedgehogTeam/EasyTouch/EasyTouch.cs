@@ -61,12 +61,12 @@ namespace HedgehogTeam.EasyTouch{
 		public float DoubleTapMaxDelay = 1f;
         public float DirectionThreshold = 0.85f ;
         public float doubleTapTime = 0f;
-        public float swipeDeltaLimit = 0f;
+        public float minTwistAngle = 0f;
         public float LongTapTime = 0.3f ;
         public bool IsGuiBlocked = false ;
 		public bool isMultiTouchEnabled = true ;
-		public bool isPaused = true ;
-		public bool isDragEnabled = true ;
+		public bool enableTwist = true ;
+		public bool enablePinch = true ;
 		public bool EnableTwoFingerSwipe = true ;
 		public List<ECamera> Cameras = new List<ECamera>();
 		public bool EnableDrag = true ;

@@ -371,17 +371,17 @@ namespace HedgehogTeam.EasyTouch
                     // layer is added here.
                     EasyTouch.instance.EnableGuiPick = true;
 
-                    EasyTouch.SetEnableTwist(false);
+                    EasyTouch.SetEnableGuiPick(false);
                     break;
             }
 
-            // A global touch turns on GUI picking and turns off twist regardless of which collider
-            // kind was found.
+            // A global touch sets GUI picking on and then off again through SetEnableGuiPick,
+            // regardless of which collider kind was found.
             if (IsGlobalTouch)
             {
                 EasyTouch.instance.EnableGuiPick = true;
 
-                EasyTouch.SetEnableTwist(false);
+                EasyTouch.SetEnableGuiPick(false);
             }
         }
 
