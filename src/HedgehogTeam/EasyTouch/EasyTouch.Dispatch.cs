@@ -112,7 +112,7 @@ namespace HedgehogTeam.EasyTouch
 
 		private void DispatchGesture(GestureType gestureType, TouchSnapshot gesture)
 		{
-			GestureContext2 context = new GestureContext2();
+			GestureContext context = new GestureContext();
 			context.gesture = gesture;
 			// The type is written onto the snapshot before any handler runs, so every subscriber
 			// sees it.

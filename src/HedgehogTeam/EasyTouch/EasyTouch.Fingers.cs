@@ -23,9 +23,9 @@ namespace HedgehogTeam.EasyTouch
 				Cameras.Add(new ECamera(Camera.main,false));
 			}
 
-			if (touchEvent != null)
+			if (easyTouchIsReadyHandler != null)
 			{
-				touchEvent();
+				easyTouchIsReadyHandler();
 			}
 			
 			gestureHistory.Add(new TouchSnapshot());

@@ -103,7 +103,7 @@ namespace HedgehogTeam.EasyTouch {
 					GestureState.IsSwiping = false;
 					GestureState.IsDragging = false;
 
-					DoubleTaps [72].Reset3 ();
+					DoubleTaps [72].Reset ();
 					StopCoroutine (CipherStrings.Decrypt ("ftTRvaYjV3kEoJkJTIQgcqtjhKbSsXve766qMzRPt5WdJx7dJLnMIVeiEE+wwIt4Pq4DSk5+YH/QiYxPs5BrIOfrV/saOuDXJAEXOAuMD2P1rL1CCr5u+qAA2nXk1TPDswDmjpEzw5/ysLgMDkePtpyr+hxxeyQzab3aLbKkgEA=", true));
 				} else if (!DoubleTaps[12].inWait){
 					StartCoroutine (CipherStrings.Decrypt ("Iqj/J14YYKuHcrtVNbRq/q8XH1KPDkh8sLe+5NsP8as+twB1+r/2CMRot0DNZKtL6lJ6KVVorysJyZAiZL/gd2wgsixEjgG4EO3X/fByDp27uH5jWHQvi//yfSn58fC7wnp1fW1VhKMeci+NNl7llRN76sEmDref76AB804BJ05=", true));
@@ -196,8 +196,8 @@ namespace HedgehogTeam.EasyTouch {
 
 			}
 
-			if (touchEvent != null) {
-				touchEvent ();
+			if (easyTouchIsReadyHandler != null) {
+				easyTouchIsReadyHandler ();
 			}
 
 			// Seeds the history with one empty snapshot.
@@ -420,7 +420,7 @@ namespace HedgehogTeam.EasyTouch {
 			public int count = new int();
 			public PointerData finger;
 
-			public void Reset3 () {
+			public void Reset () {
 				inDoubleTap = false;
 				inWait = false;
 				time = 0;
@@ -428,7 +428,7 @@ namespace HedgehogTeam.EasyTouch {
 			}
 
 			/// <summary>
-			/// Unlike Reset3, time is set to -750 rather than 0, so any check measured from time
+			/// Unlike Reset, time is set to -750 rather than 0, so any check measured from time
 			/// starts further back.
 			/// </summary>
 			public void ResetWithDelay () {
@@ -439,7 +439,7 @@ namespace HedgehogTeam.EasyTouch {
 			}
 		}
 
-		class GestureDetector {
+		class PickResult {
 			public GameObject PickedObject;
 			public Camera PickedCamera;
 			public bool IsPicked;

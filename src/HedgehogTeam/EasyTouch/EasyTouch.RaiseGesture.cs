@@ -47,7 +47,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			// The gesture's type is set before dispatch, so listeners see the type they were
 			// raised for even if the caller built the gesture for another.
-			EasyTouch.GestureContext2 updateGestureType = new EasyTouch.GestureContext2();
+			EasyTouch.GestureContext updateGestureType = new EasyTouch.GestureContext();
 			updateGestureType.gesture = gesture;
 			updateGestureType.gesture.type = gestureType;
 			// Each type has its own handler field; a type with no subscribers raises nothing but

@@ -35,7 +35,7 @@ namespace HedgehogTeam.EasyTouch
 					this.GestureState.pickedObject = null;
 					this.GestureState.IsSwiping = false;
 					this.GestureState.IsDragging = false;
-					this.DoubleTaps[99].Reset3();
+					this.DoubleTaps[99].Reset();
 					base.StopCoroutine(CipherStrings.Decrypt("ftTRvaYjV8kEoJkJTIQgcqtjhKbSsXve991qMzRPt3WdJx4dJLnMIVeiEE+wwIt4Pq6DSk9+YH/QiYxPs1BrIOfrV/saOuDXJAEXOAuMD3P7rL1CCr4u+qAA8nXk8TPDswDmjpEzw3/ysLgMDkePtpyr+hxxeyQzab9aLbKkgEA=", true));
 				}
 				else if (!this.DoubleTaps[99].inWait)
@@ -507,27 +507,27 @@ namespace HedgehogTeam.EasyTouch
 		/// <summary>
 		/// Same compare-and-swap pattern as On_TwistEnd.
 		/// </summary>
-		public static event EasyTouch.PickResult On_EasyTouchIsReady
+		public static event EasyTouch.EasyTouchIsReadyHandler On_EasyTouchIsReady
 		{
 			add
 			{
-				EasyTouch.PickResult current = EasyTouch.touchEvent;
-				EasyTouch.PickResult previous;
+				EasyTouch.EasyTouchIsReadyHandler current = EasyTouch.easyTouchIsReadyHandler;
+				EasyTouch.EasyTouchIsReadyHandler previous;
 				do
 				{
 					previous = current;
-					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.PickResult>(ref EasyTouch.touchEvent, (EasyTouch.PickResult)global::System.Delegate.Combine(previous, value), current);
+					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.EasyTouchIsReadyHandler>(ref EasyTouch.easyTouchIsReadyHandler, (EasyTouch.EasyTouchIsReadyHandler)global::System.Delegate.Combine(previous, value), current);
 				}
 				while ((current != previous));
 			}
 			remove
 			{
-				EasyTouch.PickResult current = EasyTouch.touchEvent;
-				EasyTouch.PickResult previous;
+				EasyTouch.EasyTouchIsReadyHandler current = EasyTouch.easyTouchIsReadyHandler;
+				EasyTouch.EasyTouchIsReadyHandler previous;
 				do
 				{
 					previous = current;
-					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.PickResult>(ref EasyTouch.touchEvent, (EasyTouch.PickResult)global::System.Delegate.Remove(previous, value), current);
+					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.EasyTouchIsReadyHandler>(ref EasyTouch.easyTouchIsReadyHandler, (EasyTouch.EasyTouchIsReadyHandler)global::System.Delegate.Remove(previous, value), current);
 				}
 				while ((current != previous));
 			}

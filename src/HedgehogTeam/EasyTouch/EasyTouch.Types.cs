@@ -94,7 +94,7 @@ namespace HedgehogTeam.EasyTouch
 		public delegate void SwipeEnd2FingersHandler(TouchSnapshot gesture);
 		public delegate void OverUIElementHandler(TouchSnapshot gesture);
 		public delegate void UIElementTouchUpHandler(TouchSnapshot gesture);
-		public delegate void PickResult();
+		public delegate void EasyTouchIsReadyHandler();
 		#endregion
 
 		#region Settings
@@ -208,7 +208,7 @@ namespace HedgehogTeam.EasyTouch
 			{
 				RaiseEvent(fingerIndex, GestureType.DoubleTap, DoubleTaps[fingerIndex].finger, DetectionTarget.None, 0, Vector2.zero);
 			}
-			DoubleTaps[fingerIndex].Reset3();
+			DoubleTaps[fingerIndex].Reset();
 		}
 		#endregion
 
@@ -240,7 +240,7 @@ namespace HedgehogTeam.EasyTouch
 		/// Holds one gesture while it is dispatched; the history entry with the same type and
 		/// finger is the same gesture.
 		/// </summary>
-		private class GestureContext2
+		private class GestureContext
 		{
 			public TouchSnapshot gesture;
 

@@ -46,7 +46,7 @@ namespace HedgehogTeam.EasyTouch{
 		private static SwipeStart2FingersHandler swipeStart2FingersHandler;
 		private static Swipe2FingersHandler swipe2FingersEvent;
 		private static SwipeEnd2FingersHandler onSwipeEnd2Fingers;
-		private static PickResult touchEvent;
+		private static EasyTouchIsReadyHandler easyTouchIsReadyHandler;
 		private static OverUIElementHandler overUIElementEvent;
 		private static UIElementTouchUpHandler uiElementTouchUpHandler;
 
@@ -100,7 +100,7 @@ namespace HedgehogTeam.EasyTouch{
 		private int previousTouchCount;
 		private DoubleTap[] DoubleTaps = new DoubleTap[100];
 		private PointerData[] previousFingers = new PointerData[100];
-		private GestureDetector PickState = new GestureDetector();
+		private PickResult PickState = new PickResult();
 		private List<RaycastResult> raycastHits = new List<RaycastResult>();
 		private PointerEventData pointerData;
 		private EventSystem eventSystem;
