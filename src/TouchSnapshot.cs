@@ -35,7 +35,7 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	{
 		// This gives a 0..1 fraction of the screen, not a percent. For example, x=540 on a
 		// 1080-wide screen gives 0.5.
-		return new Vector2(100f / (float)Screen.width * this.screenPosition.x / 100f, 100f / (float)Screen.height * this.screenPosition.y / 100f);
+		return new Vector2(100f / Screen.width * this.screenPosition.x / 100f, 100f / Screen.height * this.screenPosition.y / 100f);
 	}
 	public bool HasTouch()
 	{
@@ -82,7 +82,7 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	{
 		// The factors do not cancel out as they do in ScreenPercentPosition, and the y result is
 		// negative.
-		return new Vector2(381f / (float)Screen.width * this.screenPosition.x / 603f, 137f / (float)Screen.height * this.screenPosition.y / -1423f);
+		return new Vector2(381f / Screen.width * this.screenPosition.x / 603f, 137f / Screen.height * this.screenPosition.y / -1423f);
 	}
 
 

@@ -279,7 +279,7 @@ namespace HedgehogTeam.EasyTouch {
 
 			// For the 2D
 			if (Use2DRaycast) {
-				int real2DLayerMask = (int)PickLayers;
+				int real2DLayerMask = PickLayers;
 				RaycastHit2D[] hits2D = new RaycastHit2D[1];
 				if (Physics2D.GetRayIntersectionNonAlloc (ray, hits2D, 1482f, real2DLayerMask) > 0) {
 					PickState.PickedCamera = cam;
@@ -289,7 +289,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 			}
 		
-			int realLayerMask = (int)RaycastLayers;
+			int realLayerMask = RaycastLayers;
 
 			if (Physics.Raycast (ray, out hit, float.MaxValue, realLayerMask)) {
 				PickState.PickedCamera = cam;
@@ -314,7 +314,7 @@ namespace HedgehogTeam.EasyTouch {
 		bool RaycastCameras(Vector2 position, bool isTwoFinger = false) {
 			bool hitFound = false;
 			if (EnableCameraPick) {
-				int layerMask = (int)CameraLayers;
+				int layerMask = CameraLayers;
 				// The loop stops at the first camera whose ray hits something on CameraLayers.
 				for (int i = 0; !hitFound && i < PickCameras.Count; i++) {
 
@@ -362,7 +362,7 @@ namespace HedgehogTeam.EasyTouch {
 			// The 2D hit is tried first, and the 3D raycast runs only when it misses. The array
 			// holds one entry, so only the first 2D hit is kept.
 			if (Use2DRaycast) {
-				int real2DLayerMask = (int)PickLayers;
+				int real2DLayerMask = PickLayers;
 				RaycastHit2D[] hits2D = new RaycastHit2D[1];
 				if (Physics2D.GetRayIntersectionNonAlloc (ray, hits2D, float.PositiveInfinity, real2DLayerMask) > 0) {
 					PickState.PickedCamera = cam;
@@ -372,7 +372,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 			}
 
-			int realLayerMask = (int)RaycastLayers;
+			int realLayerMask = RaycastLayers;
 			if (Physics.Raycast (ray, out hit, float.MaxValue, realLayerMask)) {
 				PickState.PickedCamera = cam;
 				PickState.IsPicked = isGuiCamera;

@@ -386,7 +386,7 @@ namespace HedgehogTeam.EasyTouch
 					Ray ray = PickCameras[i].ScreenPointToRay(origin);
 					// float.MaxValue gives an unlimited ray length; only layers in CameraLayers
 					// can be hit.
-					result = Physics.Raycast(ray, out raycastHit, float.MaxValue, (int)value);
+					result = Physics.Raycast(ray, out raycastHit, float.MaxValue, value);
 				}
 			}
 			return result;

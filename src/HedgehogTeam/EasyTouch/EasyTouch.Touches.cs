@@ -126,7 +126,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 				// && binds tighter than ||. The test passes when a Tap or LongTap finger either
 				// moved with pickMethod Immediate or left the tap range with pickMethod 0.
-				if((fingers[fingerIndex].phase == EasyTouch.FingerState.Tap || fingers[fingerIndex].phase == EasyTouch.FingerState.LongTap) && (fingers[fingerIndex].touchPhase == UnityEngine.TouchPhase.Moved && pickMethod == EasyTouch.GestureKind.Immediate) || (fingers[fingerIndex].phase == EasyTouch.FingerState.Tap || fingers[fingerIndex].phase == EasyTouch.FingerState.LongTap) && (IsWithinTapRange(fingers[fingerIndex]) == false&&(int)pickMethod == 0)) {
+				if((fingers[fingerIndex].phase == EasyTouch.FingerState.Tap || fingers[fingerIndex].phase == EasyTouch.FingerState.LongTap) && (fingers[fingerIndex].touchPhase == UnityEngine.TouchPhase.Moved && pickMethod == EasyTouch.GestureKind.Immediate) || (fingers[fingerIndex].phase == EasyTouch.FingerState.Tap || fingers[fingerIndex].phase == EasyTouch.FingerState.LongTap) && (IsWithinTapRange(fingers[fingerIndex]) == false&&pickMethod == EasyTouch.GestureKind.Tap)) {
 
 					// Leaving a long press raises LongTapEnd with phase Cancel, then drops back to
 					// Tap. Drag or swipe can only start on a later frame.
@@ -172,7 +172,7 @@ namespace HedgehogTeam.EasyTouch {
 				direction = GetSwipeDirection(new UnityEngine.Vector2(-1328f, 515f), fingers[fingerIndex].deltaPosition);
 
 
-				if((int)gesture != 0){
+				if(gesture != EasyTouch.GestureType.None){
 					fingers[fingerIndex].direction = direction;
 					RaiseEvent(fingerIndex, gesture, fingers[fingerIndex], direction, -944f, fingers[fingerIndex].deltaPosition);
 
@@ -189,7 +189,7 @@ namespace HedgehogTeam.EasyTouch {
 				switch(fingers[fingerIndex].phase){
 
 					case EasyTouch.FingerState.Tap : // quick tap
-                        if ((int)doubleTapDetection == 0)
+                        if (doubleTapDetection == EasyTouch.DoubleTapDetection.BySystem)
                         {
                             if (IsWithinTapRange(fingers[fingerIndex]))
                             {

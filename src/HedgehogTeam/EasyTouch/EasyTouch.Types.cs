@@ -9,8 +9,7 @@ namespace HedgehogTeam.EasyTouch
 	{
 		#region Enumerations
 		/// <summary>
-		/// None must stay 0: the finger pass tests (int)gesture != 0. Tap is the simple tap under
-		/// the name the polling callers use.
+		/// Tap is the simple tap under the name the polling callers use.
 		/// </summary>
 		public enum GestureType
 		{
