@@ -47,9 +47,9 @@ namespace HedgehogTeam.EasyTouch
 		{
 			// The gesture's type is set before dispatch, so listeners see the type they were
 			// raised for even if the caller built the gesture for another.
-			EasyTouch.GestureContext updateGestureType = new EasyTouch.GestureContext();
-			updateGestureType.gesture = gesture;
-			updateGestureType.gesture.type = gestureType;
+			EasyTouch.GestureContext context = new EasyTouch.GestureContext();
+			context.gesture = gesture;
+			context.gesture.type = gestureType;
 			// Each type has its own handler field; a type with no subscribers raises nothing but
 			// is still recorded in the history below.
 			switch (gestureType)
@@ -57,259 +57,259 @@ namespace HedgehogTeam.EasyTouch
 			case EasyTouch.GestureType.Cancel:
 				if (EasyTouch.cancelHandlers != null)
 				{
-					EasyTouch.cancelHandlers(updateGestureType.gesture);
+					EasyTouch.cancelHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Cancel2Fingers:
 				if (EasyTouch.cancel2FingersHandler != null)
 				{
-					EasyTouch.cancel2FingersHandler(updateGestureType.gesture);
+					EasyTouch.cancel2FingersHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TouchStart:
 				if (EasyTouch.touchStartHandlers != null)
 				{
-					EasyTouch.touchStartHandlers(updateGestureType.gesture);
+					EasyTouch.touchStartHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TouchDown:
 				if (EasyTouch.touchDownHandler != null)
 				{
-					EasyTouch.touchDownHandler(updateGestureType.gesture);
+					EasyTouch.touchDownHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TouchUp:
 				if (EasyTouch.touchUpHandlers != null)
 				{
-					EasyTouch.touchUpHandlers(updateGestureType.gesture);
+					EasyTouch.touchUpHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.SimpleTap:
 				if (EasyTouch.simpleTapHandlers != null)
 				{
-					EasyTouch.simpleTapHandlers(updateGestureType.gesture);
+					EasyTouch.simpleTapHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.DoubleTap:
 				if (EasyTouch.doubleTapHandler != null)
 				{
-					EasyTouch.doubleTapHandler(updateGestureType.gesture);
+					EasyTouch.doubleTapHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.LongTapStart:
 				if (EasyTouch.longTapStartHandlers != null)
 				{
-					EasyTouch.longTapStartHandlers(updateGestureType.gesture);
+					EasyTouch.longTapStartHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.LongTap:
 				if (EasyTouch.longTapHandlers != null)
 				{
-					EasyTouch.longTapHandlers(updateGestureType.gesture);
+					EasyTouch.longTapHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.LongTapEnd:
 				if (EasyTouch.longTapEndEvent != null)
 				{
-					EasyTouch.longTapEndEvent(updateGestureType.gesture);
+					EasyTouch.longTapEndEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.DragStart:
 				if (EasyTouch.dragStartHandler != null)
 				{
-					EasyTouch.dragStartHandler(updateGestureType.gesture);
+					EasyTouch.dragStartHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Drag:
 				if (EasyTouch.dragHandler != null)
 				{
-					EasyTouch.dragHandler(updateGestureType.gesture);
+					EasyTouch.dragHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.DragEnd:
 				if (EasyTouch.onDragEnd != null)
 				{
-					EasyTouch.onDragEnd(updateGestureType.gesture);
+					EasyTouch.onDragEnd(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.SwipeStart:
 				if (EasyTouch.swipeStartHandler != null)
 				{
-					EasyTouch.swipeStartHandler(updateGestureType.gesture);
+					EasyTouch.swipeStartHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Swipe:
 				if (EasyTouch.onSwipe != null)
 				{
-					EasyTouch.onSwipe(updateGestureType.gesture);
+					EasyTouch.onSwipe(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.SwipeEnd:
 				if (EasyTouch.onSwipeEnd != null)
 				{
-					EasyTouch.onSwipeEnd(updateGestureType.gesture);
+					EasyTouch.onSwipeEnd(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TouchStart2Fingers:
 				if (EasyTouch.touchStart2FingersHandler != null)
 				{
-					EasyTouch.touchStart2FingersHandler(updateGestureType.gesture);
+					EasyTouch.touchStart2FingersHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TouchDown2Fingers:
 				if (EasyTouch.touchDown2FingersEvent != null)
 				{
-					EasyTouch.touchDown2FingersEvent(updateGestureType.gesture);
+					EasyTouch.touchDown2FingersEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TouchUp2Fingers:
 				if (EasyTouch.touchUp2FingersEvent != null)
 				{
-					EasyTouch.touchUp2FingersEvent(updateGestureType.gesture);
+					EasyTouch.touchUp2FingersEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.SimpleTap2Fingers:
 				if (EasyTouch.onSimpleTap2Fingers != null)
 				{
-					EasyTouch.onSimpleTap2Fingers(updateGestureType.gesture);
+					EasyTouch.onSimpleTap2Fingers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.DoubleTap2Fingers:
 				if (EasyTouch.onDoubleTap2Fingers != null)
 				{
-					EasyTouch.onDoubleTap2Fingers(updateGestureType.gesture);
+					EasyTouch.onDoubleTap2Fingers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.LongTapStart2Fingers:
 				if (EasyTouch.onLongTapStart2Fingers != null)
 				{
-					EasyTouch.onLongTapStart2Fingers(updateGestureType.gesture);
+					EasyTouch.onLongTapStart2Fingers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.LongTap2Fingers:
 				if (EasyTouch.onLongTap2Fingers != null)
 				{
-					EasyTouch.onLongTap2Fingers(updateGestureType.gesture);
+					EasyTouch.onLongTap2Fingers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.LongTapEnd2Fingers:
 				if (EasyTouch.onLongTapEnd2Fingers != null)
 				{
-					EasyTouch.onLongTapEnd2Fingers(updateGestureType.gesture);
+					EasyTouch.onLongTapEnd2Fingers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Twist:
 				if (EasyTouch.twistHandler != null)
 				{
-					EasyTouch.twistHandler(updateGestureType.gesture);
+					EasyTouch.twistHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.TwistEnd:
 				if (EasyTouch.twistEndHandler != null)
 				{
-					EasyTouch.twistEndHandler(updateGestureType.gesture);
+					EasyTouch.twistEndHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.PinchIn:
 				if (EasyTouch.pinchInEvent != null)
 				{
-					EasyTouch.pinchInEvent(updateGestureType.gesture);
+					EasyTouch.pinchInEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.PinchOut:
 				if (EasyTouch.onPinchOut != null)
 				{
-					EasyTouch.onPinchOut(updateGestureType.gesture);
+					EasyTouch.onPinchOut(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.PinchEnd:
 				if (EasyTouch.pinchEndEvent != null)
 				{
-					EasyTouch.pinchEndEvent(updateGestureType.gesture);
+					EasyTouch.pinchEndEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Pinch:
 				if (EasyTouch.pinchEvent != null)
 				{
-					EasyTouch.pinchEvent(updateGestureType.gesture);
+					EasyTouch.pinchEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.DragStart2Fingers:
 				if (EasyTouch.dragStart2FingersEvent != null)
 				{
-					EasyTouch.dragStart2FingersEvent(updateGestureType.gesture);
+					EasyTouch.dragStart2FingersEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Drag2Fingers:
 				if (EasyTouch.drag2FingersHandlers != null)
 				{
-					EasyTouch.drag2FingersHandlers(updateGestureType.gesture);
+					EasyTouch.drag2FingersHandlers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.DragEnd2Fingers:
 				if (EasyTouch.dragEnd2FingersEvent != null)
 				{
-					EasyTouch.dragEnd2FingersEvent(updateGestureType.gesture);
+					EasyTouch.dragEnd2FingersEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.SwipeStart2Fingers:
 				if (EasyTouch.swipeStart2FingersHandler != null)
 				{
-					EasyTouch.swipeStart2FingersHandler(updateGestureType.gesture);
+					EasyTouch.swipeStart2FingersHandler(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.Swipe2Fingers:
 				if (EasyTouch.swipe2FingersEvent != null)
 				{
-					EasyTouch.swipe2FingersEvent(updateGestureType.gesture);
+					EasyTouch.swipe2FingersEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.SwipeEnd2Fingers:
 				if (EasyTouch.onSwipeEnd2Fingers != null)
 				{
-					EasyTouch.onSwipeEnd2Fingers(updateGestureType.gesture);
+					EasyTouch.onSwipeEnd2Fingers(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.OverUIElement:
 				if (EasyTouch.overUIElementEvent != null)
 				{
-					EasyTouch.overUIElementEvent(updateGestureType.gesture);
+					EasyTouch.overUIElementEvent(context.gesture);
 				}
 				break;
 			case EasyTouch.GestureType.UIElementTouchUp:
 				if (EasyTouch.uiElementTouchUpHandler != null)
 				{
-					EasyTouch.uiElementTouchUpHandler(updateGestureType.gesture);
+					EasyTouch.uiElementTouchUpHandler(context.gesture);
 				}
 				break;
 			}
 			// Matches by the context's IsSameGesture; an existing history entry is updated in
 			// place rather than a second one added, so each matching gesture keeps a single
 			// record.
-			int num = gestureHistory.FindIndex(new Predicate<TouchSnapshot>(updateGestureType.IsSameGesture));
-			if (num > -1)
+			int index = gestureHistory.FindIndex(new Predicate<TouchSnapshot>(context.IsSameGesture));
+			if (index > -1)
 			{
-				gestureHistory[num].touchCount = updateGestureType.gesture.touchCount;
-				gestureHistory[num].position = updateGestureType.gesture.position;
-				gestureHistory[num].actionTime = updateGestureType.gesture.actionTime;
-				gestureHistory[num].pickedCamera = updateGestureType.gesture.pickedCamera;
-				gestureHistory[num].pickedObject = updateGestureType.gesture.pickedObject;
-				gestureHistory[num].pickedUIElement = updateGestureType.gesture.pickedUIElement;
-				gestureHistory[num].isOverGui = updateGestureType.gesture.isOverGui;
-				gestureHistory[num].isGuiCamera = updateGestureType.gesture.isGuiCamera;
+				gestureHistory[index].touchCount = context.gesture.touchCount;
+				gestureHistory[index].position = context.gesture.position;
+				gestureHistory[index].actionTime = context.gesture.actionTime;
+				gestureHistory[index].pickedCamera = context.gesture.pickedCamera;
+				gestureHistory[index].pickedObject = context.gesture.pickedObject;
+				gestureHistory[index].pickedUIElement = context.gesture.pickedUIElement;
+				gestureHistory[index].isOverGui = context.gesture.isOverGui;
+				gestureHistory[index].isGuiCamera = context.gesture.isGuiCamera;
 				// Pinch, position, time and twist deltas accumulate across calls, while the other
 				// fields are overwritten with the latest values; a second call with deltaPinch 0.5
 				// on an entry holding 1.5 leaves 2.0.
-				gestureHistory[num].deltaPinch += updateGestureType.gesture.deltaPinch;
-				gestureHistory[num].deltaPosition += updateGestureType.gesture.deltaPosition;
-				gestureHistory[num].deltaTime += updateGestureType.gesture.deltaTime;
-				gestureHistory[num].twistAngle += updateGestureType.gesture.twistAngle;
+				gestureHistory[index].deltaPinch += context.gesture.deltaPinch;
+				gestureHistory[index].deltaPosition += context.gesture.deltaPosition;
+				gestureHistory[index].deltaTime += context.gesture.deltaTime;
+				gestureHistory[index].twistAngle += context.gesture.twistAngle;
 			}
-			if (num == -1)
+			if (index == -1)
 			{
 				// A clone is stored so later changes to the gesture passed to listeners do not
 				// alter the history entry.
-				gestureHistory.Add((TouchSnapshot)updateGestureType.gesture.Clone());
+				gestureHistory.Add((TouchSnapshot)context.gesture.Clone());
 				if (gestureHistory.Count > 0)
 				{
 					// currentGesture always points at the oldest entry, index 0, not the one just
@@ -396,25 +396,25 @@ namespace HedgehogTeam.EasyTouch
 		{
 			add
 			{
-				EasyTouch.TwistHandler updateTwist = EasyTouch.twistHandler;
-				EasyTouch.TwistHandler updateTwist2;
+				EasyTouch.TwistHandler twistHandler = EasyTouch.twistHandler;
+				EasyTouch.TwistHandler twistHandler2;
 				do
 				{
-					updateTwist2 = updateTwist;
-					updateTwist = global::System.Threading.Interlocked.CompareExchange<EasyTouch.TwistHandler>(ref EasyTouch.twistHandler, (EasyTouch.TwistHandler)global::System.Delegate.Combine(updateTwist2, value), updateTwist);
+					twistHandler2 = twistHandler;
+					twistHandler = global::System.Threading.Interlocked.CompareExchange<EasyTouch.TwistHandler>(ref EasyTouch.twistHandler, (EasyTouch.TwistHandler)global::System.Delegate.Combine(twistHandler2, value), twistHandler);
 				}
-				while (updateTwist != updateTwist2);
+				while (twistHandler != twistHandler2);
 			}
 			remove
 			{
-				EasyTouch.TwistHandler updateTwist = EasyTouch.twistHandler;
-				EasyTouch.TwistHandler updateTwist2;
+				EasyTouch.TwistHandler twistHandler = EasyTouch.twistHandler;
+				EasyTouch.TwistHandler twistHandler2;
 				do
 				{
-					updateTwist2 = updateTwist;
-					updateTwist = global::System.Threading.Interlocked.CompareExchange<EasyTouch.TwistHandler>(ref EasyTouch.twistHandler, (EasyTouch.TwistHandler)global::System.Delegate.Remove(updateTwist2, value), updateTwist);
+					twistHandler2 = twistHandler;
+					twistHandler = global::System.Threading.Interlocked.CompareExchange<EasyTouch.TwistHandler>(ref EasyTouch.twistHandler, (EasyTouch.TwistHandler)global::System.Delegate.Remove(twistHandler2, value), twistHandler);
 				}
-				while (updateTwist != updateTwist2);
+				while (twistHandler != twistHandler2);
 			}
 		}
 
@@ -436,38 +436,38 @@ namespace HedgehogTeam.EasyTouch
 		/// </summary>
 		private void ProcessGesture(EasyTouch.GestureType gestureType, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, EasyTouch.DetectionTarget swipe, float swipeLength, Vector2 swipeVector, float twistAngle, float deltaPinch, float twoFingerDistance)
 		{
-			bool flag = true;
-			TouchSnapshot updateGesture = new TouchSnapshot();
-			updateGesture.isOverGui = false;
+			bool fireEvent = true;
+			TouchSnapshot gesture = new TouchSnapshot();
+			gesture.isOverGui = false;
 			if (EnableCameraPick && gestureType == EasyTouch.GestureType.TouchStart2Fingers)
 			{
-				updateGesture.isOverGui = (updateGesture.isOverGui || (IsPointOverPickable(GestureState.position, false) && IsPointOverPickable(GestureState.position, false)));
+				gesture.isOverGui = (gesture.isOverGui || (IsPointOverPickable(GestureState.position, false) && IsPointOverPickable(GestureState.position, false)));
 			}
-			updateGesture.touchCount = 2;
-			updateGesture.fingerIndex = -1;
-			updateGesture.startPosition = startPosition;
-			updateGesture.position = position;
-			updateGesture.deltaPosition = deltaPosition;
-			updateGesture.actionTime = actionTime;
-			updateGesture.deltaTime = Time.deltaTime;
-			updateGesture.swipe = swipe;
-			updateGesture.swipeLength = swipeLength;
-			updateGesture.swipeVector = swipeVector;
-			updateGesture.deltaPinch = deltaPinch;
-			updateGesture.twistAngle = twistAngle;
-			updateGesture.twoFingerDistance = twoFingerDistance;
-			updateGesture.pickedObject = GestureState.pickedObject;
-			updateGesture.pickedCamera = GestureState.pickedCamera;
-			updateGesture.isGuiCamera = GestureState.isGuiCamera;
+			gesture.touchCount = 2;
+			gesture.fingerIndex = -1;
+			gesture.startPosition = startPosition;
+			gesture.position = position;
+			gesture.deltaPosition = deltaPosition;
+			gesture.actionTime = actionTime;
+			gesture.deltaTime = Time.deltaTime;
+			gesture.swipe = swipe;
+			gesture.swipeLength = swipeLength;
+			gesture.swipeVector = swipeVector;
+			gesture.deltaPinch = deltaPinch;
+			gesture.twistAngle = twistAngle;
+			gesture.twoFingerDistance = twoFingerDistance;
+			gesture.pickedObject = GestureState.pickedObject;
+			gesture.pickedCamera = GestureState.pickedCamera;
+			gesture.isGuiCamera = GestureState.isGuiCamera;
 			// Picking is redone only for gestures outside the drag, twist and pinch families, so
 			// those keep the object picked when the gesture began.
 			if (DetectDoubleTap && gestureType != EasyTouch.GestureType.Drag && gestureType != EasyTouch.GestureType.DragEnd && gestureType != EasyTouch.GestureType.Twist && gestureType != EasyTouch.GestureType.TwistEnd && gestureType != EasyTouch.GestureType.PinchIn && gestureType != EasyTouch.GestureType.Pinch && gestureType != EasyTouch.GestureType.PinchOut && gestureType != EasyTouch.GestureType.PinchEnd)
 			{
 				if (GetTwoFingerPickedObject())
 				{
-					updateGesture.pickedObject = PickState.PickedObject;
-					updateGesture.pickedCamera = PickState.PickedCamera;
-					updateGesture.isGuiCamera = PickState.IsPicked;
+					gesture.pickedObject = PickState.PickedObject;
+					gesture.pickedCamera = PickState.PickedCamera;
+					gesture.isGuiCamera = PickState.IsPicked;
 				}
 				else
 				{
@@ -476,43 +476,43 @@ namespace HedgehogTeam.EasyTouch
 					GestureState.ClearPickedObjectData();
 				}
 			}
-			updateGesture.pickedUIElement = GestureState.pickedUIElement;
+			gesture.pickedUIElement = GestureState.pickedUIElement;
 			// This overwrites any isOverGui value set above, so the result always comes from
 			// GestureState at this point.
-			updateGesture.isOverGui = GestureState.isOverGui;
+			gesture.isOverGui = GestureState.isOverGui;
 			if (EnableCameraPicks && EnableGestures && gestureType != EasyTouch.GestureType.Drag && gestureType != EasyTouch.GestureType.DragEnd && gestureType != EasyTouch.GestureType.Twist && gestureType != EasyTouch.GestureType.TwistEnd && gestureType != EasyTouch.GestureType.PinchIn && gestureType != EasyTouch.GestureType.Pinch && gestureType != EasyTouch.GestureType.PinchOut && gestureType != EasyTouch.GestureType.PinchEnd && gestureType == EasyTouch.GestureType.SimpleTap2Fingers)
 			{
 				if (GetTwoFingerPickedUIElement())
 				{
-					updateGesture.pickedUIElement = PickState.PickedObject;
-					updateGesture.isOverGui = true;
+					gesture.pickedUIElement = PickState.PickedObject;
+					gesture.isOverGui = true;
 				}
 				else
 				{
 					GestureState.ClearPickedUIData();
 				}
 			}
-			// With no picking enabled, flag stays true and every gesture is raised as its own
+			// With no picking enabled, fireEvent stays true and every gesture is raised as its own
 			// type, even over UI.
 			if (EnableGuiPick || (EnableCameraPick && EnableCameraPicks))
 			{
-				flag = !updateGesture.isOverGui;
+				fireEvent = !gesture.isOverGui;
 			}
-			if (flag)
+			if (fireEvent)
 			{
-				RaiseGestureEvent(gestureType, updateGesture);
+				RaiseGestureEvent(gestureType, gesture);
 				return;
 			}
 			// Gestures over UI are rerouted: a two-finger touch-up becomes UIElementTouchUp,
 			// anything else becomes OverUIElement.
-			if (updateGesture.isOverGui)
+			if (gesture.isOverGui)
 			{
 				if (gestureType == EasyTouch.GestureType.TouchUp2Fingers)
 				{
-					RaiseGestureEvent(EasyTouch.GestureType.UIElementTouchUp, updateGesture);
+					RaiseGestureEvent(EasyTouch.GestureType.UIElementTouchUp, gesture);
 					return;
 				}
-				RaiseGestureEvent(EasyTouch.GestureType.OverUIElement, updateGesture);
+				RaiseGestureEvent(EasyTouch.GestureType.OverUIElement, gesture);
 			}
 		}
 

@@ -295,14 +295,14 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (this.enableTwist)
 			{
-				float num = Vector2.Angle(previousVector, currentVector);
+				float twistAngle = Vector2.Angle(previousVector, currentVector);
 				if (previousVector == currentVector)
 				{
-					num = 0f;
+					twistAngle = 0f;
 				}
 				// minTwistAngle only gates entering Twist. Once twisting, every call raises a
 				// Twist event.
-				if ((Mathf.Abs(num) >= this.minTwistAngle && this.GestureState.CurrentState != EasyTouch.FingerState.Twist) || this.GestureState.CurrentState == EasyTouch.FingerState.Twist)
+				if ((Mathf.Abs(twistAngle) >= this.minTwistAngle && this.GestureState.CurrentState != EasyTouch.FingerState.Twist) || this.GestureState.CurrentState == EasyTouch.FingerState.Twist)
 				{
 					// A hold that turns into a twist is ended first, without the touch-up events.
 					// StartTime restarts so the twist is timed from here.
@@ -312,19 +312,19 @@ namespace HedgehogTeam.EasyTouch
 						this.GestureState.StartTime = Time.realtimeSinceStartup;
 					}
 					this.GestureState.CurrentState = EasyTouch.FingerState.Twist;
-					if (num != 0f)
+					if (twistAngle != 0f)
 					{
-						num *= Mathf.Sign(Vector3.Cross(previousVector, currentVector).z);
+						twistAngle *= Mathf.Sign(Vector3.Cross(previousVector, currentVector).z);
 					}
-					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, num, -767f, this.GestureState.FingerDistance);
+					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, twistAngle, -767f, this.GestureState.FingerDistance);
 				}
 				GestureState state = this.GestureState;
 				float zoom;
 				// LastTwistAngle keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
 				// TwistEnd.
-				if (num != 0f)
+				if (twistAngle != 0f)
 				{
-					zoom = num;
+					zoom = twistAngle;
 				}
 				else
 				{

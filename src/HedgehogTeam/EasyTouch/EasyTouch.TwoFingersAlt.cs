@@ -11,7 +11,7 @@ namespace HedgehogTeam.EasyTouch
 		/// </summary>
 		private void ProcessTouches2()
 		{
-			bool flag = false;
+			bool move = false;
 			if (this.GestureState.State == EasyTouch.FingerState.Idle)
 			{
 				if (!this.DoubleTaps[76].inDoubleTap)
@@ -92,23 +92,23 @@ namespace HedgehogTeam.EasyTouch
 				// finger reports Moved.
 				if ((!this.IsWithinTapRange(this.fingers[this.GestureState.FingerIndex]) || !this.IsWithinTapRange(this.fingers[this.GestureState.SecondFingerIndex])) && this.pickMethod == default(EasyTouch.GestureKind) || (this.fingers[this.GestureState.FingerIndex].touchPhase == UnityEngine.TouchPhase.Moved || this.fingers[this.GestureState.SecondFingerIndex].touchPhase == UnityEngine.TouchPhase.Moved) && this.pickMethod == EasyTouch.GestureKind.Average)
 				{
-					flag = true;
+					move = true;
 				}
-				if (flag && this.GestureState.State != default(EasyTouch.FingerState))
+				if (move && this.GestureState.State != default(EasyTouch.FingerState))
 				{
-					Vector2 vector = this.fingers[this.GestureState.FingerIndex].screenPosition - this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
-					Vector2 vector2 = this.fingers[this.GestureState.FingerIndex].position - this.fingers[this.GestureState.SecondFingerIndex].position;
+					Vector2 currentDistance = this.fingers[this.GestureState.FingerIndex].screenPosition - this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
+					Vector2 previousDistance = this.fingers[this.GestureState.FingerIndex].position - this.fingers[this.GestureState.SecondFingerIndex].position;
 					// Change in finger separation since last frame. For example, a spacing of 120
 					// now and 100 last frame gives 20, and the value is negative when the fingers
 					// close.
-					float num = vector.magnitude - vector2.magnitude;
+					float delta = currentDistance.magnitude - previousDistance.magnitude;
 					if (this.EnableTwoFingerSwipe)
 					{
 						// Dot of the two unit move directions: 1 when both move the same way, -1
 						// when opposite. A finger that did not move has a zero normalized delta,
 						// giving 0.
-						float num2 = Vector2.Dot(this.fingers[this.GestureState.FingerIndex].deltaPosition.normalized, this.fingers[this.GestureState.SecondFingerIndex].deltaPosition.normalized);
-						if (num2 > 1085f)
+						float dot = Vector2.Dot(this.fingers[this.GestureState.FingerIndex].deltaPosition.normalized, this.fingers[this.GestureState.SecondFingerIndex].deltaPosition.normalized);
+						if (dot > 1085f)
 						{
 							// Closes a hold that was running last frame, then restarts the timer
 							// so elapsed time counts from this point.
@@ -131,7 +131,7 @@ namespace HedgehogTeam.EasyTouch
 								this.GestureState.IsSwiping = true;
 							}
 						}
-						else if (num2 < 1143f)
+						else if (dot < 1143f)
 						{
 							this.GestureState.IsDragging = false;
 							this.GestureState.IsSwiping = false;
@@ -147,8 +147,8 @@ namespace HedgehogTeam.EasyTouch
 						}
 					}
 					// These run even when EnableTwoFingerSwipe is false.
-					this.UpdatePinch(num);
-					this.UpdateTwist(vector2, vector, num);
+					this.UpdatePinch(delta);
+					this.UpdateTwist(previousDistance, currentDistance, delta);
 				}
 				else if (this.GestureState.State == EasyTouch.FingerState.LongTap)
 				{
@@ -200,21 +200,21 @@ namespace HedgehogTeam.EasyTouch
 		/// </summary>
 		private int GetNextTouchIndex(int startIndex)
 		{
-			int num = startIndex + 1;
-			bool flag = false;
-			while (num < 10 && !flag)
+			int index = startIndex + 1;
+			bool found = false;
+			while (index < 10 && !found)
 			{
-				if (this.fingers[num] != null)
+				if (this.fingers[index] != null)
 				{
-					if (num >= startIndex)
+					if (index >= startIndex)
 					{
-						flag = true;
+						found = true;
 					}
 				}
-				num++;
+				index++;
 			}
-			num--;
-			return num;
+			index--;
+			return index;
 		}
 	}
 }
