@@ -27,9 +27,9 @@ public class TouchSnapshot : TouchInputController, ICloneable
 	}
 	public float SwipeAngle()
 	{
-		// 57.29578 converts radians to degrees, so the range is -180 to 180 with 0 pointing right.
+		// Rad2Deg converts radians to degrees, so the range is -180 to 180 with 0 pointing right.
 		// A zero swipeVector normalizes to zero, which gives 0.
-		return Mathf.Atan2(this.swipeVector.normalized.y, this.swipeVector.normalized.x) * 57.29578f;
+		return Mathf.Atan2(this.swipeVector.normalized.y, this.swipeVector.normalized.x) * Mathf.Rad2Deg;
 	}
 	public Vector2 ScreenPercentPosition()
 	{

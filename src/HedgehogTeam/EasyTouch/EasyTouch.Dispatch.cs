@@ -288,12 +288,11 @@ namespace HedgehogTeam.EasyTouch
 
 		public static void RemoveCamera(Camera camera)
 		{
-			Camera target = camera;
 			if (instance)
 			{
 				// Only the first entry bound to this camera is removed. If none matches, nothing
 				// changes.
-				int index = instance.Cameras.FindIndex(delegate(ECamera c) { return c.camera == target;});
+				int index = instance.Cameras.FindIndex(delegate(ECamera c) { return c.camera == camera;});
 				if (index > -1)
 				{
 					instance.Cameras[index] = null;

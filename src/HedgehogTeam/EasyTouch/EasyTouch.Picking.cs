@@ -416,8 +416,8 @@ namespace HedgehogTeam.EasyTouch {
 		class DoubleTap {
 			public bool inDoubleTap;
 			public bool inWait = false;
-			public float time = new float();
-			public int count = new int();
+			public float time;
+			public int count;
 			public PointerData finger;
 
 			public void Reset () {

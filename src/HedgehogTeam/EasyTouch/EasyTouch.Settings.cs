@@ -318,7 +318,6 @@ namespace HedgehogTeam.EasyTouch
 					}
 					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, twistAngle, -767f, this.GestureState.FingerDistance);
 				}
-				GestureState state = this.GestureState;
 				float zoom;
 				// LastTwistAngle keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
 				// TwistEnd.
@@ -330,7 +329,7 @@ namespace HedgehogTeam.EasyTouch
 				{
 					zoom = this.GestureState.LastTwistAngle;
 				}
-				state.LastTwistAngle = zoom;
+				this.GestureState.LastTwistAngle = zoom;
 			}
 		}
 		

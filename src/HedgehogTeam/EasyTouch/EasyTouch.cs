@@ -200,9 +200,9 @@ namespace HedgehogTeam.EasyTouch{
 		/// </summary>
 		public static bool IsFingerTouching(int fingerId){
 			if(instance != null ){
-				PointerData l_touch = instance.GetFingerById( fingerId);
-				if( l_touch != null){
-					return instance.RaycastUI( l_touch.currentPosition);
+				PointerData finger = instance.GetFingerById( fingerId);
+				if( finger != null){
+					return instance.RaycastUI( finger.currentPosition);
 				}else{
 					return false;
 				}
