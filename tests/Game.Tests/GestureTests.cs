@@ -137,7 +137,7 @@ public class GestureTests : EngineTest, IDisposable
             Down(0, 400, 400); Move(0, 400 + c.v.x, 400 + c.v.y); Up(0); Host.Frame();
             Assert.Equal(c.d, Last("SwipeEnd").swipe);
         }
-        EasyTouch.SetPinchSensitivity(0.5f);   // DirectionThreshold: with 0.5 a diagonal counts as its vertical axis
+        EasyTouch.SetDirectionThreshold(0.5f);   // DirectionThreshold: with 0.5 a diagonal counts as its vertical axis
         Down(0, 400, 400); Move(0, 550, 550); Up(0);
         Assert.Equal(EasyTouch.DetectionTarget.Up, Last("SwipeEnd").swipe);
     }

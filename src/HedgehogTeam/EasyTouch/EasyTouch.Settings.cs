@@ -230,7 +230,7 @@ namespace HedgehogTeam.EasyTouch
 		
 		#endregion
 
-		public static bool IsPickEnabled()
+		public static bool GetUse2DRaycast()
 		{
 			return instance && instance.Use2DRaycast;
 		}
@@ -275,7 +275,7 @@ namespace HedgehogTeam.EasyTouch
 			return flag;
 		}
 
-		public static LayerMask GetCameraLayerMask()
+		public static LayerMask GetPickLayers()
 		{
 			if (instance)
 			{
@@ -534,7 +534,7 @@ namespace HedgehogTeam.EasyTouch
 		
 		#endregion
 
-		public static void SetPickEnabled(bool enable)
+		public static void SetUse2DRaycast(bool enable)
 		{
 			if (instance)
 			{

@@ -267,9 +267,9 @@ namespace HedgehogTeam.EasyTouch{
 		/// <summary>
 		/// Ignored when no instance exists.
 		/// </summary>
-		public static void SetPinchSensitivity(float sensitivity){
+		public static void SetDirectionThreshold(float threshold){
 			if(instance != null )
-				instance.DirectionThreshold = sensitivity;
+				instance.DirectionThreshold = threshold;
 		}
 
 

@@ -356,10 +356,10 @@ namespace HedgehogTeam.EasyTouch
                     EasyTouch.SetPickLayerMask(ignoreMask);
                     break;
                 case ColliderKind.Physics2D:
-                    EasyTouch.SetPickEnabled(true);
+                    EasyTouch.SetUse2DRaycast(true);
 
                     // Current layer mask for 2d collider
-                    LayerMask ignoreMask2d = EasyTouch.GetCameraLayerMask();
+                    LayerMask ignoreMask2d = EasyTouch.GetPickLayers();
 
                     // Add the current layer to the mask
                     ignoreMask2d = ignoreMask2d | (1 << gameObject.layer);
