@@ -8,8 +8,8 @@ using UnityEngine.UI;
 /// </summary>
 public class PointerData : TouchInputController
 {
-    public float duration;
-    public Vector2 position;
+    public float startTime;
+    public Vector2 previousPosition;
     public int tapCount;
     public EasyTouch.FingerState phase;
     public TouchPhase touchPhase;
@@ -22,6 +22,5 @@ public class PointerData : TouchInputController
 
     // The touch's own fields under the names the gesture code uses.
     public int fingerId { get { return fingerIndex; } set { fingerIndex = value; } }
-    public float startTime { get { return duration; } set { duration = value; } }
     public TouchType type { get { return touchType; } set { touchType = value; } }
 }

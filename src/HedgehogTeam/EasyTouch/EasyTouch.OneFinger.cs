@@ -20,9 +20,8 @@ namespace HedgehogTeam.EasyTouch {
                     DoubleTaps[fingerIndex].count = 1;
                 }
 
-                // duration holds the contact's start time here; elapsedTime below turns it into
-                // elapsed seconds each frame.
-                fingers[fingerIndex].duration = Time.realtimeSinceStartup;
+                // elapsedTime below is counted from this start time each frame.
+                fingers[fingerIndex].startTime = Time.realtimeSinceStartup;
 				fingers[fingerIndex].phase = FingerState.Acquisition;
 				// The starting position is kept so drag and swipe ends can measure travel from it.
 				fingers[fingerIndex].startPosition = fingers[fingerIndex].screenPosition;
@@ -55,7 +54,7 @@ namespace HedgehogTeam.EasyTouch {
             }
 
 			// Elapsed hold time, e.g. a start at 10.0 s read at 10.6 s gives 0.6.
-			fingers[fingerIndex].elapsedTime	= Time.realtimeSinceStartup - fingers[fingerIndex].duration;
+			fingers[fingerIndex].elapsedTime	= Time.realtimeSinceStartup - fingers[fingerIndex].startTime;
 
 			if (fingers[fingerIndex].touchPhase == TouchPhase.Canceled){
 				fingers[fingerIndex].phase 		= FingerState.Cancel;

@@ -30,8 +30,8 @@ namespace HedgehogTeam.EasyTouch
 				fingers[GestureState.FingerIndex].startPosition = fingers[GestureState.FingerIndex].screenPosition;
 				fingers[GestureState.SecondFingerIndex].startPosition = fingers[GestureState.SecondFingerIndex].screenPosition;
 				
-				fingers[GestureState.FingerIndex].position = fingers[GestureState.FingerIndex].screenPosition;
-				fingers[GestureState.SecondFingerIndex].position = fingers[GestureState.SecondFingerIndex].screenPosition;
+				fingers[GestureState.FingerIndex].previousPosition = fingers[GestureState.FingerIndex].screenPosition;
+				fingers[GestureState.SecondFingerIndex].previousPosition = fingers[GestureState.SecondFingerIndex].screenPosition;
 				// LastFingerDistance and StartFingerDistance start as the finger spacing in pixels. For example,
 				// fingers at (100,200) and (300,200) give 200, and their midpoint is (200,200).
 				GestureState.LastFingerDistance = Mathf.Abs(Vector2.Distance(fingers[GestureState.FingerIndex].screenPosition, fingers[GestureState.SecondFingerIndex].screenPosition));
@@ -113,10 +113,10 @@ namespace HedgehogTeam.EasyTouch
 				if(move && GestureState.CurrentGesture != FingerState.None){
 					
 					Vector2 currentDistance = fingers[GestureState.FingerIndex].screenPosition - fingers[GestureState.SecondFingerIndex].screenPosition;
-					// position still holds last frame's coordinates here. It is overwritten only
+					// previousPosition still holds last frame's coordinates here. It is overwritten only
 					// after the gesture events further down, so moving that update earlier would
 					// make delta always 0.
-					Vector2 previousDistance = fingers[GestureState.FingerIndex].position - fingers[GestureState.SecondFingerIndex].position;
+					Vector2 previousDistance = fingers[GestureState.FingerIndex].previousPosition - fingers[GestureState.SecondFingerIndex].previousPosition;
 					// The change in finger spacing since the last frame. Positive means the
 					// fingers spread apart: 200 last frame and 230 now give +30.
 					float delta = currentDistance.magnitude - previousDistance.magnitude;
@@ -173,8 +173,8 @@ namespace HedgehogTeam.EasyTouch
 				// Fingers are still down
 				ProcessGesture(GestureType.TouchDown2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.LastPosition, GestureState.ScreenPosition), 0f, GestureState.DeltaPosition, 0f, 0f, GestureState.FingerDistance);
 				
-				fingers[GestureState.FingerIndex].position = fingers[GestureState.FingerIndex].screenPosition;
-				fingers[GestureState.SecondFingerIndex].position = fingers[GestureState.SecondFingerIndex].screenPosition;
+				fingers[GestureState.FingerIndex].previousPosition = fingers[GestureState.FingerIndex].screenPosition;
+				fingers[GestureState.SecondFingerIndex].previousPosition = fingers[GestureState.SecondFingerIndex].screenPosition;
 				GestureState.LastFingerDistance = GestureState.FingerDistance;
 				GestureState.LastPosition = GestureState.ScreenPosition;
 				GestureState.PreviousGesture = GestureState.CurrentGesture;

@@ -28,8 +28,8 @@ namespace HedgehogTeam.EasyTouch
 				this.GestureState.State = EasyTouch.FingerState.Started;
 				this.fingers[this.GestureState.FingerIndex].startPosition = this.fingers[this.GestureState.FingerIndex].screenPosition;
 				this.fingers[this.GestureState.SecondFingerIndex].startPosition = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
-				this.fingers[this.GestureState.FingerIndex].position = this.fingers[this.GestureState.FingerIndex].screenPosition;
-				this.fingers[this.GestureState.SecondFingerIndex].position = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
+				this.fingers[this.GestureState.FingerIndex].previousPosition = this.fingers[this.GestureState.FingerIndex].screenPosition;
+				this.fingers[this.GestureState.SecondFingerIndex].previousPosition = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
 				this.GestureState.LastFingerDistance = UnityEngine.Mathf.Abs(Vector2.Distance(this.fingers[this.GestureState.FingerIndex].screenPosition, this.fingers[this.GestureState.SecondFingerIndex].screenPosition));
 				this.GestureState.StartPosition = new Vector2((this.fingers[this.GestureState.FingerIndex].screenPosition.x + this.fingers[this.GestureState.SecondFingerIndex].screenPosition.x) / -1471f, (this.fingers[this.GestureState.FingerIndex].screenPosition.y + this.fingers[this.GestureState.SecondFingerIndex].screenPosition.y) / -499f);
 				this.GestureState.ScreenPosition = this.GestureState.StartPosition;
@@ -97,7 +97,7 @@ namespace HedgehogTeam.EasyTouch
 				if (move && this.GestureState.State != default(EasyTouch.FingerState))
 				{
 					Vector2 currentDistance = this.fingers[this.GestureState.FingerIndex].screenPosition - this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
-					Vector2 previousDistance = this.fingers[this.GestureState.FingerIndex].position - this.fingers[this.GestureState.SecondFingerIndex].position;
+					Vector2 previousDistance = this.fingers[this.GestureState.FingerIndex].previousPosition - this.fingers[this.GestureState.SecondFingerIndex].previousPosition;
 					// Change in finger separation since last frame. For example, a spacing of 120
 					// now and 100 last frame gives 20, and the value is negative when the fingers
 					// close.
@@ -158,8 +158,8 @@ namespace HedgehogTeam.EasyTouch
 				this.ProcessGesture(EasyTouch.GestureType.TouchDown2Fingers, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, this.GetSwipeDirection(this.GestureState.LastPosition, this.GestureState.ScreenPosition), 1425f, this.GestureState.DeltaPosition, -1092f, -54f, this.GestureState.FingerDistance);
 				// Current values become next frame's "previous" values. This must stay after every
 				// event, because those events read last frame's values.
-				this.fingers[this.GestureState.FingerIndex].position = this.fingers[this.GestureState.FingerIndex].screenPosition;
-				this.fingers[this.GestureState.SecondFingerIndex].position = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
+				this.fingers[this.GestureState.FingerIndex].previousPosition = this.fingers[this.GestureState.FingerIndex].screenPosition;
+				this.fingers[this.GestureState.SecondFingerIndex].previousPosition = this.fingers[this.GestureState.SecondFingerIndex].screenPosition;
 				this.GestureState.LastFingerDistance = this.GestureState.FingerDistance;
 				this.GestureState.LastPosition = this.GestureState.ScreenPosition;
 				this.GestureState.PreviousState = this.GestureState.State;
