@@ -11,7 +11,7 @@ namespace HedgehogTeam.EasyTouch
 		/// adds the pinch and swipe ends and then TouchUp2Fingers. For a tap in the default mode,
 		/// IsDragging and IsSwiping are cleared first, so only TouchUp2Fingers follows.
 		/// </summary>
-		private void RaiseGestureEvent2(EasyTouch.FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
+		private void RaiseGestureEvent2(EasyTouch.FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
 			switch (state)
 			{
@@ -23,11 +23,11 @@ namespace HedgehogTeam.EasyTouch
 					// Otherwise it is reported as a double tap.
 					if (this.fingers[this.GestureState.FingerIndex].tapCount < 2 && this.fingers[this.GestureState.SecondFingerIndex].tapCount < 2)
 					{
-						ProcessGesture(EasyTouch.GestureType.SimpleTap2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+						ProcessGesture(EasyTouch.GestureType.SimpleTap2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 					}
 					else
 					{
-						ProcessGesture(EasyTouch.GestureType.DoubleTap2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+						ProcessGesture(EasyTouch.GestureType.DoubleTap2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 					}
 					// Resets the gesture so the next two-finger touch starts from Default with no
 					// object carried over.
@@ -48,13 +48,13 @@ namespace HedgehogTeam.EasyTouch
 				}
 				break;
 			case EasyTouch.FingerState.Hold:
-				ProcessGesture(EasyTouch.GestureType.LongTapEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.LongTapEnd2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 				break;
 			case EasyTouch.FingerState.Move:
-				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.LastDeltaPinch, holdTime);
+				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.LastDeltaPinch, fingerDistance);
 				break;
 			case EasyTouch.FingerState.Twist:
-				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.LastTwistAngle, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.LastTwistAngle, 0f, fingerDistance);
 				break;
 			}
 			// The end events go before TouchUp2Fingers, so that one is always last. Distance is
@@ -63,13 +63,13 @@ namespace HedgehogTeam.EasyTouch
 			{
 				if (this.GestureState.IsDragging)
 				{
-					ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
+					ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, actionTime, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, fingerDistance);
 				}
 				if (this.GestureState.IsSwiping)
 				{
-					ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
+					ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, startPosition, currentPosition, deltaPosition, actionTime, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, fingerDistance);
 				}
-				ProcessGesture(EasyTouch.GestureType.TouchUp2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.TouchUp2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 			}
 		}
 

@@ -136,14 +136,14 @@ namespace HedgehogTeam.EasyTouch
 		private bool PickTwoFingerUIElement() { return TryPickObject(); }
 		private bool GetTwoFingerPickedUIElement() { return TryPickObject(); }
 
-		private void RaiseTwoFingerEvent(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
+		private void RaiseTwoFingerEvent(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
-			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, distance, raiseEnd, holdTime, angle, zoom);
+			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, actionTime, raiseEnd, fingerDistance, angle, zoom);
 		}
 
-		private void RaiseStateGesture(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
+		private void RaiseStateGesture(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
-			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, distance, raiseEnd, holdTime, angle, zoom);
+			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, actionTime, raiseEnd, fingerDistance, angle, zoom);
 		}
 
 		public static bool IsFingerOverUi(int fingerId) { return IsFingerTouching(fingerId); }

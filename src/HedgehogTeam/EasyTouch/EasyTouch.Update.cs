@@ -7,7 +7,7 @@ namespace HedgehogTeam.EasyTouch
 	{        
         #region public methods
 
-        void ProcessGestureEvent( EasyTouch.GestureType gestureType, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, EasyTouch.DetectionTarget direction, float scaleFactor, Vector2 moveVector , float zoomAmount, float twistAmount, float elapsedTime){
+        void ProcessGestureEvent( EasyTouch.GestureType gestureType, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, EasyTouch.DetectionTarget direction, float swipeLength, Vector2 swipeVector , float twistAngle, float deltaPinch, float twoFingerDistance){
 			bool cancelSimple = true;
 
 			
@@ -30,11 +30,11 @@ namespace HedgehogTeam.EasyTouch
 			gesture.elapsedTime=actionTime;
 			gesture.deltaTime = Time.deltaTime;
             gesture.Direction = direction;
-			gesture.swipeLength=scaleFactor;
-			gesture.SwipeVector=moveVector;
-			gesture.deltaPinch=twistAmount;
-			gesture.twistAngle=zoomAmount;
-			gesture.twoFingerDistance = elapsedTime;
+			gesture.swipeLength=swipeLength;
+			gesture.SwipeVector=swipeVector;
+			gesture.deltaPinch=deltaPinch;
+			gesture.twistAngle=twistAngle;
+			gesture.twoFingerDistance = twoFingerDistance;
             gesture.pickedObject = GestureState.pickedObject;
             gesture.pickedCamera = GestureState.pickedCamera;
             gesture.isGuiCamera = GestureState.isGuiCamera;
