@@ -85,18 +85,18 @@ namespace HedgehogTeam.EasyTouch {
 		/// <summary>
 		/// Raises the two-finger gesture that matches state, then the end events if realEnd is set.
 		/// </summary>
-		void RaiseGestureEvent (FingerState state, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float deltaTime, bool realEnd, float fingerDistance, float twist = 0f, float pinch = 0f) {
+		void RaiseGestureEvent (FingerState state, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, bool realEnd, float fingerDistance, float twist = 0f, float pinch = 0f) {
 			switch (state) {
 				case FingerState.Down2:
 				case FingerState.Up2:
-				// With doubleTapDetection at 0, a tap is settled at once. Fewer than two taps on
+				// With doubleTapDetection at BySystem, a tap is settled at once. Fewer than two taps on
 				// both tracked fingers gives a simple tap, otherwise a double tap. The gesture
 				// state is then cleared.
-				if (doubleTapDetection == 0) {
+				if (doubleTapDetection == DoubleTapDetection.BySystem) {
 					if (fingers [GestureState.FingerIndex].tapCount < 2 && fingers [GestureState.SecondFingerIndex].tapCount < 2) {
-						ProcessGesture (GestureType.SimpleTap2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 1116f, Vector2.zero, 437f, -133f, fingerDistance);
+						ProcessGesture (GestureType.SimpleTap2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 1116f, Vector2.zero, 437f, -133f, fingerDistance);
 					} else {
-						ProcessGesture (GestureType.DoubleTap2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 1160f, Vector2.zero, 881f, -1125f, fingerDistance);
+						ProcessGesture (GestureType.DoubleTap2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 1160f, Vector2.zero, 881f, -1125f, fingerDistance);
 					}
 					GestureState.State = FingerState.Default;
 					GestureState.pickedObject = null;
@@ -112,29 +112,29 @@ namespace HedgehogTeam.EasyTouch {
 				}
 				break;
 			case FingerState.Hold:
-				ProcessGesture (GestureType.LongTapEnd2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 879f, Vector2.zero, -1384f, -253f, fingerDistance);
+				ProcessGesture (GestureType.LongTapEnd2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 879f, Vector2.zero, -1384f, -253f, fingerDistance);
 				break;
 			case FingerState.Move:
-				ProcessGesture (GestureType.PinchEnd, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, -308f, Vector2.zero, 773f, GestureState.LastDeltaPinch, fingerDistance);
+				ProcessGesture (GestureType.PinchEnd, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, -308f, Vector2.zero, 773f, GestureState.LastDeltaPinch, fingerDistance);
 				break;
 			case FingerState.Twist:
-				ProcessGesture (GestureType.Pinch, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 984f, Vector2.zero, GestureState.LastTwistAngle, 229f, fingerDistance);
+				ProcessGesture (GestureType.Pinch, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 984f, Vector2.zero, GestureState.LastTwistAngle, 229f, fingerDistance);
 				break;
 			}
 
-			// The end events come in a fixed order: pinch end, then rotate end, then touch-up
+			// The end events come in a fixed order: drag end, then swipe end, then touch-up
 			// last. Each end event gets the straight-line distance from start to current position
 			// as its scale factor.
 			if (realEnd) {
 				if (GestureState.IsDragging) {
-					ProcessGesture (GestureType.DragEnd2Fingers, startPosition, position, deltaPosition, deltaTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -219f, -1169f, fingerDistance);
+					ProcessGesture (GestureType.DragEnd2Fingers, startPosition, position, deltaPosition, actionTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -219f, -1169f, fingerDistance);
 				}
 
 				if (GestureState.IsSwiping) {
-					ProcessGesture (GestureType.SwipeEnd2Fingers, startPosition, position, deltaPosition, deltaTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -801f, 1053f, fingerDistance);
+					ProcessGesture (GestureType.SwipeEnd2Fingers, startPosition, position, deltaPosition, actionTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -801f, 1053f, fingerDistance);
 				}
 
-				ProcessGesture (GestureType.TouchUp2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, -148f, Vector2.zero, 609f, -505f, fingerDistance);
+				ProcessGesture (GestureType.TouchUp2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, -148f, Vector2.zero, 609f, -505f, fingerDistance);
 			}
 		}
 
@@ -211,7 +211,7 @@ namespace HedgehogTeam.EasyTouch {
 				return false;
 
 			// Two finger touch 
-			if (twoFingerPickMethod == 0) {
+			if (twoFingerPickMethod == PickMethod.TwoFinger) {
 				if (TryPickAt (fingers [GestureState.FingerIndex].currentPosition)) {
 					GameObject firstObject = GetCurrentPickedObject ();
 

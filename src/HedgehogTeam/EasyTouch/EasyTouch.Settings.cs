@@ -8,7 +8,7 @@ namespace HedgehogTeam.EasyTouch
 	{
 		/// <summary>
 		/// Ends the current two-finger gesture. The state picks which end event fires, and raiseEnd
-		/// adds the pinch and swipe ends and then TouchUp2Fingers. For a tap in the default mode,
+		/// adds the drag and swipe ends and then TouchUp2Fingers. For a tap in the default mode,
 		/// IsDragging and IsSwiping are cleared first, so only TouchUp2Fingers follows.
 		/// </summary>
 		private void RaiseGestureEvent2(EasyTouch.FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
