@@ -81,7 +81,7 @@ namespace HedgehogTeam.EasyTouch {
 				if ((fingers[fingerIndex].phase == FingerState.Acquisition || fingers[fingerIndex].phase == FingerState.LongTap) &&
 					(fingers[fingerIndex].touchPhase == TouchPhase.Moved && gesturePriority == GesturePriority.Slips) ||
 					(fingers[fingerIndex].phase == FingerState.Acquisition || fingers[fingerIndex].phase == FingerState.LongTap) &&
-					(!IsFingerObjectPicked(fingers[fingerIndex]) && gesturePriority == GesturePriority.Tap)){
+					(!IsWithinTapRange(fingers[fingerIndex]) && gesturePriority == GesturePriority.Tap)){
 
 		            // Moving out of a long tap first ends it; the phase is set to Cancel only
 		            // while LongTapEnd is raised, then back to Acquisition so a drag or swipe can
@@ -169,9 +169,9 @@ namespace HedgehogTeam.EasyTouch {
 					switch(fingers[fingerIndex].phase){
 						case FingerState.Acquisition:
 							// In BySystem mode the tap count comes from the finger data; SimpleTap
-							// and DoubleTap are raised only when IsFingerObjectPicked is true.
+							// and DoubleTap are raised only while IsWithinTapRange is true.
 							if (doubleTapDetection == DoubleTapDetection.BySystem){
-								if (IsFingerObjectPicked(fingers[fingerIndex])){
+								if (IsWithinTapRange(fingers[fingerIndex])){
 									if (fingers[fingerIndex].tapCount < 2){
 										RaiseEvent(
                                             fingerIndex,

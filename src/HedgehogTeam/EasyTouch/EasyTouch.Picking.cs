@@ -14,7 +14,7 @@ namespace HedgehogTeam.EasyTouch {
 			// Picking runs before the snapshot is taken, so isOverPick and pickedObject are
 			// already current in the copy handed to listeners.
 			if (EnableGestures && EnableCameraPicks) {
-				finger.isOverPick = TryPickAt (finger.currentPosition);
+				finger.isOverPick = RaycastUI (finger.currentPosition);
 				finger.pickedObject = GetCurrentPickedObject ();
 			}
 
@@ -212,10 +212,10 @@ namespace HedgehogTeam.EasyTouch {
 
 			// Two finger touch 
 			if (twoFingerPickMethod == PickMethod.TwoFinger) {
-				if (TryPickAt (fingers [GestureState.FingerIndex].currentPosition)) {
+				if (RaycastUI (fingers [GestureState.FingerIndex].currentPosition)) {
 					GameObject firstObject = GetCurrentPickedObject ();
 
-					if (TryPickAt (fingers [GestureState.SecondFingerIndex].currentPosition)) {
+					if (RaycastUI (fingers [GestureState.SecondFingerIndex].currentPosition)) {
 
 						GameObject secondObject = GetCurrentPickedObject ();
 						if (secondObject == firstObject || secondObject.transform.IsChildOf (firstObject.transform) || firstObject.transform.IsChildOf (secondObject.transform)) {
@@ -227,7 +227,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 
 			} else {
-				if (TryPickAt (GestureState.ScreenPosition)) {
+				if (RaycastUI (GestureState.ScreenPosition)) {
 
 					PickState.PickedObject = GetCurrentPickedObject ();
 					PickState.IsPicked = true;
@@ -383,7 +383,7 @@ namespace HedgehogTeam.EasyTouch {
 		}
 
 		GameObject GetObjectAt (Vector2 position) {
-			if (TryPickAt (position)) {
+			if (RaycastUI (position)) {
 				return GetCurrentPickedObject ();
 			}
 			return null;

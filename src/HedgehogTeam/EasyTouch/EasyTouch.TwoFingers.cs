@@ -57,7 +57,7 @@ namespace HedgehogTeam.EasyTouch
 				
 				if (EnableCameraPicks){
 					// Pick the dragged object
-					if(PickTwoFingerDragObject()){
+					if(PickTwoFingerUIElement()){
 						GestureState.pickedUIElement = PickState.PickedObject;
 						GestureState.isOverGui = true;
 					}
@@ -97,13 +97,13 @@ namespace HedgehogTeam.EasyTouch
 			if(fingers[GestureState.FingerIndex].touchPhase != TouchPhase.Ended && fingers[GestureState.SecondFingerIndex].touchPhase != TouchPhase.Ended && GestureState.CurrentGesture != FingerState.Cancel2){
 				
 				// long tap ?
-				if(GestureState.CurrentGesture == FingerState.Down2 && GestureState.ElapsedTime >= DoubleTapMaxDelay && IsInSwipeArea(fingers[GestureState.FingerIndex]) && IsInSwipeArea(fingers[GestureState.SecondFingerIndex])){
+				if(GestureState.CurrentGesture == FingerState.Down2 && GestureState.ElapsedTime >= DoubleTapMaxDelay && IsWithinTapRange(fingers[GestureState.FingerIndex]) && IsWithinTapRange(fingers[GestureState.SecondFingerIndex])){
 					GestureState.CurrentGesture = FingerState.Hold;
 					ProcessGesture(GestureType.LongTapStart2Fingers, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, GestureState.FingerDistance);
 				}
 				
 				// moving ?
-				if(((!IsInSwipeArea(fingers[GestureState.FingerIndex]) || !IsInSwipeArea(fingers[GestureState.SecondFingerIndex])) && twoFingerPickMode == TwoFingerPickMode.Finger)
+				if(((!IsWithinTapRange(fingers[GestureState.FingerIndex]) || !IsWithinTapRange(fingers[GestureState.SecondFingerIndex])) && twoFingerPickMode == TwoFingerPickMode.Finger)
 				   || ((fingers[GestureState.FingerIndex].touchPhase == TouchPhase.Moved || fingers[GestureState.SecondFingerIndex].touchPhase == TouchPhase.Moved) && twoFingerPickMode == TwoFingerPickMode.Average)){
 					move = true;
 				}

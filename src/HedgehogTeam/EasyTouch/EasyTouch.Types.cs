@@ -123,16 +123,12 @@ namespace HedgehogTeam.EasyTouch
 		private GameObject GetRaycastHitObject() { return GetCurrentPickedObject(); }
 		private bool IsScreenPositionOverUI(Vector2 position) { return RaycastUI(position); }
 		private bool IsScreenPointOverUI(Vector2 position) { return RaycastUI(position); }
-		private bool TryPickAt(Vector2 position) { return RaycastUI(position); }
 		private bool GetPickedGameObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
 		private bool PickFingerObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
 		private bool GetPickedObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
-		private bool IsFingerObjectPicked(PointerData finger) { return IsWithinTapRange(finger); }
-		private bool IsInSwipeArea(PointerData finger) { return IsWithinTapRange(finger); }
 		private int GetTwoFinger(int index) { return GetNextTouchIndex(index); }
 		private bool PickTwoFingerObject() { return CheckSelectedObject(); }
 		private bool GetTwoFingerPickedObject() { return CheckSelectedObject(); }
-		private bool PickTwoFingerDragObject() { return TryPickObject(); }
 		private bool PickTwoFingerUIElement() { return TryPickObject(); }
 		private bool GetTwoFingerPickedUIElement() { return TryPickObject(); }
 
