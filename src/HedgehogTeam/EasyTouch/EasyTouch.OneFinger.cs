@@ -26,7 +26,7 @@ namespace HedgehogTeam.EasyTouch {
 				// The starting position is kept so drag and swipe ends can measure travel from it.
 				fingers[fingerIndex].startPosition = fingers[fingerIndex].screenPosition;
 
-				if (EnableDrag && GetPickedGameObject(fingers[fingerIndex], false))	{
+				if (EnableDrag && PickFingerObject(fingers[fingerIndex], false))	{
 					fingers[fingerIndex].pickedObject		= PickState.PickedObject;
 					fingers[fingerIndex].isGuiCamera			= PickState.IsPicked;
 					fingers[fingerIndex].pickedCamera 		= PickState.PickedCamera;
@@ -284,7 +284,7 @@ namespace HedgehogTeam.EasyTouch {
 				type != GestureType.DragEnd && type != GestureType.DragStart
 			)
 			{
-				if (GetPickedGameObject(finger, false)){
+				if (PickFingerObject(finger, false)){
                     gesture.pickedObject       	= PickState.PickedObject;
 					gesture.pickedCamera       	= PickState.PickedCamera;
 					gesture.isGuiCamera      	= PickState.IsPicked;

@@ -463,7 +463,7 @@ namespace HedgehogTeam.EasyTouch
 			// those keep the object picked when the gesture began.
 			if (DetectDoubleTap && gestureType != EasyTouch.GestureType.Drag && gestureType != EasyTouch.GestureType.DragEnd && gestureType != EasyTouch.GestureType.Twist && gestureType != EasyTouch.GestureType.TwistEnd && gestureType != EasyTouch.GestureType.PinchIn && gestureType != EasyTouch.GestureType.Pinch && gestureType != EasyTouch.GestureType.PinchOut && gestureType != EasyTouch.GestureType.PinchEnd)
 			{
-				if (GetTwoFingerPickedObject())
+				if (PickTwoFingerObject())
 				{
 					gesture.pickedObject = PickState.PickedObject;
 					gesture.pickedCamera = PickState.PickedCamera;
@@ -482,7 +482,7 @@ namespace HedgehogTeam.EasyTouch
 			gesture.isOverGui = GestureState.isOverGui;
 			if (EnableCameraPicks && EnableGestures && gestureType != EasyTouch.GestureType.Drag && gestureType != EasyTouch.GestureType.DragEnd && gestureType != EasyTouch.GestureType.Twist && gestureType != EasyTouch.GestureType.TwistEnd && gestureType != EasyTouch.GestureType.PinchIn && gestureType != EasyTouch.GestureType.Pinch && gestureType != EasyTouch.GestureType.PinchOut && gestureType != EasyTouch.GestureType.PinchEnd && gestureType == EasyTouch.GestureType.SimpleTap2Fingers)
 			{
-				if (GetTwoFingerPickedUIElement())
+				if (PickTwoFingerUIElement())
 				{
 					gesture.pickedUIElement = PickState.PickedObject;
 					gesture.isOverGui = true;
@@ -527,7 +527,7 @@ namespace HedgehogTeam.EasyTouch
 				PointerData finger = EasyTouch.instance.GetFingerById(fingerIndex);
 				if (finger != null || isTwoFinger)
 				{
-					if (EasyTouch.instance.GetPickedObject(finger, isTwoFinger))
+					if (EasyTouch.instance.PickFingerObject(finger, isTwoFinger))
 					{
 						return EasyTouch.instance.PickState.PickedObject;
 					}

@@ -123,14 +123,10 @@ namespace HedgehogTeam.EasyTouch
 		private GameObject GetRaycastHitObject() { return GetCurrentPickedObject(); }
 		private bool IsScreenPositionOverUI(Vector2 position) { return RaycastUI(position); }
 		private bool IsScreenPointOverUI(Vector2 position) { return RaycastUI(position); }
-		private bool GetPickedGameObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
 		private bool PickFingerObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
-		private bool GetPickedObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
 		private int GetTwoFinger(int index) { return GetNextTouchIndex(index); }
 		private bool PickTwoFingerObject() { return CheckSelectedObject(); }
-		private bool GetTwoFingerPickedObject() { return CheckSelectedObject(); }
 		private bool PickTwoFingerUIElement() { return TryPickObject(); }
-		private bool GetTwoFingerPickedUIElement() { return TryPickObject(); }
 
 		private void RaiseTwoFingerEvent(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
