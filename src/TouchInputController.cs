@@ -94,12 +94,8 @@ public class TouchInputController
     public float actionTime { get { return elapsedTime; } set { elapsedTime = value; } }
     public Camera PickedCamera { get { return pickedCamera; } set { pickedCamera = value; } }
     public GameObject PickedObject { get { return pickedObject; } set { pickedObject = value; } }
-    public bool isPicked { get { return isGuiCamera; } set { isGuiCamera = value; } }
     public bool IsGuiCamera { get { return isGuiCamera; } set { isGuiCamera = value; } }
-    public bool uiElement { get { return isGuiCamera; } set { isGuiCamera = value; } }
-    public bool isOverPick { get { return isOverGui; } set { isOverGui = value; } }
     public bool IsOverGui { get { return isOverGui; } set { isOverGui = value; } }
     public bool isOverUIElement { get { return isOverGui; } set { isOverGui = value; } }
-    public GameObject timestamp { get { return pickedUIElement; } set { pickedUIElement = value; } }
     public GameObject PickedUIElement { get { return pickedUIElement; } set { pickedUIElement = value; } }
 }

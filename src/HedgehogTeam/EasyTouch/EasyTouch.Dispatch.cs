@@ -249,9 +249,9 @@ namespace HedgehogTeam.EasyTouch
 				gestureHistory[index].elapsedTime = context.gesture.elapsedTime;
 				gestureHistory[index].pickedCamera = context.gesture.pickedCamera;
 				gestureHistory[index].pickedObject = context.gesture.pickedObject;
-				gestureHistory[index].timestamp = context.gesture.timestamp;
-				gestureHistory[index].isOverPick = context.gesture.isOverPick;
-				gestureHistory[index].uiElement = context.gesture.uiElement;
+				gestureHistory[index].pickedUIElement = context.gesture.pickedUIElement;
+				gestureHistory[index].isOverGui = context.gesture.isOverGui;
+				gestureHistory[index].isGuiCamera = context.gesture.isGuiCamera;
 				gestureHistory[index].deltaPinch += context.gesture.deltaPinch;
 				gestureHistory[index].deltaPosition += context.gesture.deltaPosition;
 				gestureHistory[index].deltaTime += context.gesture.deltaTime;

@@ -11,23 +11,23 @@ namespace HedgehogTeam.EasyTouch {
 		void CreateGesture (int touchIndex, GestureType type, PointerData finger, DetectionTarget target, float scaleFactor, Vector2 swipeVector) {
 			bool fireEvent = true;
 
-			// Picking runs before the snapshot is taken, so isOverPick and pickedObject are
+			// Picking runs before the snapshot is taken, so isOverGui and pickedObject are
 			// already current in the copy handed to listeners.
 			if (EnableGestures && EnableCameraPicks) {
-				finger.isOverPick = RaycastUI (finger.currentPosition);
+				finger.isOverGui = RaycastUI (finger.currentPosition);
 				finger.pickedObject = GetCurrentPickedObject ();
 			}
 
 			// Taps also test the pickable check, so a tap counts as over a pick if either test
 			// hits.
 			if (EnableCameraPick && type==GestureType.Tap) {
-				finger.isOverPick = finger.isOverPick || IsPointOverPickable (finger.currentPosition,false);
+				finger.isOverGui = finger.isOverGui || IsPointOverPickable (finger.currentPosition,false);
 			}
 
 			// The event is suppressed only when one of these pick modes is on. With both off,
-			// fireEvent stays true whatever isOverPick holds.
+			// fireEvent stays true whatever isOverGui holds.
 			if (EnableGuiPick || EnableCameraPick) {
-				fireEvent = !finger.isOverPick;
+				fireEvent = !finger.isOverGui;
 			}
 
 			TouchSnapshot info = finger.ToSnapshot();
@@ -59,7 +59,7 @@ namespace HedgehogTeam.EasyTouch {
 			} else {
 				// When the event is suppressed, a swipe raises LongTapEnd2Fingers and every other
 				// type raises OverPickedObject.
-				if (finger.isOverPick) {
+				if (finger.isOverGui) {
 					if (type==GestureType.Swipe) {
 						RaiseGestureEvent (GestureType.LongTapEnd2Fingers, info);
 					} else {

@@ -95,12 +95,12 @@ namespace HedgehogTeam.EasyTouch {
 				fingers[fingerIndex].startPosition = fingers[fingerIndex].currentPosition; // first start position
 				if (EnableDrag && TryPickGesture(fingers[fingerIndex], false)){
 					fingers[fingerIndex].pickedObject = PickState.PickedObject;
-					fingers[fingerIndex].isPicked = PickState.IsPicked;
+					fingers[fingerIndex].isGuiCamera = PickState.IsPicked;
 					fingers[fingerIndex].pickedCamera = PickState.PickedCamera;
 				}
 				if (EnableCameraPicks){
-					fingers[fingerIndex].isOverPick = RaycastUI(fingers[fingerIndex].currentPosition);
-					fingers[fingerIndex].timestamp = GetCurrentPickedObject();
+					fingers[fingerIndex].isOverGui = RaycastUI(fingers[fingerIndex].currentPosition);
+					fingers[fingerIndex].pickedUIElement = GetCurrentPickedObject();
 				}
 				RaiseEvent(fingerIndex, EasyTouch.GestureType.TouchStart, fingers[fingerIndex], EasyTouch.DetectionTarget.None, 146f, UnityEngine.Vector2.zero);
             }
