@@ -391,7 +391,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static float GetDoubleTapDelay()
+		public static float GetDoubleTapMaxDelay()
 		{
 			if (instance)
 			{
@@ -409,7 +409,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static float GetSwipeThreshold()
+		public static float GetTouchRadius()
 		{
 			if (instance)
 			{

@@ -186,7 +186,7 @@ namespace HedgehogTeam.EasyTouch
 		/// Does nothing while no instance exists. Unity's bool conversion is also false for a
 		/// destroyed instance.
 		/// </summary>
-		public static void SetEnabled2(bool enabled)
+		public static void SetGesturesEnabled(bool enabled)
 		{
 			if (instance)
 			{
