@@ -69,36 +69,36 @@ using HedgehogTeam.EasyTouch;
         /// picked.
         /// </summary>
         void On_TouchStart2Fingers( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Undoes the pause set by On_PinchEnd so the next pinch is processed.
-                EasyTouch.SetPaused(false);
-                EasyTouch.SetDragEnabled(true);
+                EasyTouch.SetEnableTwist(false);
+                EasyTouch.SetEnablePinch(true);
             }
 
         }
 
         void On_PinchIn( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Multiplying by frame time makes the change per second rather than per frame.
-                float deltaPinch = Time.deltaTime * gesture.TwistAmount;
+                float deltaPinch = Time.deltaTime * gesture.deltaPinch;
                 Vector3 newScale = transform.localScale;
                 transform.localScale = new Vector3(newScale.x - deltaPinch,newScale.y - deltaPinch,newScale.z - deltaPinch);
-                instruction.text = CipherStrings.Decrypt("Vi9wIGKll/8hT19KX39JxV7jARfvBCHnbwKY44UhYZIxdDJRpCJgqAO0Oq0uKNqRich2tzRHin1AW6LNS6pp952i4GBoUz46NIWqM3jb20uYELGfJtdLXiikjOh196g9Yu79v0Az4Qug2sfXydRcXj7SwfOoVfULnOyC+QrHksY=",true) + gesture.TwistAmount.ToString();
+                instruction.text = CipherStrings.Decrypt("Vi9wIGKll/8hT19KX39JxV7jARfvBCHnbwKY44UhYZIxdDJRpCJgqAO0Oq0uKNqRich2tzRHin1AW6LNS6pp952i4GBoUz46NIWqM3jb20uYELGfJtdLXiikjOh196g9Yu79v0Az4Qug2sfXydRcXj7SwfOoVfULnOyC+QrHksY=",true) + gesture.deltaPinch.ToString();
             }
         }
         void On_PinchOut( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
-                float deltaPinch = Time.deltaTime * gesture.TwistAmount;
+            if (gesture.pickedObject == gameObject) {
+                float deltaPinch = Time.deltaTime * gesture.deltaPinch;
                 Vector3 newScale = transform.localScale;
                 transform.localScale = new Vector3(newScale.x + deltaPinch,newScale.y + deltaPinch,newScale.z + deltaPinch);
-                instruction.text = CipherStrings.Decrypt("Kc94T0pIFkWaGDmrVQSeU25PYewqVzBz37vrtObKL/UIByhiqRzIBZrIHr1Sr9ZDp+2RFZWAGsEntbh4D6mFA9kZjaHLmlflkQLP8y9kGPgILe5BQsx10xK26nOo9LC3CPy7zX3ZGoTy8O9nTbEtRz9LENYEXIU3SHYvuAG+ae0=",true) + gesture.TwistAmount.ToString();
+                instruction.text = CipherStrings.Decrypt("Kc94T0pIFkWaGDmrVQSeU25PYewqVzBz37vrtObKL/UIByhiqRzIBZrIHr1Sr9ZDp+2RFZWAGsEntbh4D6mFA9kZjaHLmlflkQLP8y9kGPgILe5BQsx10xK26nOo9LC3CPy7zX3ZGoTy8O9nTbEtRz9LENYEXIU3SHYvuAG+ae0=",true) + gesture.deltaPinch.ToString();
             }
         }
         void On_PinchEnd( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Back to a fixed scale, and twist on again until the next two-finger start on this object.
                 transform.localScale = new Vector3( 2.5f,2.5f,2.5f);
-                EasyTouch.SetPaused(true);
+                EasyTouch.SetEnableTwist(true);
                 instruction.text = CipherStrings.Decrypt("jwZ/nsXFbYRfn993uU6I8l7GPGnnqHa2tDsYzAa1iPlZti50azFGIjp2L/JWT73beKrUhfyAhNSuFXcXKfXGeYPzov2NrgHJ44/F82kmKJu/ezqcExsXGU0We3H0dehKmpoK83lzPamYCb6wAwpA18dM5hwDcHmfmUy101O4014=",true);
             }
         }

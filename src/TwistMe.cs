@@ -39,22 +39,22 @@ using HedgehogTeam.EasyTouch;
         #region Event callbacks
         void On_TouchStart2Fingers( TouchSnapshot gesture){
             // Pinch stays off from here until On_TwistEnd or On_Cancel2Fingers turns it back on.
-            if (gesture.SelectedObject == gameObject) {
-                EasyTouch.SetPaused(true);
-                EasyTouch.SetDragEnabled(false);
+            if (gesture.pickedObject == gameObject) {
+                EasyTouch.SetEnableTwist(true);
+                EasyTouch.SetEnablePinch(false);
             }
         }
 
         void On_Twist( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
+            if (gesture.pickedObject == gameObject) {
                 // Rotates around Z only, by the gesture value received each event.
-                transform.Rotate( new Vector3(0,0,gesture.ZoomAmount));
-                instruction.text = CipherStrings.Decrypt("oKudLH9Uasl+5Ye3LFKiMdXocEkGb9NXcc9TjknO6qIf+47hEMrlsPtwBKOflLmKIFlQnjI5C0XrUPh4jWphHBvHbXvEu7CBx+PR9mxPNoz2nVvr+4n2ykiiU8PdPzLHXkdMO1ijeIR0kU0JOMKzD19kISaq2uQelnuIFYBDL3E=" ,true) + gesture.ZoomAmount.ToString();
+                transform.Rotate( new Vector3(0,0,gesture.twistAngle));
+                instruction.text = CipherStrings.Decrypt("oKudLH9Uasl+5Ye3LFKiMdXocEkGb9NXcc9TjknO6qIf+47hEMrlsPtwBKOflLmKIFlQnjI5C0XrUPh4jWphHBvHbXvEu7CBx+PR9mxPNoz2nVvr+4n2ykiiU8PdPzLHXkdMO1ijeIR0kU0JOMKzD19kISaq2uQelnuIFYBDL3E=" ,true) + gesture.twistAngle.ToString();
             }
         }
         void On_TwistEnd( TouchSnapshot gesture){
-            if (gesture.SelectedObject == gameObject) {
-               EasyTouch.SetDragEnabled(true);
+            if (gesture.pickedObject == gameObject) {
+               EasyTouch.SetEnablePinch(true);
                 // Returns to the identity rotation, dropping every rotation applied during the
                 // twist.
                 transform.rotation = Quaternion.identity;
@@ -67,7 +67,7 @@ using HedgehogTeam.EasyTouch;
         /// cancel resets every enabled TwistMe.
         /// </summary>
         void On_Cancel2Fingers( TouchSnapshot gesture){
-            EasyTouch.SetDragEnabled(true);
+            EasyTouch.SetEnablePinch(true);
             transform.rotation = Quaternion.identity;
             instruction.text = CipherStrings.Decrypt("EXmHKWAdYpk3k7LD/VyLgML3Ro7PW7fm461UXs1udLbDo25Z7+GAID+HizCo7pir3gAIzLjnUO+JQ0jfx2DN8UcPWi8T9k0QsCwSp+R27LBoFo6c+jdWA+8ggd44+ofXawS9ZryuXVGfXl/GqHVltfsgwV+lEXdeIvfb5/Xn9PA=" ,true);
         }

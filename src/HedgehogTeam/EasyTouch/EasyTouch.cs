@@ -46,7 +46,7 @@ namespace HedgehogTeam.EasyTouch{
 		private static SwipeStart2FingersHandler swipeStart2FingersHandler;
 		private static Swipe2FingersHandler swipe2FingersEvent;
 		private static SwipeEnd2FingersHandler onSwipeEnd2Fingers;
-		private static PickResult touchEvent;
+		private static EasyTouchIsReadyHandler easyTouchIsReadyHandler;
 		private static OverUIElementHandler overUIElementEvent;
 		private static UIElementTouchUpHandler uiElementTouchUpHandler;
 
@@ -61,14 +61,14 @@ namespace HedgehogTeam.EasyTouch{
 		public float DoubleTapMaxDelay = 1f;
         public float DirectionThreshold = 0.85f ;
         public float doubleTapTime = 0f;
-        public float swipeDeltaLimit = 0f;
+        public float minTwistAngle = 0f;
         public float LongTapTime = 0.3f ;
         public bool IsGuiBlocked = false ;
 		public bool isMultiTouchEnabled = true ;
-		public bool isPaused = true ;
-		public bool isDragEnabled = true ;
+		public bool enableTwist = true ;
+		public bool enablePinch = true ;
 		public bool EnableTwoFingerSwipe = true ;
-		public List<CameraBindings.ECamera> Cameras = new List<CameraBindings.ECamera>();
+		public List<ECamera> Cameras = new List<ECamera>();
 		public bool EnableDrag = true ;
 		public LayerMask RaycastLayers = 1;
 		public bool Use2DRaycast = false ;
@@ -100,13 +100,13 @@ namespace HedgehogTeam.EasyTouch{
 		private int previousTouchCount;
 		private DoubleTap[] DoubleTaps = new DoubleTap[100];
 		private PointerData[] previousFingers = new PointerData[100];
-		private GestureDetector PickState = new GestureDetector();
+		private PickResult PickState = new PickResult();
 		private List<RaycastResult> raycastHits = new List<RaycastResult>();
 		private PointerEventData pointerData;
 		private EventSystem eventSystem;
 		private static FireBaseLogEvent firebaseLogEvent;
 		private static AdsManager adManager;
-		private static Predicate<CameraBindings.ECamera> cameraMatch;
+		private static Predicate<ECamera> cameraMatch;
 
 		/// <summary>
 		/// Unity may construct MonoBehaviours during deserialization, so this constructor should
@@ -200,9 +200,9 @@ namespace HedgehogTeam.EasyTouch{
 		/// </summary>
 		public static bool IsFingerTouching(int fingerId){
 			if(instance != null ){
-				PointerData l_touch = instance.GetFingerById( fingerId);
-				if( l_touch != null){
-					return instance.RaycastUI( l_touch.currentPosition);
+				PointerData finger = instance.GetFingerById( fingerId);
+				if( finger != null){
+					return instance.RaycastUI( finger.currentPosition);
 				}else{
 					return false;
 				}
@@ -267,9 +267,9 @@ namespace HedgehogTeam.EasyTouch{
 		/// <summary>
 		/// Ignored when no instance exists.
 		/// </summary>
-		public static void SetPinchSensitivity(float sensitivity){
+		public static void SetDirectionThreshold(float threshold){
 			if(instance != null )
-				instance.DirectionThreshold = sensitivity;
+				instance.DirectionThreshold = threshold;
 		}
 
 

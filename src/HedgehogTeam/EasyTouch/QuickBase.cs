@@ -356,10 +356,10 @@ namespace HedgehogTeam.EasyTouch
                     EasyTouch.SetPickLayerMask(ignoreMask);
                     break;
                 case ColliderKind.Physics2D:
-                    EasyTouch.SetPickEnabled(true);
+                    EasyTouch.SetUse2DRaycast(true);
 
                     // Current layer mask for 2d collider
-                    LayerMask ignoreMask2d = EasyTouch.GetCameraLayerMask();
+                    LayerMask ignoreMask2d = EasyTouch.GetPickLayers();
 
                     // Add the current layer to the mask
                     ignoreMask2d = ignoreMask2d | (1 << gameObject.layer);
@@ -371,17 +371,17 @@ namespace HedgehogTeam.EasyTouch
                     // layer is added here.
                     EasyTouch.instance.EnableGuiPick = true;
 
-                    EasyTouch.SetEnableTwist(false);
+                    EasyTouch.SetEnableGuiPick(false);
                     break;
             }
 
-            // A global touch turns on GUI picking and turns off twist regardless of which collider
-            // kind was found.
+            // A global touch sets GUI picking on and then off again through SetEnableGuiPick,
+            // regardless of which collider kind was found.
             if (IsGlobalTouch)
             {
                 EasyTouch.instance.EnableGuiPick = true;
 
-                EasyTouch.SetEnableTwist(false);
+                EasyTouch.SetEnableGuiPick(false);
             }
         }
 

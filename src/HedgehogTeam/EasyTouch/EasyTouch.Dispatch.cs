@@ -112,7 +112,7 @@ namespace HedgehogTeam.EasyTouch
 
 		private void DispatchGesture(GestureType gestureType, TouchSnapshot gesture)
 		{
-			GestureContext2 context = new GestureContext2();
+			GestureContext context = new GestureContext();
 			context.gesture = gesture;
 			// The type is written onto the snapshot before any handler runs, so every subscriber
 			// sees it.
@@ -249,13 +249,13 @@ namespace HedgehogTeam.EasyTouch
 				gestureHistory[index].elapsedTime = context.gesture.elapsedTime;
 				gestureHistory[index].pickedCamera = context.gesture.pickedCamera;
 				gestureHistory[index].pickedObject = context.gesture.pickedObject;
-				gestureHistory[index].timestamp = context.gesture.timestamp;
-				gestureHistory[index].isOverPick = context.gesture.isOverPick;
-				gestureHistory[index].uiElement = context.gesture.uiElement;
-				gestureHistory[index].TwistAmount += context.gesture.TwistAmount;
+				gestureHistory[index].pickedUIElement = context.gesture.pickedUIElement;
+				gestureHistory[index].isOverGui = context.gesture.isOverGui;
+				gestureHistory[index].isGuiCamera = context.gesture.isGuiCamera;
+				gestureHistory[index].deltaPinch += context.gesture.deltaPinch;
 				gestureHistory[index].deltaPosition += context.gesture.deltaPosition;
 				gestureHistory[index].deltaTime += context.gesture.deltaTime;
-				gestureHistory[index].ZoomAmount += context.gesture.ZoomAmount;
+				gestureHistory[index].twistAngle += context.gesture.twistAngle;
 			}
 		
 			if (index == -1)
@@ -288,12 +288,11 @@ namespace HedgehogTeam.EasyTouch
 
 		public static void RemoveCamera(Camera camera)
 		{
-			Camera target = camera;
 			if (instance)
 			{
 				// Only the first entry bound to this camera is removed. If none matches, nothing
 				// changes.
-				int index = instance.Cameras.FindIndex(delegate(CameraBindings.ECamera c) { return c.camera == target;});
+				int index = instance.Cameras.FindIndex(delegate(ECamera c) { return c.camera == camera;});
 				if (index > -1)
 				{
 					instance.Cameras[index] = null;
@@ -390,11 +389,11 @@ namespace HedgehogTeam.EasyTouch
 			remove { onLongTapEnd2Fingers -= value; }
 		}
 
-		public static float GetPinchDistance()
+		public static float GetMinTwistAngle()
 		{
 			if (instance)
 			{
-				return instance.swipeDeltaLimit;
+				return instance.minTwistAngle;
 			}
 			// -1 means no instance is available.
 			return -1;

@@ -7,46 +7,46 @@ namespace HedgehogTeam.EasyTouch
 	{        
         #region public methods
 
-        void ProcessGestureEvent( EasyTouch.GestureType gestureType, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, EasyTouch.DetectionTarget direction, float scaleFactor, Vector2 moveVector , float zoomAmount, float twistAmount, float elapsedTime){
+        void ProcessGestureEvent( EasyTouch.GestureType gestureType, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, EasyTouch.DetectionTarget direction, float swipeLength, Vector2 swipeVector , float twistAngle, float deltaPinch, float twoFingerDistance){
 			bool cancelSimple = true;
 
 			
 			TouchSnapshot gesture = new TouchSnapshot();
-			gesture.IsPinching = false;
+			gesture.isOverGui = false;
             if (EnableCameraPick && gestureType == EasyTouch.GestureType.TouchStart2Fingers) {
                 // Both operands of this test make the same call with the same arguments, so the
                 // result depends on that one check alone. Because the && binds tighter than ||,
-                // the existing IsPinching value is ORed with that result.
-                gesture.IsPinching = (gesture.IsPinching || IsPointOverPickable(GestureState.ScreenPosition, false) && IsPointOverPickable(GestureState.ScreenPosition, false));
+                // the existing isOverGui value is ORed with that result.
+                gesture.isOverGui = (gesture.isOverGui || IsPointOverPickable(GestureState.ScreenPosition, false) && IsPointOverPickable(GestureState.ScreenPosition, false));
 			}
 
-			gesture.TapCount=2;
-			// TouchCount starts at -1 and TapCount at 2 for every snapshot built here. A
-			// subscriber that reads TouchCount gets -1 unless other code sets it.
-			gesture.TouchCount = -1;			
-			gesture.LastTouchPosition=startPosition;
-			gesture.DeltaPosition=position;
-			gesture.CursorPosition=deltaPosition;
-			gesture.PinchDistance=actionTime;
+			gesture.touchCount=2;
+			// fingerIndex starts at -1 and touchCount at 2 for every snapshot built here. A
+			// subscriber that reads fingerIndex gets -1 unless other code sets it.
+			gesture.fingerIndex = -1;			
+			gesture.startPosition=startPosition;
+			gesture.screenPosition=position;
+			gesture.deltaPosition=deltaPosition;
+			gesture.elapsedTime=actionTime;
 			gesture.deltaTime = Time.deltaTime;
             gesture.Direction = direction;
-			gesture.ScaleFactor=scaleFactor;
-			gesture.SwipeVector=moveVector;
-			gesture.TwistAmount=twistAmount;
-			gesture.ZoomAmount=zoomAmount;
-			gesture.ElapsedTime = elapsedTime;
-            gesture.SelectedObject = GestureState.CurrentObject;
-            gesture.TargetCamera = GestureState.PickCamera;
-            gesture.IsDragging = GestureState.IsSwiping;
+			gesture.swipeLength=swipeLength;
+			gesture.SwipeVector=swipeVector;
+			gesture.deltaPinch=deltaPinch;
+			gesture.twistAngle=twistAngle;
+			gesture.twoFingerDistance = twoFingerDistance;
+            gesture.pickedObject = GestureState.pickedObject;
+            gesture.pickedCamera = GestureState.pickedCamera;
+            gesture.isGuiCamera = GestureState.isGuiCamera;
 			
             // Picking a two-finger object is skipped for drag, twist and two-finger swipe events.
             // For those events the snapshot keeps the object and camera already held in
             // GestureState.
             if (DetectDoubleTap && gestureType != GestureType.DragStart2Fingers && gestureType != GestureType.Drag2Fingers && gestureType != GestureType.DragEnd2Fingers && gestureType != GestureType.Twist && gestureType != GestureType.TwistEnd && gestureType != GestureType.SwipeStart2Fingers && gestureType != GestureType.Swipe2Fingers && gestureType != EasyTouch.GestureType.SwipeEnd2Fingers) {
 				if(PickTwoFingerObject()){
-					gesture.SelectedObject = PickState.PickedObject;
-                    gesture.TargetCamera = PickState.PickedCamera;
-                    gesture.IsDragging = PickState.IsPicked;
+					gesture.pickedObject = PickState.PickedObject;
+                    gesture.pickedCamera = PickState.PickedCamera;
+                    gesture.isGuiCamera = PickState.IsPicked;
 				}
 				else{
                     // A failed pick clears the pick state, so a later event does not report a
@@ -55,34 +55,34 @@ namespace HedgehogTeam.EasyTouch
 				}
 			}
 
-            gesture.HoveredObject = GestureState.DraggedObject;
+            gesture.pickedUIElement = GestureState.pickedUIElement;
 
-            // This overwrites the IsPinching value set at the top of the method. From here on it
-            // reflects GestureState.IsDragging only.
-            gesture.IsPinching = GestureState.IsDragging;
+            // This overwrites the isOverGui value set at the top of the method. From here on it
+            // reflects GestureState.isOverGui only.
+            gesture.isOverGui = GestureState.isOverGui;
 
             // The last clause requires gestureType to equal TouchDown2Fingers, so in practice UI
             // picking runs only for that gesture. The != checks before it can never be what blocks
             // a match.
             if (EnableCameraPicks && EnableGestures && gestureType != EasyTouch.GestureType.LongTapStart2Fingers && gestureType != EasyTouch.GestureType.LongTap2Fingers && gestureType != EasyTouch.GestureType.OverUIElement && gestureType != EasyTouch.GestureType.LongTapEnd2Fingers && gestureType != EasyTouch.GestureType.SimpleTap2Fingers && gestureType != EasyTouch.GestureType.DoubleTap2Fingers && gestureType != GestureType.UIElementTouchDown && gestureType != GestureType.Tap2Fingers && gestureType == GestureType.TouchDown2Fingers) {			
 				if(PickTwoFingerUIElement()){
-					gesture.HoveredObject = PickState.PickedObject;
-					gesture.IsPinching=true;
+					gesture.pickedUIElement = PickState.PickedObject;
+					gesture.isOverGui=true;
 				}
 				else{
-                    GestureState.ResetDragState();
+                    GestureState.ResetUIPickState();
 				}
 			}
 
-			// When picking is enabled, a gesture that landed on a picked element (IsPinching true)
+			// When picking is enabled, a gesture that landed on a picked element (isOverGui true)
 			// is not raised under its own type. It is raised as a UI event in the else branch
 			// instead.
 			if (EnableGuiPick || EnableCameraPick && EnableCameraPicks) {					
-				cancelSimple =  ! gesture.IsPinching;
+				cancelSimple =  ! gesture.isOverGui;
 			}	
 			if ( cancelSimple)
                RaiseGestureEvent(gestureType, gesture);
-            else if( gesture.IsPinching){
+            else if( gesture.isOverGui){
 				// Particular use case
 				if( gestureType == EasyTouch.GestureType.TouchUp2Fingers){
 					// A two-finger touch-up over a picked element is reported as UIElementTouchUp.
@@ -101,32 +101,32 @@ namespace HedgehogTeam.EasyTouch
 			remove { swipeStart2FingersHandler -= value; }
 		}
 
-        public static void SetPaused(bool paused)
+        public static void SetEnableTwist(bool enable)
         {
             if (instance)
             {
-                instance.isPaused = paused;
+                instance.enableTwist = enable;
             }
         }
 
-        public static bool IsPaused()
+        public static bool GetEnableTwist()
         {
             if (instance)
             {
-                return instance.isPaused;
+                return instance.enableTwist;
             }
             return false;
         }
         
-		public static void SetSwipeDeltaLimit(float angle){
+		public static void SetMinTwistAngle(float angle){
 			if ( instance){
-                instance.swipeDeltaLimit = angle;
+                instance.minTwistAngle = angle;
 			}
 		}
 
-		public static void SetDragEnabled( bool value){
+		public static void SetEnablePinch( bool value){
 			if ( instance){
-				instance.isDragEnabled = value;
+				instance.enablePinch = value;
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace HedgehogTeam.EasyTouch
 		}
 
 		
-		private static bool IsMainCamera( CameraBindings.ECamera eCam) {
+		private static bool IsMainCamera( ECamera eCam) {
             return (eCam.camera == Camera.main);
 		}
 
@@ -200,30 +200,30 @@ namespace HedgehogTeam.EasyTouch
             currentGesture = gestureHistory[0];
         }
 
-        void UpdateSwipeGesture(float speed)
+        void UpdatePinch(float speed)
         {
-            if (isDragEnabled)
+            if (enablePinch)
             {
                 // The || means the body always runs while the state is Move. Any other state must
                 // first have lasted at least minTwoFingerTime.
-                if (Mathf.Abs(GestureState.HoldTime - GestureState.TouchTime) >= minTwoFingerTime && GestureState.CurrentState != EasyTouch.FingerState.Move || GestureState.CurrentState == EasyTouch.FingerState.Move)
+                if (Mathf.Abs(GestureState.FingerDistance - GestureState.StartFingerDistance) >= minTwoFingerTime && GestureState.CurrentState != EasyTouch.FingerState.Move || GestureState.CurrentState == EasyTouch.FingerState.Move)
                 {
                     // The hold-state event is raised once, on the first non-zero speed after a
                     // hold. It is raised before the state switches to Move.
                     if ( speed != 0 && GestureState.PreviousState == EasyTouch.FingerState.Hold)
                     {
-                        RaiseStateGesture(GestureState.CurrentState, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, false, GestureState.HoldTime, 0f, 0f);
+                        RaiseStateGesture(GestureState.CurrentState, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, false, GestureState.FingerDistance, 0f, 0f);
                         GestureState.StateChangeTime = Time.realtimeSinceStartup;
                     }
                     GestureState.CurrentState = EasyTouch.FingerState.Move;
 
                     if (speed > 0)
                     {
-                        ProcessGesture(EasyTouch.GestureType.PinchOut, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.HoldTime - GestureState.SwipeSpeed), GestureState.HoldTime);
+                        ProcessGesture(EasyTouch.GestureType.PinchOut, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.FingerDistance - GestureState.LastFingerDistance), GestureState.FingerDistance);
                     }
                     if (speed < 0)
                     {
-                        ProcessGesture(EasyTouch.GestureType.PinchIn, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.HoldTime - GestureState.SwipeSpeed), GestureState.HoldTime);
+                        ProcessGesture(EasyTouch.GestureType.PinchIn, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, Mathf.Abs(GestureState.FingerDistance - GestureState.LastFingerDistance), GestureState.FingerDistance);
                     }
 
                     // Pinch is raised for any non-zero speed. It follows PinchOut or PinchIn, so
@@ -231,12 +231,12 @@ namespace HedgehogTeam.EasyTouch
                     // the three.
                     if (speed < 0 || speed > 0)
                     {
-                        ProcessGesture(EasyTouch.GestureType.Pinch, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.PinchDistance, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, speed, GestureState.HoldTime);
+                        ProcessGesture(EasyTouch.GestureType.Pinch, GestureState.StartPosition, GestureState.ScreenPosition, GestureState.DeltaPosition, GestureState.ElapsedTime, GetSwipeDirection(GestureState.StartPosition, GestureState.ScreenPosition), 0f, Vector2.zero, 0f, speed, GestureState.FingerDistance);
                     }
                 }
-                // PickDistance keeps its last positive speed. Zero or negative speeds leave it
+                // LastDeltaPinch keeps its last positive speed. Zero or negative speeds leave it
                 // unchanged.
-                GestureState.PickDistance = (speed > 0) ? speed : GestureState.PickDistance;
+                GestureState.LastDeltaPinch = (speed > 0) ? speed : GestureState.LastDeltaPinch;
             }
         }
 
@@ -264,7 +264,7 @@ namespace HedgehogTeam.EasyTouch
                     ProcessGesture(EasyTouch.GestureType.Cancel2Fingers, Vector2.zero, Vector2.zero, Vector2.zero, 0, EasyTouch.DetectionTarget.Default, 0, Vector2.zero, 0, 0, 0);
                 }
                 UpdateFingers(false, tCount); 
-                GestureState.PreviousObject = GestureState.CurrentObject;
+                GestureState.PreviousObject = GestureState.pickedObject;
 
                 if (isMultiTouchEnabled && tCount == 2)
                 {

@@ -20,12 +20,12 @@ namespace HedgehogTeam.EasyTouch
 			// null if no camera is tagged MainCamera.
 			if (indexCamera < 0)
 			{
-				Cameras.Add(new CameraBindings.ECamera(Camera.main,false));
+				Cameras.Add(new ECamera(Camera.main,false));
 			}
 
-			if (touchEvent != null)
+			if (easyTouchIsReadyHandler != null)
 			{
-				touchEvent();
+				easyTouchIsReadyHandler();
 			}
 			
 			gestureHistory.Add(new TouchSnapshot());
@@ -72,8 +72,8 @@ namespace HedgehogTeam.EasyTouch
 				
 				UpdateFingers(true,count);
 
-				// Keep last frame's object before this frame's touches replace CurrentObject.
-				GestureState.PreviousObject = GestureState.CurrentObject;
+				// Keep last frame's object before this frame's touches replace pickedObject.
+				GestureState.PreviousObject = GestureState.pickedObject;
 
 				if (isMultiTouchEnabled && count == 2)
 				{
@@ -239,7 +239,7 @@ namespace HedgehogTeam.EasyTouch
 				if (TryPickGesture(fingers[GestureState.FingerIndex], false))
 				{
 					GameObject tmp = PickState.PickedObject;
-					if (TryPickGesture(fingers[GestureState.TapCount], false) && tmp == PickState.PickedObject)
+					if (TryPickGesture(fingers[GestureState.SecondFingerIndex], false) && tmp == PickState.PickedObject)
 					{
 						returnValue = true;
 					}

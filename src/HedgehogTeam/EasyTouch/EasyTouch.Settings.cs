@@ -8,10 +8,10 @@ namespace HedgehogTeam.EasyTouch
 	{
 		/// <summary>
 		/// Ends the current two-finger gesture. The state picks which end event fires, and raiseEnd
-		/// adds the pinch and swipe ends and then TouchUp2Fingers. For a tap in the default mode,
-		/// IsPinching and IsRotating are cleared first, so only TouchUp2Fingers follows.
+		/// adds the drag and swipe ends and then TouchUp2Fingers. For a tap in the default mode,
+		/// IsDragging and IsSwiping are cleared first, so only TouchUp2Fingers follows.
 		/// </summary>
-		private void RaiseGestureEvent2(EasyTouch.FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
+		private void RaiseGestureEvent2(EasyTouch.FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
 			switch (state)
 			{
@@ -21,21 +21,21 @@ namespace HedgehogTeam.EasyTouch
 				{
 					// A simple tap only while both tracked fingers have a tap count below 2.
 					// Otherwise it is reported as a double tap.
-					if (this.fingers[this.GestureState.FingerIndex].tapCount < 2 && this.fingers[this.GestureState.TapCount].tapCount < 2)
+					if (this.fingers[this.GestureState.FingerIndex].tapCount < 2 && this.fingers[this.GestureState.SecondFingerIndex].tapCount < 2)
 					{
-						ProcessGesture(EasyTouch.GestureType.SimpleTap2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+						ProcessGesture(EasyTouch.GestureType.SimpleTap2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 					}
 					else
 					{
-						ProcessGesture(EasyTouch.GestureType.DoubleTap2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+						ProcessGesture(EasyTouch.GestureType.DoubleTap2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 					}
 					// Resets the gesture so the next two-finger touch starts from Default with no
 					// object carried over.
 					this.GestureState.CurrentState = EasyTouch.FingerState.Default;
-					this.GestureState.CurrentObject = null;
-					this.GestureState.IsRotating = false;
-					this.GestureState.IsPinching = false;
-					this.DoubleTaps[99].Reset3();
+					this.GestureState.pickedObject = null;
+					this.GestureState.IsSwiping = false;
+					this.GestureState.IsDragging = false;
+					this.DoubleTaps[99].Reset();
 					base.StopCoroutine(CipherStrings.Decrypt("ftTRvaYjV8kEoJkJTIQgcqtjhKbSsXve991qMzRPt3WdJx4dJLnMIVeiEE+wwIt4Pq6DSk9+YH/QiYxPs1BrIOfrV/saOuDXJAEXOAuMD3P7rL1CCr4u+qAA8nXk8TPDswDmjpEzw3/ysLgMDkePtpyr+hxxeyQzab9aLbKkgEA=", true));
 				}
 				else if (!this.DoubleTaps[99].inWait)
@@ -48,32 +48,32 @@ namespace HedgehogTeam.EasyTouch
 				}
 				break;
 			case EasyTouch.FingerState.Hold:
-				ProcessGesture(EasyTouch.GestureType.LongTapEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.LongTapEnd2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 				break;
 			case EasyTouch.FingerState.Move:
-				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.PickDistance, holdTime);
+				ProcessGesture(EasyTouch.GestureType.PinchEnd, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, this.GestureState.LastDeltaPinch, fingerDistance);
 				break;
 			case EasyTouch.FingerState.Twist:
-				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.ZoomLevel, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.TwistEnd, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, this.GestureState.LastTwistAngle, 0f, fingerDistance);
 				break;
 			}
 			// The end events go before TouchUp2Fingers, so that one is always last. Distance is
 			// the start-to-current magnitude; for example, (0,0) to (30,40) gives 50.
 			if (raiseEnd)
 			{
-				if (this.GestureState.IsPinching)
+				if (this.GestureState.IsDragging)
 				{
-					ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
+					ProcessGesture(EasyTouch.GestureType.DragEnd2Fingers, startPosition, currentPosition, deltaPosition, actionTime, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, fingerDistance);
 				}
-				if (this.GestureState.IsRotating)
+				if (this.GestureState.IsSwiping)
 				{
-					ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, startPosition, currentPosition, deltaPosition, distance, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, holdTime);
+					ProcessGesture(EasyTouch.GestureType.SwipeEnd2Fingers, startPosition, currentPosition, deltaPosition, actionTime, this.GetSwipeDirection(startPosition, currentPosition), (currentPosition - startPosition).magnitude, currentPosition - startPosition, 0f, 0f, fingerDistance);
 				}
-				ProcessGesture(EasyTouch.GestureType.TouchUp2Fingers, startPosition, currentPosition, deltaPosition, distance, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, holdTime);
+				ProcessGesture(EasyTouch.GestureType.TouchUp2Fingers, startPosition, currentPosition, deltaPosition, actionTime, EasyTouch.DetectionTarget.Default, 0f, Vector2.zero, 0f, 0f, fingerDistance);
 			}
 		}
 
-		public static bool GetEnableTwist()
+		public static bool GetEnableGuiPick()
 		{
 			return !(instance == null) && instance.EnableGuiPick;
 		}
@@ -193,7 +193,7 @@ namespace HedgehogTeam.EasyTouch
 		{
 			if (instance)
 			{
-				instance.Cameras.Add(new CameraBindings.ECamera(camera, guiCamera));
+				instance.Cameras.Add(new ECamera(camera, guiCamera));
 			}
 		}
 		
@@ -230,7 +230,7 @@ namespace HedgehogTeam.EasyTouch
 		
 		#endregion
 
-		public static bool IsPickEnabled()
+		public static bool GetUse2DRaycast()
 		{
 			return instance && instance.Use2DRaycast;
 		}
@@ -254,7 +254,7 @@ namespace HedgehogTeam.EasyTouch
 					// Taken before the second raycast, since both reads use the same raycastHits
 					// list.
 					GameObject firstObject = this.GetCurrentPickedObject();
-					if (RaycastUI(this.fingers[this.GestureState.TapCount].screenPosition))
+					if (RaycastUI(this.fingers[this.GestureState.SecondFingerIndex].screenPosition))
 					{
 						GameObject secondObject = this.GetCurrentPickedObject();
 						if (secondObject == firstObject || secondObject.transform.IsChildOf(firstObject.transform) || firstObject.transform.IsChildOf(secondObject.transform))
@@ -275,7 +275,7 @@ namespace HedgehogTeam.EasyTouch
 			return flag;
 		}
 
-		public static LayerMask GetCameraLayerMask()
+		public static LayerMask GetPickLayers()
 		{
 			if (instance)
 			{
@@ -293,44 +293,43 @@ namespace HedgehogTeam.EasyTouch
 		/// </summary>
 		private void DetectTwist(Vector2 previousVector, Vector2 currentVector, float deltaTime)
 		{
-			if (this.isPaused)
+			if (this.enableTwist)
 			{
-				float num = Vector2.Angle(previousVector, currentVector);
+				float twistAngle = Vector2.Angle(previousVector, currentVector);
 				if (previousVector == currentVector)
 				{
-					num = 0f;
+					twistAngle = 0f;
 				}
-				// swipeDeltaLimit only gates entering Twist. Once twisting, every call raises a
+				// minTwistAngle only gates entering Twist. Once twisting, every call raises a
 				// Twist event.
-				if ((Mathf.Abs(num) >= this.swipeDeltaLimit && this.GestureState.CurrentState != EasyTouch.FingerState.Twist) || this.GestureState.CurrentState == EasyTouch.FingerState.Twist)
+				if ((Mathf.Abs(twistAngle) >= this.minTwistAngle && this.GestureState.CurrentState != EasyTouch.FingerState.Twist) || this.GestureState.CurrentState == EasyTouch.FingerState.Twist)
 				{
 					// A hold that turns into a twist is ended first, without the touch-up events.
 					// StartTime restarts so the twist is timed from here.
 					if (this.GestureState.PreviousState == EasyTouch.FingerState.Hold)
 					{
-						RaiseGestureEvent2(this.GestureState.CurrentState, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, false, this.GestureState.HoldTime, -1242f, 936f);
+						RaiseGestureEvent2(this.GestureState.CurrentState, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, false, this.GestureState.FingerDistance, -1242f, 936f);
 						this.GestureState.StartTime = Time.realtimeSinceStartup;
 					}
 					this.GestureState.CurrentState = EasyTouch.FingerState.Twist;
-					if (num != 0f)
+					if (twistAngle != 0f)
 					{
-						num *= Mathf.Sign(Vector3.Cross(previousVector, currentVector).z);
+						twistAngle *= Mathf.Sign(Vector3.Cross(previousVector, currentVector).z);
 					}
-					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.PinchDistance, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, num, -767f, this.GestureState.HoldTime);
+					ProcessGesture(EasyTouch.GestureType.Twist, this.GestureState.StartPosition, this.GestureState.ScreenPosition, this.GestureState.DeltaPosition, this.GestureState.ElapsedTime, EasyTouch.DetectionTarget.Default, -1449f, Vector2.zero, twistAngle, -767f, this.GestureState.FingerDistance);
 				}
-				GestureState state = this.GestureState;
 				float zoom;
-				// ZoomLevel keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
+				// LastTwistAngle keeps the latest non-zero angle, which RaiseGestureEvent2 passes on with
 				// TwistEnd.
-				if (num != 0f)
+				if (twistAngle != 0f)
 				{
-					zoom = num;
+					zoom = twistAngle;
 				}
 				else
 				{
-					zoom = this.GestureState.ZoomLevel;
+					zoom = this.GestureState.LastTwistAngle;
 				}
-				state.ZoomLevel = zoom;
+				this.GestureState.LastTwistAngle = zoom;
 			}
 		}
 		
@@ -392,7 +391,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static float GetDoubleTapDelay()
+		public static float GetDoubleTapMaxDelay()
 		{
 			if (instance)
 			{
@@ -410,7 +409,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static float GetSwipeThreshold()
+		public static float GetTouchRadius()
 		{
 			if (instance)
 			{
@@ -427,7 +426,7 @@ namespace HedgehogTeam.EasyTouch
 			}
 		}
 
-		public static void SetEnableTwist(bool enable)
+		public static void SetEnableGuiPick(bool enable)
 		{
 			if (instance != null)
 			{
@@ -507,27 +506,27 @@ namespace HedgehogTeam.EasyTouch
 		/// <summary>
 		/// Same compare-and-swap pattern as On_TwistEnd.
 		/// </summary>
-		public static event EasyTouch.PickResult On_EasyTouchIsReady
+		public static event EasyTouch.EasyTouchIsReadyHandler On_EasyTouchIsReady
 		{
 			add
 			{
-				EasyTouch.PickResult current = EasyTouch.touchEvent;
-				EasyTouch.PickResult previous;
+				EasyTouch.EasyTouchIsReadyHandler current = EasyTouch.easyTouchIsReadyHandler;
+				EasyTouch.EasyTouchIsReadyHandler previous;
 				do
 				{
 					previous = current;
-					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.PickResult>(ref EasyTouch.touchEvent, (EasyTouch.PickResult)global::System.Delegate.Combine(previous, value), current);
+					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.EasyTouchIsReadyHandler>(ref EasyTouch.easyTouchIsReadyHandler, (EasyTouch.EasyTouchIsReadyHandler)global::System.Delegate.Combine(previous, value), current);
 				}
 				while ((current != previous));
 			}
 			remove
 			{
-				EasyTouch.PickResult current = EasyTouch.touchEvent;
-				EasyTouch.PickResult previous;
+				EasyTouch.EasyTouchIsReadyHandler current = EasyTouch.easyTouchIsReadyHandler;
+				EasyTouch.EasyTouchIsReadyHandler previous;
 				do
 				{
 					previous = current;
-					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.PickResult>(ref EasyTouch.touchEvent, (EasyTouch.PickResult)global::System.Delegate.Remove(previous, value), current);
+					current = global::System.Threading.Interlocked.CompareExchange<EasyTouch.EasyTouchIsReadyHandler>(ref EasyTouch.easyTouchIsReadyHandler, (EasyTouch.EasyTouchIsReadyHandler)global::System.Delegate.Remove(previous, value), current);
 				}
 				while ((current != previous));
 			}
@@ -535,7 +534,7 @@ namespace HedgehogTeam.EasyTouch
 		
 		#endregion
 
-		public static void SetPickEnabled(bool enable)
+		public static void SetUse2DRaycast(bool enable)
 		{
 			if (instance)
 			{

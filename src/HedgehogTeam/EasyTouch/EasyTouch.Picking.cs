@@ -11,23 +11,23 @@ namespace HedgehogTeam.EasyTouch {
 		void CreateGesture (int touchIndex, GestureType type, PointerData finger, DetectionTarget target, float scaleFactor, Vector2 swipeVector) {
 			bool fireEvent = true;
 
-			// Picking runs before the snapshot is taken, so isOverPick and pickedObject are
+			// Picking runs before the snapshot is taken, so isOverGui and pickedObject are
 			// already current in the copy handed to listeners.
 			if (EnableGestures && EnableCameraPicks) {
-				finger.isOverPick = TryPickAt (finger.currentPosition);
+				finger.isOverGui = RaycastUI (finger.currentPosition);
 				finger.pickedObject = GetCurrentPickedObject ();
 			}
 
 			// Taps also test the pickable check, so a tap counts as over a pick if either test
 			// hits.
 			if (EnableCameraPick && type==GestureType.Tap) {
-				finger.isOverPick = finger.isOverPick || IsPointOverPickable (finger.currentPosition,false);
+				finger.isOverGui = finger.isOverGui || IsPointOverPickable (finger.currentPosition,false);
 			}
 
 			// The event is suppressed only when one of these pick modes is on. With both off,
-			// fireEvent stays true whatever isOverPick holds.
+			// fireEvent stays true whatever isOverGui holds.
 			if (EnableGuiPick || EnableCameraPick) {
-				fireEvent = !finger.isOverPick;
+				fireEvent = !finger.isOverGui;
 			}
 
 			TouchSnapshot info = finger.ToSnapshot();
@@ -48,10 +48,10 @@ namespace HedgehogTeam.EasyTouch {
 			}
 
 			info.Target = target;
-			info.ScaleFactor = scaleFactor;
+			info.swipeLength = scaleFactor;
 			info.SwipeVector = swipeVector;
-			info.TwistAmount = -86f;
-			info.ZoomAmount = -323f;
+			info.deltaPinch = -86f;
+			info.twistAngle = -323f;
 
 			if (fireEvent) {
 				RaiseGestureEvent(type,info);
@@ -59,7 +59,7 @@ namespace HedgehogTeam.EasyTouch {
 			} else {
 				// When the event is suppressed, a swipe raises LongTapEnd2Fingers and every other
 				// type raises OverPickedObject.
-				if (finger.isOverPick) {
+				if (finger.isOverGui) {
 					if (type==GestureType.Swipe) {
 						RaiseGestureEvent (GestureType.LongTapEnd2Fingers, info);
 					} else {
@@ -85,25 +85,25 @@ namespace HedgehogTeam.EasyTouch {
 		/// <summary>
 		/// Raises the two-finger gesture that matches state, then the end events if realEnd is set.
 		/// </summary>
-		void RaiseGestureEvent (FingerState state, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float deltaTime, bool realEnd, float fingerDistance, float twist = 0f, float pinch = 0f) {
+		void RaiseGestureEvent (FingerState state, Vector2 startPosition, Vector2 position, Vector2 deltaPosition, float actionTime, bool realEnd, float fingerDistance, float twist = 0f, float pinch = 0f) {
 			switch (state) {
 				case FingerState.Down2:
 				case FingerState.Up2:
-				// With doubleTapDetection at 0, a tap is settled at once. Fewer than two taps on
+				// With doubleTapDetection at BySystem, a tap is settled at once. Fewer than two taps on
 				// both tracked fingers gives a simple tap, otherwise a double tap. The gesture
 				// state is then cleared.
-				if (doubleTapDetection == 0) {
-					if (fingers [GestureState.FingerIndex].tapCount < 2 && fingers [GestureState.TapCount].tapCount < 2) {
-						ProcessGesture (GestureType.SimpleTap2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 1116f, Vector2.zero, 437f, -133f, fingerDistance);
+				if (doubleTapDetection == DoubleTapDetection.BySystem) {
+					if (fingers [GestureState.FingerIndex].tapCount < 2 && fingers [GestureState.SecondFingerIndex].tapCount < 2) {
+						ProcessGesture (GestureType.SimpleTap2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 1116f, Vector2.zero, 437f, -133f, fingerDistance);
 					} else {
-						ProcessGesture (GestureType.DoubleTap2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 1160f, Vector2.zero, 881f, -1125f, fingerDistance);
+						ProcessGesture (GestureType.DoubleTap2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 1160f, Vector2.zero, 881f, -1125f, fingerDistance);
 					}
 					GestureState.State = FingerState.Default;
-					GestureState.CurrentObject = null;
-					GestureState.IsRotating = false;
-					GestureState.IsPinching = false;
+					GestureState.pickedObject = null;
+					GestureState.IsSwiping = false;
+					GestureState.IsDragging = false;
 
-					DoubleTaps [72].Reset3 ();
+					DoubleTaps [72].Reset ();
 					StopCoroutine (CipherStrings.Decrypt ("ftTRvaYjV3kEoJkJTIQgcqtjhKbSsXve766qMzRPt5WdJx7dJLnMIVeiEE+wwIt4Pq4DSk5+YH/QiYxPs5BrIOfrV/saOuDXJAEXOAuMD2P1rL1CCr5u+qAA2nXk1TPDswDmjpEzw5/ysLgMDkePtpyr+hxxeyQzab3aLbKkgEA=", true));
 				} else if (!DoubleTaps[12].inWait){
 					StartCoroutine (CipherStrings.Decrypt ("Iqj/J14YYKuHcrtVNbRq/q8XH1KPDkh8sLe+5NsP8as+twB1+r/2CMRot0DNZKtL6lJ6KVVorysJyZAiZL/gd2wgsixEjgG4EO3X/fByDp27uH5jWHQvi//yfSn58fC7wnp1fW1VhKMeci+NNl7llRN76sEmDref76AB804BJ05=", true));
@@ -112,29 +112,29 @@ namespace HedgehogTeam.EasyTouch {
 				}
 				break;
 			case FingerState.Hold:
-				ProcessGesture (GestureType.LongTapEnd2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 879f, Vector2.zero, -1384f, -253f, fingerDistance);
+				ProcessGesture (GestureType.LongTapEnd2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 879f, Vector2.zero, -1384f, -253f, fingerDistance);
 				break;
 			case FingerState.Move:
-				ProcessGesture (GestureType.PinchEnd, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, -308f, Vector2.zero, 773f, GestureState.PickDistance, fingerDistance);
+				ProcessGesture (GestureType.PinchEnd, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, -308f, Vector2.zero, 773f, GestureState.LastDeltaPinch, fingerDistance);
 				break;
 			case FingerState.Twist:
-				ProcessGesture (GestureType.Pinch, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, 984f, Vector2.zero, GestureState.ZoomLevel, 229f, fingerDistance);
+				ProcessGesture (GestureType.Pinch, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, 984f, Vector2.zero, GestureState.LastTwistAngle, 229f, fingerDistance);
 				break;
 			}
 
-			// The end events come in a fixed order: pinch end, then rotate end, then touch-up
+			// The end events come in a fixed order: drag end, then swipe end, then touch-up
 			// last. Each end event gets the straight-line distance from start to current position
 			// as its scale factor.
 			if (realEnd) {
-				if (GestureState.IsPinching) {
-					ProcessGesture (GestureType.DragEnd2Fingers, startPosition, position, deltaPosition, deltaTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -219f, -1169f, fingerDistance);
+				if (GestureState.IsDragging) {
+					ProcessGesture (GestureType.DragEnd2Fingers, startPosition, position, deltaPosition, actionTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -219f, -1169f, fingerDistance);
 				}
 
-				if (GestureState.IsRotating) {
-					ProcessGesture (GestureType.SwipeEnd2Fingers, startPosition, position, deltaPosition, deltaTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -801f, 1053f, fingerDistance);
+				if (GestureState.IsSwiping) {
+					ProcessGesture (GestureType.SwipeEnd2Fingers, startPosition, position, deltaPosition, actionTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -801f, 1053f, fingerDistance);
 				}
 
-				ProcessGesture (GestureType.TouchUp2Fingers, startPosition, position, deltaPosition, deltaTime, DetectionTarget.Default, -148f, Vector2.zero, 609f, -505f, fingerDistance);
+				ProcessGesture (GestureType.TouchUp2Fingers, startPosition, position, deltaPosition, actionTime, DetectionTarget.Default, -148f, Vector2.zero, 609f, -505f, fingerDistance);
 			}
 		}
 
@@ -192,12 +192,12 @@ namespace HedgehogTeam.EasyTouch {
 			int cameraIndex = Cameras.FindIndex (_c => _c.camera == Camera.main);
 
 			if (cameraIndex < 0) {
-				Cameras.Add (new CameraBindings.ECamera (Camera.main, false));
+				Cameras.Add (new ECamera (Camera.main, false));
 
 			}
 
-			if (touchEvent != null) {
-				touchEvent ();
+			if (easyTouchIsReadyHandler != null) {
+				easyTouchIsReadyHandler ();
 			}
 
 			// Seeds the history with one empty snapshot.
@@ -211,11 +211,11 @@ namespace HedgehogTeam.EasyTouch {
 				return false;
 
 			// Two finger touch 
-			if (twoFingerPickMethod == 0) {
-				if (TryPickAt (fingers [GestureState.FingerIndex].currentPosition)) {
+			if (twoFingerPickMethod == PickMethod.TwoFinger) {
+				if (RaycastUI (fingers [GestureState.FingerIndex].currentPosition)) {
 					GameObject firstObject = GetCurrentPickedObject ();
 
-					if (TryPickAt (fingers [GestureState.TapCount].currentPosition)) {
+					if (RaycastUI (fingers [GestureState.SecondFingerIndex].currentPosition)) {
 
 						GameObject secondObject = GetCurrentPickedObject ();
 						if (secondObject == firstObject || secondObject.transform.IsChildOf (firstObject.transform) || firstObject.transform.IsChildOf (secondObject.transform)) {
@@ -227,7 +227,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 
 			} else {
-				if (TryPickAt (GestureState.ScreenPosition)) {
+				if (RaycastUI (GestureState.ScreenPosition)) {
 
 					PickState.PickedObject = GetCurrentPickedObject ();
 					PickState.IsPicked = true;
@@ -279,7 +279,7 @@ namespace HedgehogTeam.EasyTouch {
 
 			// For the 2D
 			if (Use2DRaycast) {
-				int real2DLayerMask = (int)PickLayers;
+				int real2DLayerMask = PickLayers;
 				RaycastHit2D[] hits2D = new RaycastHit2D[1];
 				if (Physics2D.GetRayIntersectionNonAlloc (ray, hits2D, 1482f, real2DLayerMask) > 0) {
 					PickState.PickedCamera = cam;
@@ -289,7 +289,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 			}
 		
-			int realLayerMask = (int)RaycastLayers;
+			int realLayerMask = RaycastLayers;
 
 			if (Physics.Raycast (ray, out hit, float.MaxValue, realLayerMask)) {
 				PickState.PickedCamera = cam;
@@ -314,7 +314,7 @@ namespace HedgehogTeam.EasyTouch {
 		bool RaycastCameras(Vector2 position, bool isTwoFinger = false) {
 			bool hitFound = false;
 			if (EnableCameraPick) {
-				int layerMask = (int)CameraLayers;
+				int layerMask = CameraLayers;
 				// The loop stops at the first camera whose ray hits something on CameraLayers.
 				for (int i = 0; !hitFound && i < PickCameras.Count; i++) {
 
@@ -362,7 +362,7 @@ namespace HedgehogTeam.EasyTouch {
 			// The 2D hit is tried first, and the 3D raycast runs only when it misses. The array
 			// holds one entry, so only the first 2D hit is kept.
 			if (Use2DRaycast) {
-				int real2DLayerMask = (int)PickLayers;
+				int real2DLayerMask = PickLayers;
 				RaycastHit2D[] hits2D = new RaycastHit2D[1];
 				if (Physics2D.GetRayIntersectionNonAlloc (ray, hits2D, float.PositiveInfinity, real2DLayerMask) > 0) {
 					PickState.PickedCamera = cam;
@@ -372,7 +372,7 @@ namespace HedgehogTeam.EasyTouch {
 				}
 			}
 
-			int realLayerMask = (int)RaycastLayers;
+			int realLayerMask = RaycastLayers;
 			if (Physics.Raycast (ray, out hit, float.MaxValue, realLayerMask)) {
 				PickState.PickedCamera = cam;
 				PickState.IsPicked = isGuiCamera;
@@ -383,7 +383,7 @@ namespace HedgehogTeam.EasyTouch {
 		}
 
 		GameObject GetObjectAt (Vector2 position) {
-			if (TryPickAt (position)) {
+			if (RaycastUI (position)) {
 				return GetCurrentPickedObject ();
 			}
 			return null;
@@ -416,11 +416,11 @@ namespace HedgehogTeam.EasyTouch {
 		class DoubleTap {
 			public bool inDoubleTap;
 			public bool inWait = false;
-			public float time = new float();
-			public int count = new int();
+			public float time;
+			public int count;
 			public PointerData finger;
 
-			public void Reset3 () {
+			public void Reset () {
 				inDoubleTap = false;
 				inWait = false;
 				time = 0;
@@ -428,7 +428,7 @@ namespace HedgehogTeam.EasyTouch {
 			}
 
 			/// <summary>
-			/// Unlike Reset3, time is set to -750 rather than 0, so any check measured from time
+			/// Unlike Reset, time is set to -750 rather than 0, so any check measured from time
 			/// starts further back.
 			/// </summary>
 			public void ResetWithDelay () {
@@ -439,7 +439,7 @@ namespace HedgehogTeam.EasyTouch {
 			}
 		}
 
-		class GestureDetector {
+		class PickResult {
 			public GameObject PickedObject;
 			public Camera PickedCamera;
 			public bool IsPicked;

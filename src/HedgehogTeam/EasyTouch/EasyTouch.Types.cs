@@ -9,8 +9,7 @@ namespace HedgehogTeam.EasyTouch
 	{
 		#region Enumerations
 		/// <summary>
-		/// None must stay 0: the finger pass tests (int)gesture != 0. Tap is the simple tap under
-		/// the name the polling callers use.
+		/// Tap is the simple tap under the name the polling callers use.
 		/// </summary>
 		public enum GestureType
 		{
@@ -94,7 +93,7 @@ namespace HedgehogTeam.EasyTouch
 		public delegate void SwipeEnd2FingersHandler(TouchSnapshot gesture);
 		public delegate void OverUIElementHandler(TouchSnapshot gesture);
 		public delegate void UIElementTouchUpHandler(TouchSnapshot gesture);
-		public delegate void PickResult();
+		public delegate void EasyTouchIsReadyHandler();
 		#endregion
 
 		#region Settings
@@ -117,35 +116,26 @@ namespace HedgehogTeam.EasyTouch
 		private List<RaycastResult> uiRaycastResults { get { return raycastHits; } }
 		#endregion
 
-		#region Joins: members called under another name
+		#region Members under their other names
 		private DetectionTarget GetSwipe(Vector2 start, Vector2 end) { return GetSwipeDirection(start, end); }
 		private DetectionTarget GetDetectionTarget(Vector2 start, Vector2 end) { return GetSwipeDirection(start, end); }
 		private GameObject GetFirstUIElement() { return GetCurrentPickedObject(); }
 		private GameObject GetRaycastHitObject() { return GetCurrentPickedObject(); }
 		private bool IsScreenPositionOverUI(Vector2 position) { return RaycastUI(position); }
 		private bool IsScreenPointOverUI(Vector2 position) { return RaycastUI(position); }
-		private bool TryPickAt(Vector2 position) { return RaycastUI(position); }
-		private bool GetPickedGameObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
 		private bool PickFingerObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
-		private bool GetPickedObject(PointerData finger, bool isTwoFinger) { return TryPickGesture(finger, isTwoFinger); }
-		private bool IsFingerObjectPicked(PointerData finger) { return IsWithinTapRange(finger); }
-		private bool IsInSwipeArea(PointerData finger) { return IsWithinTapRange(finger); }
 		private int GetTwoFinger(int index) { return GetNextTouchIndex(index); }
 		private bool PickTwoFingerObject() { return CheckSelectedObject(); }
-		private bool GetTwoFingerPickedObject() { return CheckSelectedObject(); }
-		private bool PickTwoFingerDragObject() { return TryPickObject(); }
 		private bool PickTwoFingerUIElement() { return TryPickObject(); }
-		private bool GetTwoFingerPickedUIElement() { return TryPickObject(); }
-		private void ProcessPinch(Vector2 previousDistance, Vector2 currentDistance, float delta) { UpdateTwist(previousDistance, currentDistance, delta); }
 
-		private void RaiseTwoFingerEvent(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
+		private void RaiseTwoFingerEvent(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
-			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, distance, raiseEnd, holdTime, angle, zoom);
+			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, actionTime, raiseEnd, fingerDistance, angle, zoom);
 		}
 
-		private void RaiseStateGesture(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float distance, bool raiseEnd, float holdTime, float angle = 0f, float zoom = 0f)
+		private void RaiseStateGesture(FingerState state, Vector2 startPosition, Vector2 currentPosition, Vector2 deltaPosition, float actionTime, bool raiseEnd, float fingerDistance, float angle = 0f, float zoom = 0f)
 		{
-			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, distance, raiseEnd, holdTime, angle, zoom);
+			RaiseGestureEvent2(state, startPosition, currentPosition, deltaPosition, actionTime, raiseEnd, fingerDistance, angle, zoom);
 		}
 
 		public static bool IsFingerOverUi(int fingerId) { return IsFingerTouching(fingerId); }
@@ -209,11 +199,11 @@ namespace HedgehogTeam.EasyTouch
 			{
 				RaiseEvent(fingerIndex, GestureType.DoubleTap, DoubleTaps[fingerIndex].finger, DetectionTarget.None, 0, Vector2.zero);
 			}
-			DoubleTaps[fingerIndex].Reset3();
+			DoubleTaps[fingerIndex].Reset();
 		}
 		#endregion
 
-		#region Static settings without a body
+		#region Settings under the demos' names
 		/// <summary>The 3D pick mask (RaycastLayers) that the demos' layer toggles change.</summary>
 		public static int GetLayerPickableByUI()
 		{
@@ -241,7 +231,7 @@ namespace HedgehogTeam.EasyTouch
 		/// Holds one gesture while it is dispatched; the history entry with the same type and
 		/// finger is the same gesture.
 		/// </summary>
-		private class GestureContext2
+		private class GestureContext
 		{
 			public TouchSnapshot gesture;
 
