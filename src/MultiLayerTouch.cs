@@ -41,11 +41,11 @@ public class MultiLayerTouch : MonoBehaviour {
 
 	void On_TouchDown(TouchSnapshot gesture)
     {
-        // SelectedObject comes from EasyTouch's own pick, while the secondary pick below can use a
+        // pickedObject comes from EasyTouch's own pick, while the secondary pick below can use a
         // different layer mask.
         if (gesture.pickedObject != null)
         {
-            // A flick picks a different label, with the same object name and delta appended.
+            // Re-picking on every event picks a different label, with the same object name and position appended.
             if (!EasyTouch.IsFlickDetected())
                 PrimaryLabel.text = CipherStrings.Decrypt("PZDqW5sredvv3l9u3Cpr7BhH8MUN/mEsxGx+urxkz9cA23C7YEDPPoir2LPnBidd2tGvR5Tf0SPEJkU1bVjOuv8KxMZSTzv45oHa4lku5gQTd5HnXNjp9Wpn/9qa07CYaatdMaS8eWH/tgF7busZRZAGR7FhzZVJANWLEhfy4rE=", true) + gesture.pickedObject.name + CipherStrings.Decrypt("bD/PfQKVS1DaS0lv8n4nSodQZSHUFL+O6mpvtz6opbmr13V9yhRTD2hMPP1b3EyGNtB+ueBzg/ez0aOfZYyDZz/GiIR7RsSIoJvvEULpyP7nA2BzZyXIUdSAiBHrYaUDth7gkRGXNAN31Ba2PsewJBqVbpyN3LYpwiNCeH21/yQ=", true) + gesture.screenPosition;
             else
@@ -58,7 +58,7 @@ public class MultiLayerTouch : MonoBehaviour {
 
         //pick management (to pick another layer than the default
         SecondaryLabel.text = string.Empty;
-        // No second pick is made during a flick, so SecondaryLabel stays empty.
+        // No second pick is made while EasyTouch re-picks on every event, so SecondaryLabel stays empty.
         if(!EasyTouch.IsFlickDetected())
         {
             // GetCurrentObject(false) runs a fresh pick at the touch position.

@@ -70,7 +70,7 @@ using HedgehogTeam.EasyTouch;
         /// </summary>
         void On_TouchStart2Fingers( TouchSnapshot gesture){
             if (gesture.pickedObject == gameObject) {
-                // Undoes the pause set by On_PinchEnd so the next pinch is processed.
+                // Undoes On_PinchEnd: twist off and pinch on, so the next pinch is processed.
                 EasyTouch.SetEnableTwist(false);
                 EasyTouch.SetEnablePinch(true);
             }

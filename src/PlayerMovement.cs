@@ -50,8 +50,8 @@ public partial class PlayerMovement : MonoBehaviour
         // The drag vector comes from the difference between the two touch positions. Atan2(x, y)
         // measures the angle from screen-up, so dragging up faces the cat along the camera's heading.
         Vector2 direction = touch.screenPosition - touch.startPosition;
-        float temBall = Mathf.Atan2(direction.x, direction.y)*Mathf.Rad2Deg + Camera.main.transform.eulerAngles.y;
-        transform.rotation = Quaternion.Euler(Vector3.up * temBall);
+        float heading = Mathf.Atan2(direction.x, direction.y)*Mathf.Rad2Deg + Camera.main.transform.eulerAngles.y;
+        transform.rotation = Quaternion.Euler(Vector3.up * heading);
     }
 
     private void OnDestroy() {
@@ -174,8 +174,8 @@ public partial class PlayerMovement : MonoBehaviour
     public void RotateTowardDragScaled(TouchSnapshot touch)
     {
         Vector2 direction = touch.screenPosition - touch.startPosition;
-        float temBall = Mathf.Atan2(direction.x, direction.y)*Mathf.Rad2Deg + Camera.main.transform.eulerAngles.y;
-        transform.rotation = Quaternion.Euler(Vector3.up * temBall);
+        float heading = Mathf.Atan2(direction.x, direction.y)*Mathf.Rad2Deg + Camera.main.transform.eulerAngles.y;
+        transform.rotation = Quaternion.Euler(Vector3.up * heading);
     }
 
     /// <summary>

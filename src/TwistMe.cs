@@ -63,7 +63,7 @@ using HedgehogTeam.EasyTouch;
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one does not check SelectedObject, so a two-finger
+        /// Unlike the other handlers, this one does not check pickedObject, so a two-finger
         /// cancel resets every enabled TwistMe.
         /// </summary>
         void On_Cancel2Fingers( TouchSnapshot gesture){
