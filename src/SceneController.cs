@@ -112,7 +112,7 @@ public class SceneController : MonoBehaviour
         uiManager.UpdateTimeBar(0);
         isSetting = false;
         Player.transform.localRotation = Quaternion.Euler(0, 0, 0);
-        num = NumOfEnemy();
+        enemyCount = NumOfEnemy();
 
         FirebaseAnalytics.LogEvent("Click_Play", "Play", 1);
          Camera.main.transform.GetChild(0).gameObject.SetActive(false);
@@ -120,9 +120,9 @@ public class SceneController : MonoBehaviour
         audioController.PlayBackgroundMusic();
         StopAllCoroutines();
         gameManager.ReturnEnemiesToPool();
-        groundController.ActivateRandomMap(num);
+        groundController.ActivateRandomMap(enemyCount);
         gameManager.targetPoint.LoadTargetsForMap();
-        gameManager.SpawnEnemies(num);
+        gameManager.SpawnEnemies(enemyCount);
         UiButton.transform.GetChild(0).gameObject.SetActive(false);
         UiButton.transform.GetChild(1).gameObject.SetActive(true);
         CanvasMove.SetActive(true);
@@ -180,14 +180,14 @@ public class SceneController : MonoBehaviour
 
     void DemoMap()
     {
-        num = NumOfEnemy();
+        enemyCount = NumOfEnemy();
         isDemo = true;
         Player.SetActive(false);
         CanvasMove.SetActive(false);
         UiButton.transform.GetChild(1).gameObject.SetActive(false);
-        groundController.ActivateRandomMap(num);
+        groundController.ActivateRandomMap(enemyCount);
         gameManager.targetPoint.LoadTargetsForMap();
-        gameManager.SpawnEnemies(num);
+        gameManager.SpawnEnemies(enemyCount);
         gameManager.GetComponent<GroundController>().ActivateMatchingPoint();
         StartCoroutine(GenForeverDemo(5));
         cameraController.StartFocusDelay();
@@ -202,11 +202,11 @@ public class SceneController : MonoBehaviour
 
             if(gameManager.enemyPool.listUsed.Count <=1)
             {
-                num = NumOfEnemy();
+                enemyCount = NumOfEnemy();
                 gameManager.ReturnEnemiesToPool();
-                groundController.ActivateRandomMap(num);
+                groundController.ActivateRandomMap(enemyCount);
                 gameManager.targetPoint.LoadTargetsForMap();
-                gameManager.SpawnEnemies(num);
+                gameManager.SpawnEnemies(enemyCount);
                 gameManager.GetComponent<GroundController>().ActivateMatchingPoint();
                 Resources.UnloadUnusedAssets();
             }
@@ -214,9 +214,9 @@ public class SceneController : MonoBehaviour
     }
     int NumOfEnemy()
     {
-        num = Random.Range(configEnemy.MinEnemyCount, configEnemy.MaxEnemyCount);
+        enemyCount = Random.Range(configEnemy.MinEnemyCount, configEnemy.MaxEnemyCount);
 
-        return num;
+        return enemyCount;
     }
     // Update is called once per frame
     void Update()
@@ -310,7 +310,7 @@ public class SceneController : MonoBehaviour
         isSetting = false;
         Player.transform.localRotation = Quaternion.Euler(0, 0, 0);
 
-        num = NumOfEnemy();
+        enemyCount = NumOfEnemy();
 
         FirebaseAnalytics.LogEvent("Click_Play", "Play", 1);
         Camera.main.transform.GetChild(0).gameObject.SetActive(false);
@@ -318,12 +318,12 @@ public class SceneController : MonoBehaviour
         audioController.PlayBackgroundMusic();
         StopAllCoroutines();
         gameManager.ReturnEnemiesToPool();
-        groundController.ActivateRandomMap(num);
+        groundController.ActivateRandomMap(enemyCount);
 
 
 
         gameManager.targetPoint.LoadTargetsForMap();
-        gameManager.SpawnEnemies(num);
+        gameManager.SpawnEnemies(enemyCount);
         UiButton.transform.GetChild(0).gameObject.SetActive(false);
         UiButton.transform.GetChild(1).gameObject.SetActive(true);
         CanvasMove.SetActive(true);
@@ -377,8 +377,8 @@ public class SceneController : MonoBehaviour
             UiButton.transform.GetChild(1).gameObject.SetActive(false);
             uiManager.UpdateTopPlayer(1, Player.GetComponent<Infomation>().HitCount);
 
-            FirebaseAnalytics.LogEvent("Player_top_win", "top_1_at_" + num, 1);
-            FirebaseAnalytics.LogEvent("Player_kill_win", "kill_count_"+Player.GetComponent<Infomation>().HitCount+"_num_"+num, Player.GetComponent<Infomation>().HitCount);
+            FirebaseAnalytics.LogEvent("Player_top_win", "top_1_at_" + enemyCount, 1);
+            FirebaseAnalytics.LogEvent("Player_kill_win", "kill_count_"+Player.GetComponent<Infomation>().HitCount+"_num_"+enemyCount, Player.GetComponent<Infomation>().HitCount);
 
             streamVideo.PlayVideoOnReady();
 
@@ -405,8 +405,8 @@ public class SceneController : MonoBehaviour
 
         uiManager.UpdateTopPlayer(gameManager.enemyPool.listUsed.Count+1, Player.GetComponent<Infomation>().HitCount);
 
-        FirebaseAnalytics.LogEvent("Player_top_Lose", "top_" + (gameManager.enemyPool.listUsed.Count + 1) + "_num_" + num, gameManager.enemyPool.listUsed.Count + 1);
-        FirebaseAnalytics.LogEvent("Player_kill_Lose", "kill_" + Player.GetComponent<Infomation>().HitCount + "_num_" + num, Player.GetComponent<Infomation>().HitCount);
+        FirebaseAnalytics.LogEvent("Player_top_Lose", "top_" + (gameManager.enemyPool.listUsed.Count + 1) + "_num_" + enemyCount, gameManager.enemyPool.listUsed.Count + 1);
+        FirebaseAnalytics.LogEvent("Player_kill_Lose", "kill_" + Player.GetComponent<Infomation>().HitCount + "_num_" + enemyCount, Player.GetComponent<Infomation>().HitCount);
 
 
         UiGamePlay.SetActive(false);
@@ -548,7 +548,7 @@ public class SceneController : MonoBehaviour
     private StreamVideo streamVideo;
     private ConfigEnemy configEnemy;
 
-    int indexSkinPlayer, num;
+    int indexSkinPlayer, enemyCount;
     InitSkinComponent initSkinComponent;
     [HideInInspector] public string key_skin_player = "player_skin";
 

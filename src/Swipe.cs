@@ -47,8 +47,7 @@ public class Swipe : MonoBehaviour
 	{
 		// Maps the touch's screen position to world space at a fixed depth of 5f, so Trail stays
 		// in one plane.
-		Vector3 vector = gesture.ScreenToWorldAtDepth(5f);
-		Trail.transform.position = vector;
+		Trail.transform.position = gesture.ScreenToWorldAtDepth(5f);
 	}
 
 	private void OnSwipeEnd(TouchSnapshot gesture)

@@ -242,7 +242,7 @@ namespace HedgehogTeam.EasyTouch
 		/// </summary>
 		private bool TryPickObject()
 		{
-			bool flag = false;
+			bool picked = false;
 			if (this.fingers[this.GestureState.FingerIndex] == null)
 			{
 				return false;
@@ -261,7 +261,7 @@ namespace HedgehogTeam.EasyTouch
 						{
 							this.PickState.PickedObject = firstObject;
 							this.PickState.IsPicked = true;
-							flag = true;
+							picked = true;
 						}
 					}
 				}
@@ -270,9 +270,9 @@ namespace HedgehogTeam.EasyTouch
 			{
 				this.PickState.PickedObject = GetCurrentPickedObject();
 				this.PickState.IsPicked = true;
-				flag = true;
+				picked = true;
 			}
-			return flag;
+			return picked;
 		}
 
 		public static LayerMask GetPickLayers()
