@@ -7,30 +7,30 @@ using UnityEngine;
 public class ConfigEnemy : MonoBehaviour
 {
     [HideInInspector]
-    public int MaxEnemyCount = 13;
+    public int SpawnCount = 13;
     [HideInInspector]
-    public int MinEnemyCount = 12;
-    private void SetMinEnemyCount(int minCount)
+    public int SpawnDelay = 12;
+    private void SetSpawnDelay(int delay)
     {
-        MinEnemyCount = minCount;
+        SpawnDelay = delay;
     }
 
     /// <summary>
-    /// Values are stored as given, with no check for zero or negative counts.
+    /// Values are stored as given, with no check for zero or negative counts or delays.
     /// </summary>
-    public void ApplyConfig(int maxCount, int minCount)
+    public void ApplyConfig(int count, int delay)
     {
-        SetMaxEnemyCount(maxCount);
-        SetMinEnemyCount(minCount);
+        SetSpawnCount(count);
+        SetSpawnDelay(delay);
     }
-    private void SetMaxEnemyCount(int maxCount)
+    private void SetSpawnCount(int count)
     {
-        MaxEnemyCount = maxCount;
+        SpawnCount = count;
     }
 
-    public void ApplyConfigValues(int maxCount, int minCount)
+    public void ApplyConfigValues(int count, int delay)
     {
-        SetMaxEnemyCount(maxCount);
-        SetMinEnemyCount(minCount);
+        SetSpawnCount(count);
+        SetSpawnDelay(delay);
     }
 }

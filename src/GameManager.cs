@@ -53,14 +53,14 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < numOfEnemy; i++)
         {
-            GameObject tmp = enemyPool.GetEnemy();
+            GameObject enemy = enemyPool.GetEnemy();
             // The position is set before reparenting, so it is applied relative to the pool.
-            tmp.transform.localPosition = targetPoint.GetUniqueTargetPosition();
-            tmp.transform.SetParent(enemyParent.transform);
+            enemy.transform.localPosition = targetPoint.GetUniqueTargetPosition();
+            enemy.transform.SetParent(enemyParent.transform);
             // Label i goes with enemy i, so enemyNum must not be more than the 30 prepared labels;
             // child 2 of the enemy is what the label follows.
-            enemyName.transform.GetChild(i).GetComponent<EnemyName>().ShowForTarget(tmp.transform.GetChild(2));
-            tmp.GetComponent<EnemyMovement>().Spawn();
+            enemyName.transform.GetChild(i).GetComponent<EnemyName>().ShowForTarget(enemy.transform.GetChild(2));
+            enemy.GetComponent<EnemyMovement>().Spawn();
         }
     }
 

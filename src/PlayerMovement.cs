@@ -97,8 +97,8 @@ public partial class PlayerMovement : MonoBehaviour
                 // knockback is deferred.
                 if (myInformation.IsTimerRunning)
                 {
-                    Vector3 controllable = transform.TransformDirection(Vector3.forward) * myInformation.TargetSpeed;
-                    rig.velocity = new Vector3(controllable.x, rig.velocity.y, controllable.z);
+                    Vector3 forwardVelocity = transform.TransformDirection(Vector3.forward) * myInformation.TargetSpeed;
+                    rig.velocity = new Vector3(forwardVelocity.x, rig.velocity.y, forwardVelocity.z);
                     break;
                 }
                 ApplyKnockback();

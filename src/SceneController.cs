@@ -214,7 +214,7 @@ public class SceneController : MonoBehaviour
     }
     int NumOfEnemy()
     {
-        enemyCount = Random.Range(configEnemy.MinEnemyCount, configEnemy.MaxEnemyCount);
+        enemyCount = Random.Range(configEnemy.SpawnDelay, configEnemy.SpawnCount);
 
         return enemyCount;
     }
@@ -435,9 +435,9 @@ public class SceneController : MonoBehaviour
             blockActiveSkill = false;
         }
 
-        float val = waitTimeSkillActive * (100 / maxTimeWaitActiveSkill);
+        float fillPercent = waitTimeSkillActive * (100 / maxTimeWaitActiveSkill);
 
-        uiManager.UpdateTimeBar(val);
+        uiManager.UpdateTimeBar(fillPercent);
     }
 
     //Timer button event
