@@ -17,52 +17,52 @@ public class TouchPadUIEvent : MonoBehaviour
 
 		// The earlier clear for this label is not cancelled, so showing the hint again within 0.3
 		// s may blank it early.
-		StartCoroutine (Gone (TopLabel));
+		StartCoroutine (ClearText (TopLabel));
 	}
 
-	public void ShowPointerPosition (Vector2 e)
+	public void ShowPointerPosition (Vector2 position)
 	{
-		ValueLabel.text = e.ToString ();
+		ValueLabel.text = position.ToString ();
 	}
 
 	public void ShowBothHints ()
 	{
 		BottomLabel.text = CipherStrings.Decrypt ("RvO9DcoyCgW1fjjXQ3QnPsbS+rbJrGpfNtL2gyEJDig6ZCxWZ+ZinGRrn9EShnPO1d9O8IVjgEKxiAmioMHgMHlEZ+icq5JImsiKCGne2jO9R4FuhaxG6nrV+SpikbP9XuMxzf/5rjFze2FVFZK9JDy3G9hdSDRwkcCtEdiIUSE=", true);
 
-		StartCoroutine (Gone (BottomLabel));
+		StartCoroutine (ClearText (BottomLabel));
 		// The pointer position label is cleared with the bottom hint so stale coordinates don't
 		// stay on screen.
-		StartCoroutine (Gone (ValueLabel));
+		StartCoroutine (ClearText (ValueLabel));
 	}
 
 	/// <summary>
 	/// Waits 0.3 s of scaled time, then empties the given label. A zero time scale delays the
 	/// clear.
 	/// </summary>
-	IEnumerator Gone (Text textToClear)
+	IEnumerator ClearText (Text textToClear)
 	{
 		yield return new WaitForSeconds (0.3f);
 		textToClear.text = string.Empty;
 	}
 
 
-	public void ShowPointerPositionAgain (Vector2 e)
+	public void ShowPointerPositionAgain (Vector2 position)
 	{
-		ValueLabel.text = e.ToString ();
+		ValueLabel.text = position.ToString ();
 	}
 
 	public void ShowTopHintAlt ()
 	{
 		TopLabel.text = CipherStrings.Decrypt ("Vl7H7vzMjleN0pD6l45QqHM7YbgQvq6WLqaOeahjZt6wMuWolCMPTGbfBk3Zf3c/e8mrcoD1m8k4a0f/Gqe0/3eye/koXrvcamb8k0GMB0gZXrGNxo2OhSql/PNHqhcextVSG5faf0+OGnIjFRfxnJl8d1Qk6RmY8wjeV6bsbhs=", true);
 
-		StartCoroutine (Gone (TopLabel));
+		StartCoroutine (ClearText (TopLabel));
 	}
 
 	public void ShowBottomHints ()
 	{
 		BottomLabel.text = CipherStrings.Decrypt ("RvO0DcoyCgW0fjjXQ6QnPsbS+rbJrGpfNtL4gyEJDig6ZCxWZ+ZinGRrn6EShnPO8d3O1IVjgEKxiAmioMHgMHlEZ+icq8JImsiKCGne4jO6R8FuhaxG4nrV+SpikbP1XuMxzf/4rjFze4FVFZK6JDy3G7hdSDRwkcCtEdiIUSE=", true);
 
-		StartCoroutine (Gone (BottomLabel));
-		StartCoroutine (Gone (ValueLabel));
+		StartCoroutine (ClearText (BottomLabel));
+		StartCoroutine (ClearText (ValueLabel));
 	}
 }
