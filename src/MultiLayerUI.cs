@@ -13,7 +13,7 @@ public class MultiLayerUI : MonoBehaviour {
     #region Auto select (secondary)
     public void SetAutoSelectSecondary (bool b)
 	{
-		EasyTouch.SetAutoUnSelect(b);
+		EasyTouch.SetRepickOnEachEvent(b);
 	}
 	#endregion
 
@@ -71,7 +71,7 @@ public class MultiLayerUI : MonoBehaviour {
 
 	public void SetAutoSelectQuaternary(bool b)
 	{
-		EasyTouch.SetAutoUnSelect(b);
+		EasyTouch.SetRepickOnEachEvent(b);
 	}
 	#endregion
 

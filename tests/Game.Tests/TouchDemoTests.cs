@@ -122,7 +122,7 @@ public class TouchDemoTests : EngineTest
         // Re-picking on (the secondary toggle): no second pick. Auto-select off: the event carries
         // no object (and MutliFingersScreenTouch places a marker there).
         Lines("up 0", "call MultiLayerUI SetAutoSelectSecondary true", "run 1", "down 0 900 1260");
-        Assert.True(EasyTouch.IsFlickDetected());
+        Assert.True(EasyTouch.IsRepickOnEachEvent());
         Assert.Contains("Layer9Cube", Label("LayerText"));
         Assert.Equal("", Label("LayerText2"));
         Lines("up 0", "call MultiLayerUI SetAutoSelect false", "run 1", "down 0 900 1260");

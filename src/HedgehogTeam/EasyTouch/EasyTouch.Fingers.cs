@@ -234,12 +234,12 @@ namespace HedgehogTeam.EasyTouch
 			bool returnValue = false;
 			if (twoFingerPickMethod == PickMethod.TwoFinger)
 			{
-				// The second pick resets PickState, so the first result is held in tmp. Both
+				// The second pick resets PickState, so the first result is held in firstPick. Both
 				// fingers must hit the same object.
 				if (TryPickGesture(fingers[GestureState.FingerIndex], false))
 				{
-					GameObject tmp = PickState.PickedObject;
-					if (TryPickGesture(fingers[GestureState.SecondFingerIndex], false) && tmp == PickState.PickedObject)
+					GameObject firstPick = PickState.PickedObject;
+					if (TryPickGesture(fingers[GestureState.SecondFingerIndex], false) && firstPick == PickState.PickedObject)
 					{
 						returnValue = true;
 					}

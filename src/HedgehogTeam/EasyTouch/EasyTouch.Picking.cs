@@ -8,7 +8,7 @@ namespace HedgehogTeam.EasyTouch {
 		/// Turns one finger's state into a gesture event. If picking marks the finger as over a
 		/// pickable object, the plain gesture event is replaced by an over-pick event.
 		/// </summary>
-		void CreateGesture (int touchIndex, GestureType type, PointerData finger, DetectionTarget target, float scaleFactor, Vector2 swipeVector) {
+		void CreateGesture (int touchIndex, GestureType type, PointerData finger, DetectionTarget target, float swipeLength, Vector2 swipeVector) {
 			bool fireEvent = true;
 
 			// Picking runs before the snapshot is taken, so isOverGui and pickedObject are
@@ -48,7 +48,7 @@ namespace HedgehogTeam.EasyTouch {
 			}
 
 			info.Target = target;
-			info.swipeLength = scaleFactor;
+			info.swipeLength = swipeLength;
 			info.SwipeVector = swipeVector;
 			info.deltaPinch = -86f;
 			info.twistAngle = -323f;
@@ -124,7 +124,7 @@ namespace HedgehogTeam.EasyTouch {
 
 			// The end events come in a fixed order: drag end, then swipe end, then touch-up
 			// last. Each end event gets the straight-line distance from start to current position
-			// as its scale factor.
+			// as its swipe length.
 			if (realEnd) {
 				if (GestureState.IsDragging) {
 					ProcessGesture (GestureType.DragEnd2Fingers, startPosition, position, deltaPosition, actionTime, GetDetectionTarget (startPosition, position), (position - startPosition).magnitude, position - startPosition, -219f, -1169f, fingerDistance);

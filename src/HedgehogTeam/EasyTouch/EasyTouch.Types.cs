@@ -216,12 +216,12 @@ namespace HedgehogTeam.EasyTouch
 		}
 
 		/// <summary>Re-picking on every event (DetectDoubleTap, the flag SetGuiPicking sets).</summary>
-		public static void SetAutoUnSelect(bool value)
+		public static void SetRepickOnEachEvent(bool value)
 		{
 			SetGuiPicking(value);
 		}
 
-		public static bool IsFlickDetected()
+		public static bool IsRepickOnEachEvent()
 		{
 			return GetDetectDoubleTap();
 		}

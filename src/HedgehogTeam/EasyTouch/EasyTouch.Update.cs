@@ -137,9 +137,9 @@ namespace HedgehogTeam.EasyTouch
 			else return false;
 		}
 
-		public static void SetRotateEnabled(bool fast){
+		public static void SetRotateEnabled(bool enable){
 			if ( instance != null){
-                instance.isRotateEnabled = fast;
+                instance.isRotateEnabled = enable;
 			}
 		}
 
